@@ -1,0 +1,359 @@
+using Ralbevel.Localization;
+using System;
+using System.Text.RegularExpressions;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Input;
+
+namespace SimplyGoodPictures.View
+{
+	public partial class ConvertPhotoView : UserControl
+	{
+		/// <summary>
+		/// Zoom anchors in scroll-grid coordinates: _scrollMousePoint holds the viewport centre for
+		/// slider and typed zoom, _wheelMousePoint the cursor for wheel zoom, and _dragMousePoint
+		/// the last drag position in viewer coordinates.
+		/// </summary>
+		private Point? _scrollMousePoint;
+		private Point? _dragMousePoint;
+		private Point? _wheelMousePoint;
+
+		public ConvertPhotoView()
+		{
+			// A language change rescales and rewrites the percentage so the decimal separator
+			// follows the new language.
+			TranslationManager.Instance.LanguageChanged += (e, o) => ResetZoomScale();
+
+			InitializeComponent();
+			pathTriangle.Visibility = Visibility.Collapsed;
+		}
+
+		/// <summary>
+		/// Slider values are passed to the job only on mouse release, not on every change while
+		/// dragging.
+		/// </summary>
+		private void SliderOptimizeValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		{
+			Slider slider;
+			var view = (ViewModel.ConvertPhotoView)DataContext;
+			if (view == null || (slider = (Slider)sender) == null)
+				return;
+
+			view.JobViewModel.OptimizeValue = (int)slider.Value;
+		}
+
+		private void SliderOptimizeColorValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		{
+			Slider slider;
+			var view = (ViewModel.ConvertPhotoView)DataContext;
+			if (view == null || (slider = (Slider)sender) == null)
+				return;
+
+			view.JobViewModel.ColorValue = (int)slider.Value;
+		}
+
+		private void SliderArtefactsValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		{
+			Slider slider;
+			var view = (ViewModel.ConvertPhotoView)DataContext;
+			if (view == null || (slider = (Slider)sender) == null)
+				return;
+
+			view.JobViewModel.ArtefactsValue = (int)slider.Value;
+		}
+
+		private void SliderNoiseValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		{
+			Slider slider;
+			var view = (ViewModel.ConvertPhotoView)DataContext;
+			if (view == null || (slider = (Slider)sender) == null)
+				return;
+
+			view.JobViewModel.NoiseValue = (int)slider.Value;
+		}
+
+		private void UserControl_Loaded(object sender, RoutedEventArgs e)
+		{
+			var view = (ViewModel.ConvertPhotoView)DataContext;
+			if (view != null)
+			{
+				SliderOptimizeValue.Value = view.JobViewModel.OptimizeValue;
+				SliderOptimizeColorValue.Value = view.JobViewModel.ColorValue;
+			}
+			ResetZoomScale();
+		}
+
+		public void ResetZoomScale(bool newImage = false)
+		{
+			ViewModel.ConvertPhotoView view;
+			double num;
+			// A slider still at its minimum or never set up, or a new image, means "fit to view":
+			// the minimum becomes the fit scale, the maximum 18 times that, and the value starts
+			// at fit.
+			if (sliderScroll.Minimum == sliderScroll.Value || sliderScroll.Minimum == 0.0 || newImage)
+			{
+				if ((view = (ViewModel.ConvertPhotoView)DataContext) == null || view.OriginalImage == null)
+					return;
+				// The fit scale is the smaller of the width and height ratios, so the whole image
+				// fits in the original pane. The preview pane uses the same scale.
+				num = Math.Min(scrollSplitOriginal.ActualWidth / view.OriginalImage.Width, scrollSplitOriginal.ActualHeight / view.OriginalImage.Height);
+				sliderScroll.Minimum = num;
+				sliderScroll.Maximum = num * 18.0;
+				sliderScroll.Value = num;
+			}
+			else
+			{
+				// A value below the minimum gives no rescale and no label update.
+				if (!(sliderScroll.Value > sliderScroll.Minimum))
+					return;
+				view = (ViewModel.ConvertPhotoView)DataContext;
+				if (view.OriginalImage == null)
+					return;
+				double num3 = scrollSplitOriginal.ActualWidth / view.OriginalImage.Width;
+				double num4 = scrollSplitOriginal.ActualHeight / view.OriginalImage.Height;
+				double num2 = Math.Min(num3, num4);
+				// Otherwise the zoom is kept relative to the new fit scale through Maximum /
+				// Value. A ratio of exactly 1 means the slider was at its maximum, so it stays at
+				// the maximum.
+				double ratio = sliderScroll.Maximum / sliderScroll.Value;
+				num = (ratio == 1.0) ? num2 * 18.0 : num2 * ratio;
+				sliderScroll.Minimum = num2;
+				sliderScroll.Maximum = num2 * 18.0;
+				sliderScroll.Value = num;
+			}
+			scaleTransformOriginal.ScaleX = num;
+			scaleTransformOriginal.ScaleY = num;
+			scaleTransformPreview.ScaleX = num;
+			scaleTransformPreview.ScaleY = num;
+			percentScrollValue.Text = (scaleTransformOriginal.ScaleX * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+		}
+
+		private void PercentScrollValue_PreviewTextInput(object sender, TextCompositionEventArgs e)
+		{
+			// Only digits are accepted as typed input. Separators and '%' can appear only through
+			// text set in code.
+			Regex regex = new Regex("[^0-9]+");
+			e.Handled = regex.IsMatch(e.Text);
+		}
+
+		private void PercentScrollValue_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Return)
+			{
+				string text = percentScrollValue.Text;
+				// Both '.' and ',' are mapped to the current language's decimal separator before
+				// parsing, so either separator is accepted. Input is clamped to the slider range,
+				// and unparsable text is ignored.
+				text = text.Replace(" ", "").Replace("%", "");
+				string numberDecimalSeparator = TranslationManager.Instance.CurrentLanguage.NumberFormat.NumberDecimalSeparator;
+				text = text.Replace(".", numberDecimalSeparator);
+				text = text.Replace(",", numberDecimalSeparator);
+				try
+				{
+					double num = double.Parse(text, TranslationManager.Instance.CurrentLanguage.NumberFormat) / 100.0;
+					if (num > sliderScroll.Maximum)
+						num = sliderScroll.Maximum;
+					else if (num < sliderScroll.Minimum)
+						num = sliderScroll.Minimum;
+					// While the range has not yet been set up (minimum 0), a typed 0 is not
+					// applied.
+					if (num > 0.0)
+					{
+						sliderScroll.Value = num;
+						scaleTransformOriginal.ScaleX = num;
+						scaleTransformOriginal.ScaleY = num;
+						scaleTransformPreview.ScaleX = num;
+						scaleTransformPreview.ScaleY = num;
+						percentScrollValue.Text = (num / 1.0 * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+					}
+				}
+				catch (Exception)
+				{
+				}
+			}
+		}
+
+		private void sliderScroll_ValueChanged(object sender, RoutedPropertyChangedEventArgs<double> e)
+		{
+			scaleTransformOriginal.ScaleX = e.NewValue;
+			scaleTransformOriginal.ScaleY = e.NewValue;
+			scaleTransformPreview.ScaleX = e.NewValue;
+			scaleTransformPreview.ScaleY = e.NewValue;
+			Point point = new Point(scrollSplitOriginal.ViewportWidth / 2.0, scrollSplitOriginal.ViewportHeight / 2.0);
+			_scrollMousePoint = scrollSplitOriginal.TranslatePoint(point, scrollGridOriginal);
+			percentScrollValue.Text = (scaleTransformOriginal.ScaleX / 1.0 * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+		}
+
+		private void ScrollSplit_SizeChanged(object sender, SizeChangedEventArgs e)
+		{
+			ResetZoomScale();
+		}
+
+		private void ScrollSplitPreview_SizeChanged(object sender, SizeChangedEventArgs e)
+		{
+			ResetZoomScale();
+		}
+
+		private void scrollSplitOriginal_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+		{
+			ViewModel.ConvertPhotoView view;
+			if ((view = (ViewModel.ConvertPhotoView)DataContext) == null || !view.ImageIsLoaded)
+				return;
+			_wheelMousePoint = Mouse.GetPosition(scrollGridOriginal);
+			// One wheel notch or arrow key changes the zoom by the fit scale, so 18 steps cover
+			// the whole range.
+			if (e.Delta > 0)
+				sliderScroll.Value += sliderScroll.Minimum;
+			else if (e.Delta < 0)
+				sliderScroll.Value -= sliderScroll.Minimum;
+			e.Handled = true;
+		}
+
+		private void ScrollSplit_ScrollChanged(object sender, ScrollChangedEventArgs e)
+		{
+			// Only a change in extent means a zoom happened; plain scrolling returns here so the
+			// anchor logic never fights a drag.
+			if (e.ExtentHeightChange == 0.0 && e.ExtentWidthChange == 0.0)
+				return;
+
+			Point? pointBefore = null;
+			Point? pointNow = null;
+			if (_wheelMousePoint.HasValue)
+			{
+				pointBefore = _wheelMousePoint;
+				pointNow = Mouse.GetPosition(scrollGridOriginal);
+				// A wheel anchor is used once; after it is cleared, later extent changes fall back
+				// to the viewport-centre anchor.
+				_wheelMousePoint = null;
+			}
+			else if (_scrollMousePoint.HasValue)
+			{
+				Point point = new Point(scrollSplitOriginal.ViewportWidth / 2.0, scrollSplitOriginal.ViewportHeight / 2.0);
+				Point centerNow = scrollSplitOriginal.TranslatePoint(point, scrollGridOriginal);
+				pointBefore = _scrollMousePoint;
+				pointNow = centerNow;
+			}
+			if (!pointBefore.HasValue)
+				return;
+
+			// Moves both panes by the distance the anchor drifted in grid units, scaled to extent
+			// units, so the point under the anchor stays put after the scale changes. With a
+			// 400-wide grid at a 1200 extent and a 10-unit drift, the offset moves by 30.
+			double num = pointNow.Value.X - pointBefore.Value.X;
+			double num2 = pointNow.Value.Y - pointBefore.Value.Y;
+			double num3 = e.ExtentWidth / scrollGridOriginal.ActualWidth;
+			double num4 = e.ExtentHeight / scrollGridOriginal.ActualHeight;
+			double num5 = scrollSplitOriginal.HorizontalOffset - num * num3;
+			double num6 = scrollSplitOriginal.VerticalOffset - num2 * num4;
+			// A grid with zero actual size gives NaN from the division, and scrolling to NaN is
+			// skipped.
+			if (double.IsNaN(num5) || double.IsNaN(num6))
+				return;
+
+			scrollSplitOriginal.ScrollToHorizontalOffset(num5);
+			scrollSplitOriginal.ScrollToVerticalOffset(num6);
+			scrollSplitPreview.ScrollToHorizontalOffset(num5);
+			scrollSplitPreview.ScrollToVerticalOffset(num6);
+		}
+
+		private void scrollSplitOriginal_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		{
+			scrollSplitOriginal.Cursor = Cursors.Arrow;
+			scrollSplitPreview.Cursor = Cursors.Arrow;
+			// Capture is released on both panes because either one may hold it.
+			if (scrollSplitOriginal.IsMouseCaptured)
+				scrollSplitOriginal.ReleaseMouseCapture();
+			if (scrollSplitPreview.IsMouseCaptured)
+				scrollSplitPreview.ReleaseMouseCapture();
+			_dragMousePoint = null;
+		}
+
+		private void scrollSplitOriginal_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+		{
+			// Both positions are taken relative to each viewer. The first viewer whose viewport
+			// contains the point gets capture, and the scrollbar areas are excluded.
+			Point point = e.GetPosition(scrollSplitOriginal);
+			Point point2 = e.GetPosition(scrollSplitPreview);
+			if (point.X <= scrollSplitOriginal.ViewportWidth && point.Y < scrollSplitOriginal.ViewportHeight)
+			{
+				scrollSplitOriginal.Cursor = Cursors.SizeAll;
+				_dragMousePoint = point;
+				Mouse.Capture(scrollSplitOriginal);
+			}
+			else if (point2.X <= scrollSplitPreview.ViewportWidth && point2.Y < scrollSplitPreview.ViewportHeight)
+			{
+				scrollSplitPreview.Cursor = Cursors.SizeAll;
+				// The drag origin is always taken relative to the original pane, matching how
+				// MouseMove measures the movement.
+				_dragMousePoint = point;
+				Mouse.Capture(scrollSplitPreview);
+			}
+		}
+
+		private void scrollSplitOriginal_MouseMove(object sender, MouseEventArgs e)
+		{
+			if (_dragMousePoint.HasValue)
+			{
+				Point point = e.GetPosition(scrollSplitOriginal);
+				double num = point.X - _dragMousePoint.Value.X;
+				double num2 = point.Y - _dragMousePoint.Value.Y;
+				_dragMousePoint = point;
+				// The preview follows the original pane's offsets so both panes pan together.
+				scrollSplitOriginal.ScrollToHorizontalOffset(scrollSplitOriginal.HorizontalOffset - num);
+				scrollSplitOriginal.ScrollToVerticalOffset(scrollSplitOriginal.VerticalOffset - num2);
+				scrollSplitPreview.ScrollToHorizontalOffset(scrollSplitOriginal.HorizontalOffset - num);
+				scrollSplitPreview.ScrollToVerticalOffset(scrollSplitOriginal.VerticalOffset - num2);
+			}
+		}
+
+		private void scrollSplitPreview_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
+		{
+			scrollSplitOriginal_PreviewMouseWheel(sender, e);
+		}
+
+		private void ScrollSplit_ScrollChanged_1(object sender, ScrollChangedEventArgs e)
+		{
+			ScrollSplit_ScrollChanged(sender, e);
+		}
+
+		private void scrollSplitPreview_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
+		{
+			scrollSplitOriginal_MouseLeftButtonUp(sender, e);
+		}
+
+		private void scrollSplitPreview_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
+		{
+			scrollSplitOriginal_MouseLeftButtonDown(sender, e);
+		}
+
+		private void scrollSplitPreview_MouseMove(object sender, MouseEventArgs e)
+		{
+			scrollSplitOriginal_MouseMove(sender, e);
+		}
+
+		private void sliderScroll_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.Key == Key.Up)
+			{
+				Slider slider = sliderScroll;
+				slider.Value += sliderScroll.Minimum;
+			}
+			else if (e.Key == Key.Down)
+			{
+				Slider slider2 = sliderScroll;
+				slider2.Value -= sliderScroll.Minimum;
+			}
+		}
+
+		private void percentScrollValue_LostKeyboardFocus(object sender, KeyboardFocusChangedEventArgs e)
+		{
+			// Restores the formatted zoom label over any half-typed text, but only once the range
+			// has been set up.
+			if (sliderScroll.Minimum > 0.0)
+			{
+				double num = sliderScroll.Value;
+				percentScrollValue.Text = (num * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+			}
+		}
+	}
+}
