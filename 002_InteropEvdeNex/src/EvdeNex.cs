@@ -98,11 +98,11 @@ namespace Interop.EvdeNex {
         }
 
         /// <summary>
-        /// The component passes the flag by reference, but the delegate takes it as out. A handler
-        /// must therefore assign it, and whatever it assigns replaces the incoming value that goes
-        /// back to the component. With no handler, the incoming value is returned untouched.
+        /// The flag is out, as in the event interface and the delegate. A handler must assign it,
+        /// and what it assigns goes back to the component. With no handler, false goes back.
         /// </summary>
-        public void OnDriverSearchCancel(ref bool a) {
+        public void OnDriverSearchCancel(out bool a) {
+            a = false;
             if ((this.m_OnDriverSearchCancelDelegate != null)) {
                 this.m_OnDriverSearchCancelDelegate(out a);
                 return;
@@ -901,7 +901,7 @@ namespace Interop.EvdeNex {
         }
 
         public void Dispose() {
-            this.Finalize();
+            this.Cleanup();
             // This stops the runtime from calling the finalizer again after Dispose has already
             // run it.
             System.GC.SuppressFinalize(this);

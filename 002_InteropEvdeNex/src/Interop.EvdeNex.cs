@@ -20,6 +20,17 @@ namespace Interop.EvdeNex
     [System.Runtime.InteropServices.GuidAttribute("44DF112E-7CAE-4AF4-AFFE-D77B50F88700")]
     public class BralaNiaClass : IBralaNia4, BralaNia, _IBralaNiaEvents_Event, IBralaNia3, IBralaNia2, IBralaNia
     {
+        public virtual extern event _IBralaNiaEvents_OnDriverSearchStartEventHandler OnDriverSearchStart;
+        public virtual extern event _IBralaNiaEvents_OnDriverSearchDeviceInfoEventHandler OnDriverSearchDeviceInfo;
+        public virtual extern event _IBralaNiaEvents_OnDriverSearchDeviceProgressEventHandler OnDriverSearchDeviceProgress;
+        public virtual extern event _IBralaNiaEvents_OnDriverSearchErrorEventHandler OnDriverSearchError;
+        public virtual extern event _IBralaNiaEvents_OnDriverSearchStopEventHandler OnDriverSearchStop;
+        public virtual extern event _IBralaNiaEvents_OnDriverSearchCancelEventHandler OnDriverSearchCancel;
+        public virtual extern event _IBralaNiaEvents_OnDriverInstallStartEventHandler OnDriverInstallStart;
+        public virtual extern event _IBralaNiaEvents_OnDriverInstallProgressEventHandler OnDriverInstallProgress;
+        public virtual extern event _IBralaNiaEvents_OnDriverInstallCompletedEventHandler OnDriverInstallCompleted;
+        public virtual extern event _IBralaNiaEvents_OnDriverInstallErrorEventHandler OnDriverInstallError;
+
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.TypeLibFuncAttribute(((System.Runtime.InteropServices.TypeLibFuncFlags)((System.Runtime.InteropServices.TypeLibFuncFlags.FRestricted | System.Runtime.InteropServices.TypeLibFuncFlags.FHidden))))]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
@@ -249,7 +260,7 @@ namespace Interop.EvdeNex
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.TypeLibFuncAttribute(((System.Runtime.InteropServices.TypeLibFuncFlags)((System.Runtime.InteropServices.TypeLibFuncFlags.FRestricted | System.Runtime.InteropServices.TypeLibFuncFlags.FHidden))))]
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
-        public virtual extern string RequestService([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] ERequestType ERequestType);
+        public virtual extern string RequestService([System.Runtime.InteropServices.InAttribute()] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] enumRequestType ERequestType);
         
         /// <summary>
         /// Subscription data comes back as a single string. Its format is set by the native side,
@@ -799,7 +810,7 @@ namespace Interop.EvdeNex
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.TypeLibFuncAttribute(System.Runtime.InteropServices.TypeLibFuncFlags.FRestricted | System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
-        extern string IBralaNia3.RequestService([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] ERequestType ERequestType);
+        extern string IBralaNia3.RequestService([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] enumRequestType ERequestType);
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -1113,7 +1124,7 @@ namespace Interop.EvdeNex
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.TypeLibFuncAttribute(System.Runtime.InteropServices.TypeLibFuncFlags.FRestricted | System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
-        extern string IBralaNia2.RequestService([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] ERequestType ERequestType);
+        extern string IBralaNia2.RequestService([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] enumRequestType ERequestType);
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
@@ -1389,7 +1400,7 @@ namespace Interop.EvdeNex
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.TypeLibFuncAttribute(System.Runtime.InteropServices.TypeLibFuncFlags.FRestricted | System.Runtime.InteropServices.TypeLibFuncFlags.FHidden)]
-        extern string IBralaNia.RequestService([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] ERequestType ERequestType);
+        extern string IBralaNia.RequestService([System.Runtime.InteropServices.In] [System.Runtime.InteropServices.ComAliasName("Interop.EvdeNex.ERequestType")] enumRequestType ERequestType);
 
         [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.BStr)]
         [System.Runtime.CompilerServices.MethodImplAttribute(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
