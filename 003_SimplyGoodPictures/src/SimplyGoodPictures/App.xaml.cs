@@ -130,7 +130,7 @@ namespace SimplyGoodPictures
             MainWindow mainWindow = new MainWindow();
 
             // The view model must be set before Show so the first bindings resolve against it.
-            mainWindow.DataContext = new SGP5.Program5();
+            mainWindow.DataContext = new ViewModel.MainViewModel();
 
             App.Current.MainWindow = mainWindow;
 

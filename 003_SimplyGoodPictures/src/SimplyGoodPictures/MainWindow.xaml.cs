@@ -468,14 +468,14 @@ namespace SimplyGoodPictures
 
             this.AdvancedSettingsView.DataContext = this.DataContext;
 
-            MainWindowViewModel viewModel = this.DataContext
-                as MainWindowViewModel;
+            ViewModel.MainViewModel viewModel = this.DataContext
+                as ViewModel.MainViewModel;
 
             if (viewModel != null)
             {
-                // The view model is initialized before the saved values are applied. Otherwise,
-                // Initialize could overwrite the restored settings.
-                viewModel.Initialize();
+                // The licence check runs when the window is shown, before the saved values are
+                // applied. It closes the window when the program may not run.
+                viewModel.StartRegistrationCheck();
 
                 // The saved automatic color and optimization settings are restored here and
                 // written back in MainWindow_Closing. Both sides must stay in step.
@@ -502,8 +502,8 @@ namespace SimplyGoodPictures
         {
             if (e.Key == Key.Escape)
             {
-                MainWindowViewModel viewModel =
-                    this.DataContext as MainWindowViewModel;
+                ViewModel.MainViewModel viewModel =
+                    this.DataContext as ViewModel.MainViewModel;
 
                 // Escape only closes the advanced settings. It does nothing else when they are
                 // already hidden.
@@ -541,12 +541,12 @@ namespace SimplyGoodPictures
             object sender,
             CancelEventArgs e)
         {
-            MainWindowViewModel viewModel = this.DataContext
-                as MainWindowViewModel;
+            ViewModel.MainViewModel viewModel = this.DataContext
+                as ViewModel.MainViewModel;
 
             if (viewModel != null)
             {
-                // Settings are saved only when the data context is a MainWindowViewModel.
+                // Settings are saved only when the data context is a ViewModel.MainViewModel.
                 // Otherwise, the stored values stay unchanged.
                 Settings.Default.AutoColor =
                     viewModel.JobViewModel.AutoColorIsEnabled;
@@ -575,8 +575,8 @@ namespace SimplyGoodPictures
             object sender,
             DragEventArgs e)
         {
-            MainWindowViewModel viewModel =
-                this.DataContext as MainWindowViewModel;
+            ViewModel.MainViewModel viewModel =
+                this.DataContext as ViewModel.MainViewModel;
 
             if (viewModel != null)
             {
@@ -626,8 +626,8 @@ namespace SimplyGoodPictures
 
                 if (files != null)
                 {
-                    MainWindowViewModel viewModel =
-                        this.DataContext as MainWindowViewModel;
+                    ViewModel.MainViewModel viewModel =
+                        this.DataContext as ViewModel.MainViewModel;
 
                     if (viewModel != null)
                     {

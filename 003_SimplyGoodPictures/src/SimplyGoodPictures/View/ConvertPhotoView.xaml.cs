@@ -35,7 +35,7 @@ namespace SimplyGoodPictures.View
 		private void SliderOptimizeValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.ConvertPhotoView)DataContext;
+			var view = (ViewModel.MainViewModel)DataContext;
 			if (view == null || (slider = (Slider)sender) == null)
 				return;
 
@@ -45,7 +45,7 @@ namespace SimplyGoodPictures.View
 		private void SliderOptimizeColorValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.ConvertPhotoView)DataContext;
+			var view = (ViewModel.MainViewModel)DataContext;
 			if (view == null || (slider = (Slider)sender) == null)
 				return;
 
@@ -55,7 +55,7 @@ namespace SimplyGoodPictures.View
 		private void SliderArtefactsValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.ConvertPhotoView)DataContext;
+			var view = (ViewModel.MainViewModel)DataContext;
 			if (view == null || (slider = (Slider)sender) == null)
 				return;
 
@@ -65,7 +65,7 @@ namespace SimplyGoodPictures.View
 		private void SliderNoiseValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.ConvertPhotoView)DataContext;
+			var view = (ViewModel.MainViewModel)DataContext;
 			if (view == null || (slider = (Slider)sender) == null)
 				return;
 
@@ -74,7 +74,7 @@ namespace SimplyGoodPictures.View
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
 		{
-			var view = (ViewModel.ConvertPhotoView)DataContext;
+			var view = (ViewModel.MainViewModel)DataContext;
 			if (view != null)
 			{
 				SliderOptimizeValue.Value = view.JobViewModel.OptimizeValue;
@@ -85,14 +85,14 @@ namespace SimplyGoodPictures.View
 
 		public void ResetZoomScale(bool newImage = false)
 		{
-			ViewModel.ConvertPhotoView view;
+			ViewModel.MainViewModel view;
 			double num;
 			// A slider still at its minimum or never set up, or a new image, means "fit to view":
 			// the minimum becomes the fit scale, the maximum 18 times that, and the value starts
 			// at fit.
 			if (sliderScroll.Minimum == sliderScroll.Value || sliderScroll.Minimum == 0.0 || newImage)
 			{
-				if ((view = (ViewModel.ConvertPhotoView)DataContext) == null || view.OriginalImage == null)
+				if ((view = (ViewModel.MainViewModel)DataContext) == null || view.OriginalImage == null)
 					return;
 				// The fit scale is the smaller of the width and height ratios, so the whole image
 				// fits in the original pane. The preview pane uses the same scale.
@@ -106,7 +106,7 @@ namespace SimplyGoodPictures.View
 				// A value below the minimum gives no rescale and no label update.
 				if (!(sliderScroll.Value > sliderScroll.Minimum))
 					return;
-				view = (ViewModel.ConvertPhotoView)DataContext;
+				view = (ViewModel.MainViewModel)DataContext;
 				if (view.OriginalImage == null)
 					return;
 				double num3 = scrollSplitOriginal.ActualWidth / view.OriginalImage.Width;
@@ -196,8 +196,8 @@ namespace SimplyGoodPictures.View
 
 		private void scrollSplitOriginal_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
 		{
-			ViewModel.ConvertPhotoView view;
-			if ((view = (ViewModel.ConvertPhotoView)DataContext) == null || !view.ImageIsLoaded)
+			ViewModel.MainViewModel view;
+			if ((view = (ViewModel.MainViewModel)DataContext) == null || !view.ImageIsLoaded)
 				return;
 			_wheelMousePoint = Mouse.GetPosition(scrollGridOriginal);
 			// One wheel notch or arrow key changes the zoom by the fit scale, so 18 steps cover

@@ -1,13 +1,12 @@
+using DrameDor.ViewModels;
 using Ralbevel.ApplicationAssembly;
+using Ralbevel.ApplicationUtils;
 using Ralbevel.Exceptions;
-using Ralbevel.LicensingSystem;
 using Ralbevel.Localization;
-using Ralbevel.Utils.TempDir;
 using LORRONIX.ImageProcessor2;
 using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 using SimplyGoodPictures.Properties;
-using SimplyGoodPictures.Utils;
-using SimplyGoodPicturesLib;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -27,7 +26,7 @@ namespace SimplyGoodPictures.ViewModel
     /// Main window view model. It joins image loading, transformation and saving with the settings,
     /// language and trial registration.
     /// </summary>
-    class MainViewModel : BaseViewModel
+    class MainViewModel : ViewModelBase
     {
         /*
         * Attributes
@@ -35,7 +34,7 @@ namespace SimplyGoodPictures.ViewModel
         SyreFenAssembly syreFen = null;
 
         IP2ImagesViewModel _imagesViewModel;
-        IP2JobViewModel _jobViewModel;
+        JobViewModel _jobViewModel;
         double _currentValue;
         double _currentValueTransformation;
         bool _isInPreviewProgress;
@@ -118,7 +117,7 @@ namespace SimplyGoodPictures.ViewModel
                 Settings.Default.PropertyChanged += Default_PropertyChanged;
 
 
-                JobViewModel = new IP2JobViewModel(ImagesViewModel);
+                JobViewModel = new JobViewModel(ImagesViewModel);
                 JobViewModel.RotateIsEnabled = true;
                 JobViewModel.OptimizeIsEnabled = true;
                 JobViewModel.AutoColorIsEnabled = Settings.Default.AutoColor;
@@ -178,7 +177,7 @@ namespace SimplyGoodPictures.ViewModel
         /// and while the trial is still running the registration dialog follows every successful
         /// save.
         /// </summary>
-        void ImagesViewModel_OnSaveSucceeded(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnSaveSucceeded(object sender, MediaItem imageViewModel, string path)
         {
             ImagesViewModel.SaveDir = Path.GetDirectoryName(path);
             // Storing the folder raises Settings.PropertyChanged. With UseInputAsOutput set, that
@@ -201,7 +200,7 @@ namespace SimplyGoodPictures.ViewModel
             }
         }
 
-        void ImagesViewModel_OnSaveProgressed(object sender, IP2ImageViewModel imageViewModel, float progress)
+        void ImagesViewModel_OnSaveProgressed(object sender, MediaItem imageViewModel, float progress)
         {
             CurrentValue = progress;
         }
@@ -209,7 +208,7 @@ namespace SimplyGoodPictures.ViewModel
         /// <summary>
         /// The folder chosen in a canceled save dialog is still remembered for the next save.
         /// </summary>
-        void ImagesViewModel_OnSaveCanceled(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnSaveCanceled(object sender, MediaItem imageViewModel, string path)
         {
             ImagesViewModel.SaveDir = Path.GetDirectoryName(path);
             Settings.Default.LastOutputDirectory = ImagesViewModel.SaveDir;
@@ -234,7 +233,7 @@ namespace SimplyGoodPictures.ViewModel
             }
         }
 
-        public IP2JobViewModel JobViewModel
+        public JobViewModel JobViewModel
         {
             get
             {
@@ -878,7 +877,7 @@ namespace SimplyGoodPictures.ViewModel
         /*
         * Event Handler
         */
-        void ImagesViewModel_CurrentImageChanged(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_CurrentImageChanged(object sender, MediaItem imageViewModel, string path)
         {
             // A new image starts without rotation, so it does not inherit the angle of the
             // previous one.
@@ -902,7 +901,7 @@ namespace SimplyGoodPictures.ViewModel
             window.Title = imageViewModel.FileName + " - " + TranslationManager.Instance.Translate("IDS_DLG_T0_APPLICATION_NAME");
         }
 
-        void ImagesViewModel_OnLoadingSucceeded(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnLoadingSucceeded(object sender, MediaItem imageViewModel, string path)
         {
             IsInOriginalProgress = false;
             CurrentValue = 0;
@@ -910,7 +909,7 @@ namespace SimplyGoodPictures.ViewModel
             // new bitmap. The job is refreshed only after that, against the new current image.
             ImagesViewModel.CurrentImage = imageViewModel;
             OnPropertyChanged("OriginalImage");
-            JobViewModel.RefreshCurrent();
+            JobViewModel.ProcessCurrentImage();
             OnPropertyChanged("LastChangedDate");
 
             // The folder of the loaded file becomes the next open location and is saved
@@ -920,7 +919,7 @@ namespace SimplyGoodPictures.ViewModel
             Settings.Default.Save();
         }
 
-        void ImagesViewModel_OnLoadingProgressed(object sender, IP2ImageViewModel imageViewModel, float progress)
+        void ImagesViewModel_OnLoadingProgressed(object sender, MediaItem imageViewModel, float progress)
         {
             // A new load restarts both indicators and clears transformation progress left from the
             // previous image.
@@ -930,13 +929,13 @@ namespace SimplyGoodPictures.ViewModel
             CurrentValueTransformation = 0;
         }
 
-        void ImagesViewModel_OnLoadingCanceled(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnLoadingCanceled(object sender, MediaItem imageViewModel, string path)
         {
             IsInOriginalProgress = false;
             CurrentValue = 0;
         }
 
-        void ImagesViewModel_OnTransformationSucceeded(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnTransformationSucceeded(object sender, MediaItem imageViewModel, string path)
         {
             // Both indicators are cleared, because a rotation may have marked the original as
             // busy.
@@ -950,10 +949,10 @@ namespace SimplyGoodPictures.ViewModel
             // job really contains a rotate step is the same rotation applied to the original
             // image. The flag is cleared before that starts, so a later success event does not
             // start it again.
-            if (rotateWasActivated && JobViewModel.RotateIsEnabled && JobViewModel.GetCurrentJob(false).Contains("rotate"))
+            if (rotateWasActivated && JobViewModel.RotateIsEnabled && JobViewModel.BuildXmlString(false).Contains("rotate"))
             {
                 rotateWasActivated = false;
-                ImagesViewModel.StartTransformationOriginal(imageViewModel, JobViewModel.GetCurrentJobForOriginalImage());
+                ImagesViewModel.StartTransformationOriginal(imageViewModel, JobViewModel.BuildTransformString());
             }
 
             // The zoom is reset after every finished transformation, since a rotation can change
@@ -962,14 +961,14 @@ namespace SimplyGoodPictures.ViewModel
             window.ConvertPhotoView.ResetZoomScale(true);
         }
 
-        void ImagesViewModel_OnTransformationProgressed(object sender, IP2ImageViewModel imageViewModel, float progress)
+        void ImagesViewModel_OnTransformationProgressed(object sender, MediaItem imageViewModel, float progress)
         {
             IsInPreviewProgress = true;
 
             // Only a nonzero rotation touches the original image, so the original's busy indicator
             // is raised only then. A plain color or optimize pass shows progress on the preview
             // alone.
-            if (JobViewModel.GetCurrentJob(false) != null && JobViewModel.RotateIsEnabled)
+            if (JobViewModel.BuildXmlString(false) != null && JobViewModel.RotateIsEnabled)
             {
                 if (JobViewModel.RotateValue > 0 || JobViewModel.RotateValue < 0)
                 {
@@ -980,7 +979,7 @@ namespace SimplyGoodPictures.ViewModel
             CurrentValueTransformation = progress;
         }
 
-        void ImagesViewModel_OnTransformationCanceled(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnTransformationCanceled(object sender, MediaItem imageViewModel, string path)
         {
             CurrentValueTransformation = 0;
             IsInPreviewProgress = false;
