@@ -203,7 +203,7 @@ namespace LORRONIX.ImageProcessor2
         /// <summary>
         /// Holds an image processor callback handler that indirectly calls the methods of the containing class.
         /// </summary>
-        private partial class LoaderCallbackHandler : CallbackHandler
+        private partial class LoaderCallbackHandler : CallbackHandlerBase
         {
             /// <summary>
             /// The containing instance.

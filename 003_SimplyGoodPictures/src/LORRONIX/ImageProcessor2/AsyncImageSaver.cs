@@ -619,7 +619,7 @@ namespace LORRONIX.ImageProcessor2
 			}
 		}
 
-		private partial class CallbackSessionSingleFrame : WPFInterop.WPFICallbackHandler
+		private partial class CallbackSessionSingleFrame : CallbackHandlerBase
 		{
 			private object parentOperation;
 			public override bool HandleWarning(string Message, ResultCode WarningCode, IParamsContainer Params)

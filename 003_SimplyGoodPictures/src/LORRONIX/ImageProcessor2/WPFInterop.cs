@@ -353,7 +353,7 @@ namespace LORRONIX.ImageProcessor2
             return result;
         }
 
-        private class SilentCallbackHandler : NativeCallbacks.CallbackHandlerBase
+        private class SilentCallbackHandler : CallbackHandlerBase
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
             public SilentCallbackHandler() : base(1u, 1000u) { }
@@ -447,7 +447,7 @@ namespace LORRONIX.ImageProcessor2
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static LockedWBitmap CreateThumbnailWBitmap(SafeDispatcher dispatcher,
+        internal static LockedWBitmap CreateThumbnail(SafeDispatcher dispatcher,
             IHDX4ImageProcessor2 imageProcessor,
             IImageFrame imageFrame,
             Resolution resolution,
@@ -543,7 +543,7 @@ namespace LORRONIX.ImageProcessor2
             }
 
             // The extension is lowercased, so matching is case-insensitive.
-            var formatTypedValue = FilePath.Substring(dotIndex + 1).ToLower();
+            var formatTypedValue = FilePath.Substring(dotIndex).ToLower();
 
             switch (formatTypedValue)
             {
@@ -572,7 +572,7 @@ namespace LORRONIX.ImageProcessor2
                 return ImageFileFormat.Unknown;
             }
 
-            var formatTypedValue = FilePath.Substring(dotIndex + 1).ToLower();
+            var formatTypedValue = FilePath.Substring(dotIndex).ToLower();
 
             switch (formatTypedValue)
             {
