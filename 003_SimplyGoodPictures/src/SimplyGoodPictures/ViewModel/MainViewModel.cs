@@ -2,6 +2,7 @@ using DrameDor.ViewModels;
 using Ralbevel.ApplicationAssembly;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Exceptions;
+using Ralbevel.LicensingSystem;
 using Ralbevel.Localization;
 using LORRONIX.ImageProcessor2;
 using IP2ViewModel;
