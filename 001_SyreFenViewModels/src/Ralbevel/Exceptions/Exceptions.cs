@@ -50,7 +50,13 @@ namespace Ralbevel.Exceptions
             }
 
             var missing = exception as MissingComponentException;
-            if (missing != null && missing.Action == ActionType.ExitApplication && Application.Current != null)
+            if (missing != null && missing.Action == ActionType.ExitApplication)
+                ExitApplication();
+        }
+
+        static void ExitApplication()
+        {
+            if (Application.Current != null)
                 Application.Current.Dispatcher.BeginInvoke(new Action(() => Application.Current.Shutdown()));
         }
     }
