@@ -9,6 +9,7 @@ using LORRONIX.ImageProcessor2.Interop;
 using LORRONIX.ImageProcessor2;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
+using IP2ViewModel;
 
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
@@ -18,54 +19,70 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 	/// </summary>
 	internal class PictureLoader : AsyncImageLoader
 	{
-		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel;
+		private IP2ImagesViewModel viewModel;
 		
-		private MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image;
+		private IP2ImageViewModel image;
 		
 		private string key;
+
+		/// <summary>
+		/// Opens the image's file and starts loading it at once, after the view model's current
+		/// operation. The key is the path reported with the result.
+		/// </summary>
+		public PictureLoader(IP2ImagesViewModel viewModel, IP2ImageViewModel image, string key, bool prioritizeRawLoader)
+			: base(viewModel.Dispatcher, viewModel.ImageProcessor, image.File)
+		{
+			this.viewModel = viewModel;
+			this.image = image;
+			this.key = key;
+			LoadingSucceeded += OnLoadCompleted;
+			LoadingProgressed += OnLoadProgress;
+			LoadingCanceled += OnLoadCanceled;
+			StartLoading(viewModel.GetCurrentOperation(), prioritizeRawLoader);
+		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadCompleted()
 		{
-			viewModel.NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(image, key);
+			viewModel.OnImageLoaded(image, key);
 			// The view model's current operation is cleared only when it is still this loader, so
 			// a newer operation started meanwhile is left in place.
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if ((object)viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
+				viewModel.SetCurrentOperation((CancelableOperation)null);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadProgress(float progress)
 		{
-			viewModel.CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(image, progress);
+			viewModel.OnLoadProgress(image, progress);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnLoadCanceled()
 		{
-			viewModel.GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(image, key);
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			viewModel.OnLoadCanceled(image, key);
+			if ((object)viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
+				viewModel.SetCurrentOperation((CancelableOperation)null);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void HandleError(Exception exception)
 		{
-			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.LOADING_IMAGE;
-			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = image;
+			IP2ErrorInformation error = default(IP2ErrorInformation);
+			error.error = IP2ViewModel.IP2Error.LOADING_IMAGE;
+			error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+			error.ex = exception;
+			error.image = image;
 			// The error is passed with the loader's dispatcher so the view model can report it on
 			// that thread.
-			viewModel.DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, base.dispatcher);
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			viewModel.ReportError(error, base.dispatcher);
+			if ((object)viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
+				viewModel.SetCurrentOperation((CancelableOperation)null);
 			}
 		}
 
@@ -108,96 +125,6 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 				image.Frame = frame ?? image.Frame;
 			}
 			image.Bitmap = bitmap;
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void InitializeRuntime()
-		{
-			JGHHLPOEPGKIEHFGGBENOCLKFFPKDCCLNLGO.DGKPAOFAHGPANBKCELJHMGDBPFIKHLIACGPJ.PGNPDGCFJMEKIIKJFOIFKDCELBGFIPIDIEKB();
-		}
-	}
-	/// <summary>
-	/// Pulls embedded thumbnails and metadata for a batch of images and matches each result back to
-	/// its entries by file URI.
-	/// </summary>
-	internal class PictureMetaThumbnailExtractor : AsyncMetaThumbnailExtractor
-	{
-		private IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
-
-		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel;
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnThumbnailExtracted(object sender, Uri file, WriteableBitmap thumbnail)
-		{
-			for (int i = 0; i < images.Count; i++)
-			{
-				// Uri == compares by value, so every entry whose File equals the extracted file
-				// gets the result, including duplicates.
-				if (images[i].File == file)
-				{
-					images[i].Thumbnail = thumbnail;
-				}
-			}
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnMetadataExtracted(object sender, Uri file, IImageMetadata metadata)
-		{
-			for (int i = 0; i < images.Count; i++)
-			{
-				if (images[i].File == file)
-				{
-					images[i].MetaData = metadata;
-					// Progress is the file's position in the batch, not a count of finished files.
-					// With 4 images, the third match reports 100 / 4 * 3 = 75.
-					float progress = 100f / images.Count * (i + 1);
-					viewModel.EFKOFNKFLNCENONHNKAJINEHKFJIGEFCEGKG(images[i], progress);
-				}
-			}
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnExtractionCompleted(object sender)
-		{
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
-			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
-			}
-			// The current operation is released before the view model is told the batch finished,
-			// so that handler already sees no operation running.
-			viewModel.IOPPHLOMNBFLFLNDGNFKOIMPJJKEJNJELNFF(images);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnExtractionStarted(object sender)
-		{
-			viewModel.EBOEGLPKMJCKHNFNAPDDPIIALNPEJDFLBNMI(images);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void OnExtractionCanceled(object sender)
-		{
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
-			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
-			}
-			viewModel.BMEPIOINLGNFHPPILMNGJEMCMLAMNOCCECCG(images);
-		}
-
-		[MethodImpl(MethodImplOptions.NoInlining)]
-		protected override bool HandleExtractionError(object sender, uint index, Uri file, Exception exception)
-		{
-			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.LOADING_IMAGE;
-			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
-			// No single image is attached because the error belongs to the batch; file and index
-			// are not recorded.
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
-			viewModel.DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
-			// Returning true after reporting the error lets extraction continue with the remaining
-			// files.
-			return true;
 		}
 	}
 }

@@ -56,12 +56,5 @@ namespace DrameDor.Halfling
                 propertyChanged(this, new PropertyChangedEventArgs(propertyName));
             }
         }
-
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public ObservableObject()
-        {
-            AppRuntime.Initialize();
-            Register(this);
-        }
     }
 }

@@ -1,20 +1,14 @@
 using System;
 using System.Runtime.CompilerServices;
 using System.Windows;
-using EMLanguage;
 using LORRONIX.ImageProcessor2;
 using IP2ViewModel;
-using LORRONIX.ImageProcessor2.DataAnalysis;
-using LORRONIX.ImageProcessor2.Image;
-using LORRONIX.ImageProcessor2.Interop.Utils;
 using LORRONIX.ImageProcessor2.Interop;
-using LORRONIX.ImageProcessor2.Layout;
-using EMCSUSBDeviceLib;
 using System.Windows.Interop;
 
 namespace DrameDor.Metadata
 {
-    partial class MetadataTagListener
+    partial class MetadataTagListener : ITagListener
     {
         #region TagListener Methods
 
@@ -73,27 +67,5 @@ namespace DrameDor.Metadata
         public virtual void OnDoubleArrayTag(string tagName, double[] value) { }
 
         #endregion
-
-        /// <summary>
-        /// The order of these two steps matters. The runtime check must run before this listener is
-        /// attached, so a failed check stops construction before the instance is registered
-        /// anywhere.
-        /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        public MetadataTagListener()
-        {
-            Initialize();
-            // The instance is handed to Attach from inside its own constructor. A subclass
-            // constructor body has not run yet at this point, so callbacks arriving this early
-            // must not rely on subclass fields.
-            Attach(this);
-        }
-        [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void Initialize()
-        {
-            // This goes through the shared AppRuntime.Instance, so the check applies at the
-            // application level and runs again each time a listener is created.
-            AppRuntime.Instance.Verify();
-        }
     }
 }

@@ -3,24 +3,37 @@ using System.Runtime.CompilerServices;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Threading;
-using EMLanguage;
 using LORRONIX.ImageProcessor2;
 using IP2ViewModel;
-using LORRONIX.ImageProcessor2.DataAnalysis;
-using LORRONIX.ImageProcessor2.Image;
-using LORRONIX.ImageProcessor2.Interop.Utils;
 using LORRONIX.ImageProcessor2.Interop;
-using LORRONIX.ImageProcessor2.Layout;
-using EMCSUSBDeviceLib;
 using System.Windows.Interop;
 
 namespace DrameDor.Saving
 {
     class ImageSaveOperation : AsyncImageSaver
     {
-        private ImageSaveHost owner;
-        private PictureItem item;
+        private IP2ImagesViewModel owner;
+        private IP2ImageViewModel item;
         private string outputPath;
+
+        /// <summary>
+        /// Opens the output file and starts saving the item's processed frame at once, after the
+        /// owner's current operation.
+        /// </summary>
+        public ImageSaveOperation(IP2ImagesViewModel owner, IP2ImageViewModel item, string outputPath)
+            : base(GetDispatcher(owner), owner.ImageProcessor, GetCompressionRatio(owner), new Uri(outputPath))
+        {
+            this.owner = owner;
+            this.item = item;
+            this.outputPath = outputPath;
+            SavingSucceeded += OnSaveCompleted;
+            SavingProgressed += OnSaveProgress;
+            SavingCanceled += OnSaveStateChanged;
+            StartSaving((CancelableOperation)GetCurrentOperation(owner));
+            // Transparent parts are filled with the mask colour where the format has no alpha.
+            SendFrame((IImageFrame)GetPreviewFrame(item), (IImageMetadata)GetPreviewMetaData(item), GetMaskColor());
+            Finish();
+        }
 
         /// <summary>
         /// On the UI thread, update the UI to show that the save finished.
@@ -75,43 +88,43 @@ namespace DrameDor.Saving
         {
             // Starts from the struct's default value; only the fields set below carry data, and
             // the rest keep their defaults.
-            SaveErrorInfo errorInfo = default(SaveErrorInfo);
-            errorInfo.Error = IP2Error.SAVING_IMAGE;
+            IP2ErrorInformation errorInfo = default(IP2ErrorInformation);
+            errorInfo.error = IP2Error.SAVING_IMAGE;
             // The error code is always ErrorUnclassified; the exception itself is passed along in
             // the Exception field.
-            errorInfo.Result = ResultCode.ErrorUnclassified;
-            errorInfo.Exception = e;
-            errorInfo.Item = item;
+            errorInfo.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+            errorInfo.ex = e;
+            errorInfo.image = item;
             // The host's dispatcher goes with the report so the error can be shown on the UI
             // thread. The operation is cleared only after the report.
-            owner.ReportSaveError(errorInfo, GetDispatcher(owner));
+            owner.ReportError(errorInfo, GetDispatcher(owner));
             if (GetCurrentOperation(owner) == this)
             {
                 SetCurrentOperation(owner, null);
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static Dispatcher GetDispatcher(ImageSaveHost host)
+        internal static SafeDispatcher GetDispatcher(IP2ImagesViewModel host)
         {
             return host.Dispatcher;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static float GetCompressionRatio(ImageSaveHost host)
+        internal static float GetCompressionRatio(IP2ImagesViewModel host)
         {
             return host.CompressionRatio;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetCurrentOperation(ImageSaveHost host)
+        internal static object GetCurrentOperation(IP2ImagesViewModel host)
         {
             return host.GetCurrentOperation();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPreviewFrame(PictureItem picture)
+        internal static object GetPreviewFrame(IP2ImageViewModel picture)
         {
             return picture.PreviewFrame;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPreviewMetaData(PictureItem picture)
+        internal static object GetPreviewMetaData(IP2ImageViewModel picture)
         {
             return picture.PreviewMetaData;
         }
@@ -122,22 +135,22 @@ namespace DrameDor.Saving
             return Colors.Magenta;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void SetCurrentOperation(ImageSaveHost host, CancelableOperation operation)
+        internal static void SetCurrentOperation(IP2ImagesViewModel host, CancelableOperation operation)
         {
             host.SetCurrentOperation(operation);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifySaved(ImageSaveHost host, PictureItem picture, string path)
+        internal static void NotifySaved(IP2ImagesViewModel host, IP2ImageViewModel picture, string path)
         {
             host.OnImageSaved(picture, path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyProgress(ImageSaveHost host, PictureItem picture, float percentComplete)
+        internal static void NotifyProgress(IP2ImagesViewModel host, IP2ImageViewModel picture, float percentComplete)
         {
             host.OnSaveProgress(picture, percentComplete);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyStateChanged(ImageSaveHost host, PictureItem picture, string path)
+        internal static void NotifyStateChanged(IP2ImagesViewModel host, IP2ImageViewModel picture, string path)
         {
             host.OnSaveStateChanged(picture, path);
         }

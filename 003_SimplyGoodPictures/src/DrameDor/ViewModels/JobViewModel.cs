@@ -23,7 +23,18 @@ namespace DrameDor.ViewModels
             public double RadiusY;
         }
 
-        MainViewModel mainViewModel;
+        IP2ViewModel.IP2ImagesViewModel mainViewModel;
+
+        /// <summary>
+        /// Works on the images view model's current image: every property change of this view model
+        /// rebuilds the job and runs it.
+        /// </summary>
+        public JobViewModel( IP2ViewModel.IP2ImagesViewModel mainViewModel )
+        {
+            this.mainViewModel = mainViewModel;
+
+            PropertyChanged += Job_PropertyChanged;
+        }
 
         /// <summary>
         /// Any change refreshes the main view model's current profile and starts a new preview run.
@@ -1641,31 +1652,15 @@ namespace DrameDor.ViewModels
         }
 
         /// <summary>
-        /// Subscribes for exactly one ImageProcessed callback, which unsubscribes itself. Two calls
-        /// before the callback arrives leave two subscriptions, and ApplyGeometry then runs twice.
+        /// Runs the full job on the current image's preview. The geometry reaches the original
+        /// image by one path only: the main view model's StartTransformationOriginal after a
+        /// rotation.
         /// </summary>
         public void ProcessCurrentImage()
         {
             string xmlQ = BuildXmlString( false );
 
-            // Subscribe before ApplyProfile, so a completion raised synchronously inside that call
-            // is still caught.
-            mainViewModel.ImageProcessed += OnImageProcessed;
-
             mainViewModel.ApplyProfile( mainViewModel.CurrentImage, xmlQ );
-        }
-
-        /// <summary>
-        /// Second stage of the pass: after the full profile is processed, applies only the geometry
-        /// instructions to the current image.
-        /// </summary>
-        void OnImageProcessed( object e, IP2ImageParameterSet o, string s )
-        {
-            string xmlQ = BuildXmlString( true );
-
-            mainViewModel.ImageProcessed -= OnImageProcessed;
-
-            mainViewModel.ApplyGeometry( mainViewModel.CurrentImage, xmlQ );
         }
     }
 }

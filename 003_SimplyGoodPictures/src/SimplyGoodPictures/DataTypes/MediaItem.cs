@@ -1,3 +1,5 @@
+using DrameDor.Halfling;
+using DrameDor.Metadata;
 using Ralbevel;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Localization;

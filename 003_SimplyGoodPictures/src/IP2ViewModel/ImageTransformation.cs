@@ -1,0 +1,85 @@
+using System;
+using System.Windows.Media.Imaging;
+using LORRONIX.ImageProcessor2;
+using LORRONIX.ImageProcessor2.Interop;
+
+namespace IP2ViewModel
+{
+    /// <summary>
+    /// Runs a job on a picture's loaded frame, starting at once after the images view model's
+    /// current operation. The frame itself stays as loaded, so every run starts from it: a run for
+    /// the preview keeps the resulting frame, metadata and bitmap as the picture's preview; a run
+    /// for the original only replaces the bitmap shown as the original.
+    /// </summary>
+    class ImageTransformation : AsyncJobExecutor
+    {
+        readonly IP2ImagesViewModel owner;
+        readonly IP2ImageViewModel image;
+        readonly bool original;
+
+        public ImageTransformation(IP2ImagesViewModel owner, IP2ImageViewModel image, IFrameJob job, bool original)
+            : base(owner.Dispatcher, owner.ImageProcessor, job, image.Frame, image.MetaData)
+        {
+            this.owner = owner;
+            this.image = image;
+            this.original = original;
+            TransformationProgressed += OnTransformationProgressed;
+            TransformationSucceeded += OnTransformationSucceeded;
+            TransformationCanceled += OnTransformationCanceled;
+            StartExternExecution(owner.GetCurrentOperation(), owner.ThumbnailSize, original ? ApprovalOptions.Bitmap : ApprovalOptions.Frame | ApprovalOptions.Bitmap);
+        }
+
+        void OnTransformationProgressed(float progress)
+        {
+            owner.OnTransformationProgress(image, progress);
+        }
+
+        void OnTransformationSucceeded()
+        {
+            ClearCurrentOperation();
+            owner.OnImageTransformed(image);
+        }
+
+        void OnTransformationCanceled()
+        {
+            ClearCurrentOperation();
+            owner.OnTransformationStopped(image);
+        }
+
+        /// <summary>
+        /// Only a run that is still the current operation is cleared, so a newer one stays.
+        /// </summary>
+        void ClearCurrentOperation()
+        {
+            if (owner.GetCurrentOperation() == this)
+            {
+                owner.SetCurrentOperation(null);
+            }
+        }
+
+        protected override void ReceiveResult(IImageMetadata metadata, IImageFrame frame, WriteableBitmap bitmap, WriteableBitmap thumbnail)
+        {
+            if (original)
+            {
+                image.Bitmap = bitmap;
+            }
+            else
+            {
+                image.PreviewFrame = frame;
+                image.PreviewMetaData = metadata;
+                image.PreviewBitmap = bitmap;
+            }
+        }
+
+        protected override void HandleError(Exception exception)
+        {
+            IP2ErrorInformation error = new IP2ErrorInformation();
+            error.error = IP2Error.EXECUTING;
+            error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+            error.ex = exception;
+            error.image = image;
+            owner.ReportError(error, dispatcher);
+            ClearCurrentOperation();
+        }
+    }
+}
