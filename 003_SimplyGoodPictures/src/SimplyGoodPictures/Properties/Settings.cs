@@ -81,7 +81,7 @@ namespace SimplyGoodPictures.Properties
         }
 
         /// <summary>
-        /// Zero-based entry of the save filter: 0 BMP, 1 JPEG, 2 GIF, 3 PNG, 4 TIFF, 5 JPEG XR.
+        /// Zero-based entry of the save filter: 0 BMP, 1 JPEG, 2 PNG, 3 GIF, 4 TIFF, 5 JPEG XR.
         /// </summary>
         [UserScopedSetting]
         [DefaultSettingValue("1")]

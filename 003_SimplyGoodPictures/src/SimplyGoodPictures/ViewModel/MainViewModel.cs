@@ -120,6 +120,12 @@ namespace SimplyGoodPictures.ViewModel
                 JobViewModel = new JobViewModel(ImagesViewModel);
                 JobViewModel.RotateIsEnabled = true;
                 JobViewModel.OptimizeIsEnabled = true;
+                // The sliders' ranges in percent: 100 is the unchanged colour and the full automatic
+                // strength; above 100 colour and optimisation go further.
+                JobViewModel.OptimizeMinValue = 0;
+                JobViewModel.OptimizeMaxValue = 200;
+                JobViewModel.ColorMinValue = 0;
+                JobViewModel.ColorMaxValue = 200;
                 JobViewModel.AutoColorIsEnabled = Settings.Default.AutoColor;
                 JobViewModel.AutoOptimizeIsEnabled = Settings.Default.AutoOptimize;
                 JobViewModel.ColorValue = Settings.Default.ColorValue;
