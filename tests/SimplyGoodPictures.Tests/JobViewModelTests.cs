@@ -1,4 +1,5 @@
 using System.Windows;
+using DrameDor.ViewModels;
 using IP2ViewModel;
 using Xunit;
 
@@ -11,11 +12,11 @@ namespace SimplyGoodPictures.Tests
     public class JobViewModelTests
     {
         readonly IP2ImagesViewModel images = new IP2ImagesViewModel(new DependencyObject(), false);
-        readonly IP2JobViewModel job;
+        readonly JobViewModel job;
 
         public JobViewModelTests()
         {
-            job = new IP2JobViewModel(images);
+            job = new JobViewModel(images);
             job.RotateIsEnabled = true;
             job.OptimizeIsEnabled = true;
         }
@@ -73,11 +74,11 @@ namespace SimplyGoodPictures.Tests
         public void GeometryJobs_HoldOnlyCutAndRotation()
         {
             job.SetCut(1, 2, 3, 4);
-            Assert.Equal("\nrotate 0\ncut 1 2 3 4", job.GetCurrentJobForOriginalImage());
+            Assert.Equal("\nrotate 0\ncut 1 2 3 4", job.BuildTransformString());
 
             job.RotateValue = 90;
-            Assert.Equal("\ncut 1 2 3 4\nrotate 90", job.GetCurrentJob(true));
-            Assert.StartsWith("\noptimize", job.GetCurrentJob(false));
+            Assert.Equal("\ncut 1 2 3 4\nrotate 90", job.BuildXmlString(true));
+            Assert.StartsWith("\noptimize", job.BuildXmlString(false));
         }
     }
 }

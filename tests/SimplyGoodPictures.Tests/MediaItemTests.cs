@@ -1,7 +1,7 @@
 using System;
 using System.IO;
-using IP2ViewModel;
 using LORRONIX.ImageProcessor2.Interop;
+using SimplyGoodPictures.DataTypes;
 using Xunit;
 
 namespace SimplyGoodPictures.Tests
@@ -13,7 +13,7 @@ namespace SimplyGoodPictures.Tests
     public class MediaItemTests : IDisposable
     {
         readonly string path = Path.GetTempFileName();
-        readonly IP2ImageViewModel item = new IP2ImageViewModel();
+        readonly MediaItem item = new MediaItem();
 
         public MediaItemTests()
         {

@@ -10,6 +10,7 @@ using LORRONIX.ImageProcessor2;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 
 namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 {
@@ -21,7 +22,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 	{
 		private IP2ImagesViewModel viewModel;
 		
-		private IP2ImageViewModel image;
+		private MediaItem image;
 		
 		private string key;
 
@@ -29,7 +30,7 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		/// Opens the image's file and starts loading it at once, after the view model's current
 		/// operation. The key is the path reported with the result.
 		/// </summary>
-		public PictureLoader(IP2ImagesViewModel viewModel, IP2ImageViewModel image, string key, bool prioritizeRawLoader)
+		public PictureLoader(IP2ImagesViewModel viewModel, MediaItem image, string key, bool prioritizeRawLoader)
 			: base(viewModel.Dispatcher, viewModel.ImageProcessor, image.File)
 		{
 			this.viewModel = viewModel;

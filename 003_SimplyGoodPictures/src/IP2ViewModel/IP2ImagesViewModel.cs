@@ -10,6 +10,7 @@ using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
 using Microsoft.Win32;
 using Ralbevel.ApplicationUtils;
+using SimplyGoodPictures.DataTypes;
 
 namespace IP2ViewModel
 {
@@ -30,8 +31,8 @@ namespace IP2ViewModel
         HDX4ImageProcessor imageProcessor;
         CancelableOperation currentOperation;
 
-        ObservableCollection<IP2ImageViewModel> _images;
-        IP2ImageViewModel _currentImage;
+        ObservableCollection<MediaItem> _images;
+        MediaItem _currentImage;
         string _currentXmlProfile;
         uint _thumbnailSize;
         string _openFileFilter;
@@ -68,7 +69,7 @@ namespace IP2ViewModel
             this.owner = owner;
             this.prioritizeRawLoader = prioritizeRawLoader;
             Dispatcher = new SafeDispatcher(owner.Dispatcher);
-            Images = new ObservableCollection<IP2ImageViewModel>();
+            Images = new ObservableCollection<MediaItem>();
         }
 
         /// <summary>
@@ -104,7 +105,7 @@ namespace IP2ViewModel
             }
         }
 
-        public ObservableCollection<IP2ImageViewModel> Images
+        public ObservableCollection<MediaItem> Images
         {
             get
             {
@@ -120,7 +121,7 @@ namespace IP2ViewModel
         /// <summary>
         /// Setting another image raises CurrentImageChanged with the image and its file path.
         /// </summary>
-        public IP2ImageViewModel CurrentImage
+        public MediaItem CurrentImage
         {
             get
             {
@@ -299,7 +300,7 @@ namespace IP2ViewModel
                 path = dialog.FileName;
             }
 
-            IP2ImageViewModel image = new IP2ImageViewModel();
+            MediaItem image = new MediaItem();
             try
             {
                 image.File = new Uri(path);
@@ -358,7 +359,7 @@ namespace IP2ViewModel
 
         void ExecuteSaveAsFileCommand(object parameter)
         {
-            IP2ImageViewModel image = CurrentImage;
+            MediaItem image = CurrentImage;
             SaveFileDialog dialog = new SaveFileDialog();
             dialog.Filter = SaveFileFilter;
             dialog.FilterIndex = SaveFileFilterIndex;
@@ -392,7 +393,7 @@ namespace IP2ViewModel
         /// Runs the job on the image's loaded frame; the result becomes its preview. Without an
         /// image there is nothing to run.
         /// </summary>
-        public void ApplyProfile(IP2ImageViewModel image, string job)
+        public void ApplyProfile(MediaItem image, string job)
         {
             if (image != null)
             {
@@ -404,12 +405,12 @@ namespace IP2ViewModel
         /// Runs the job (the geometry) on the image's loaded frame; the result replaces the bitmap
         /// shown as the original.
         /// </summary>
-        public void StartTransformationOriginal(IP2ImageViewModel image, string job)
+        public void StartTransformationOriginal(MediaItem image, string job)
         {
             StartTransformation(image, job, true);
         }
 
-        void StartTransformation(IP2ImageViewModel image, string job, bool original)
+        void StartTransformation(MediaItem image, string job, bool original)
         {
             try
             {
@@ -443,7 +444,7 @@ namespace IP2ViewModel
         /// <summary>
         /// A loaded picture joins Images before the subscribers hear of it.
         /// </summary>
-        public void OnImageLoaded(IP2ImageViewModel image, string path)
+        public void OnImageLoaded(MediaItem image, string path)
         {
             if (!Images.Contains(image))
             {
@@ -455,7 +456,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnLoadProgress(IP2ImageViewModel image, float progress)
+        public void OnLoadProgress(MediaItem image, float progress)
         {
             if (OnLoadingProgressed != null)
             {
@@ -463,7 +464,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnLoadCanceled(IP2ImageViewModel image, string path)
+        public void OnLoadCanceled(MediaItem image, string path)
         {
             if (OnLoadingCanceled != null)
             {
@@ -471,7 +472,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnImageTransformed(IP2ImageViewModel image)
+        public void OnImageTransformed(MediaItem image)
         {
             if (OnTransformationSucceeded != null)
             {
@@ -479,7 +480,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnTransformationProgress(IP2ImageViewModel image, float progress)
+        public void OnTransformationProgress(MediaItem image, float progress)
         {
             if (OnTransformationProgressed != null)
             {
@@ -487,7 +488,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnTransformationStopped(IP2ImageViewModel image)
+        public void OnTransformationStopped(MediaItem image)
         {
             if (OnTransformationCanceled != null)
             {
@@ -495,7 +496,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnImageSaved(IP2ImageViewModel image, string path)
+        public void OnImageSaved(MediaItem image, string path)
         {
             if (OnSaveSucceeded != null)
             {
@@ -503,7 +504,7 @@ namespace IP2ViewModel
             }
         }
 
-        public void OnSaveProgress(IP2ImageViewModel image, float progress)
+        public void OnSaveProgress(MediaItem image, float progress)
         {
             if (OnSaveProgressed != null)
             {
@@ -514,7 +515,7 @@ namespace IP2ViewModel
         /// <summary>
         /// The only state change a save reports besides success is its cancelation.
         /// </summary>
-        public void OnSaveStateChanged(IP2ImageViewModel image, string path)
+        public void OnSaveStateChanged(MediaItem image, string path)
         {
             if (OnSaveCanceled != null)
             {

@@ -1,6 +1,7 @@
 using System;
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
+using SimplyGoodPictures.DataTypes;
 
 namespace IP2ViewModel
 {
@@ -48,12 +49,12 @@ namespace IP2ViewModel
         public IP2Error error;
         public ResultCode imageProcessorResultCode;
         public Exception ex;
-        public IP2ImageViewModel image;
+        public MediaItem image;
     }
 
-    delegate void IP2ImageEventHandler(object sender, IP2ImageViewModel image, string path);
+    delegate void IP2ImageEventHandler(object sender, MediaItem image, string path);
 
-    delegate void IP2ProgressEventHandler(object sender, IP2ImageViewModel image, float progress);
+    delegate void IP2ProgressEventHandler(object sender, MediaItem image, float progress);
 
     delegate void IP2ErrorEventHandler(object sender, IP2ErrorInformation error, SafeDispatcher dispatcher);
 }

@@ -2,6 +2,7 @@ using System;
 using System.Windows.Media.Imaging;
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;
+using SimplyGoodPictures.DataTypes;
 
 namespace IP2ViewModel
 {
@@ -14,10 +15,10 @@ namespace IP2ViewModel
     class ImageTransformation : AsyncJobExecutor
     {
         readonly IP2ImagesViewModel owner;
-        readonly IP2ImageViewModel image;
+        readonly MediaItem image;
         readonly bool original;
 
-        public ImageTransformation(IP2ImagesViewModel owner, IP2ImageViewModel image, IFrameJob job, bool original)
+        public ImageTransformation(IP2ImagesViewModel owner, MediaItem image, IFrameJob job, bool original)
             : base(owner.Dispatcher, owner.ImageProcessor, job, image.Frame, image.MetaData)
         {
             this.owner = owner;

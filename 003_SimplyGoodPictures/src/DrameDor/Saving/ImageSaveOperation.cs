@@ -5,6 +5,7 @@ using System.Windows.Media;
 using System.Windows.Threading;
 using LORRONIX.ImageProcessor2;
 using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 using LORRONIX.ImageProcessor2.Interop;
 using System.Windows.Interop;
 
@@ -13,14 +14,14 @@ namespace DrameDor.Saving
     class ImageSaveOperation : AsyncImageSaver
     {
         private IP2ImagesViewModel owner;
-        private IP2ImageViewModel item;
+        private MediaItem item;
         private string outputPath;
 
         /// <summary>
         /// Opens the output file and starts saving the item's processed frame at once, after the
         /// owner's current operation.
         /// </summary>
-        public ImageSaveOperation(IP2ImagesViewModel owner, IP2ImageViewModel item, string outputPath)
+        public ImageSaveOperation(IP2ImagesViewModel owner, MediaItem item, string outputPath)
             : base(GetDispatcher(owner), owner.ImageProcessor, GetCompressionRatio(owner), new Uri(outputPath))
         {
             this.owner = owner;
@@ -119,12 +120,12 @@ namespace DrameDor.Saving
             return host.GetCurrentOperation();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPreviewFrame(IP2ImageViewModel picture)
+        internal static object GetPreviewFrame(MediaItem picture)
         {
             return picture.PreviewFrame;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static object GetPreviewMetaData(IP2ImageViewModel picture)
+        internal static object GetPreviewMetaData(MediaItem picture)
         {
             return picture.PreviewMetaData;
         }
@@ -140,17 +141,17 @@ namespace DrameDor.Saving
             host.SetCurrentOperation(operation);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifySaved(IP2ImagesViewModel host, IP2ImageViewModel picture, string path)
+        internal static void NotifySaved(IP2ImagesViewModel host, MediaItem picture, string path)
         {
             host.OnImageSaved(picture, path);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyProgress(IP2ImagesViewModel host, IP2ImageViewModel picture, float percentComplete)
+        internal static void NotifyProgress(IP2ImagesViewModel host, MediaItem picture, float percentComplete)
         {
             host.OnSaveProgress(picture, percentComplete);
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        internal static void NotifyStateChanged(IP2ImagesViewModel host, IP2ImageViewModel picture, string path)
+        internal static void NotifyStateChanged(IP2ImagesViewModel host, MediaItem picture, string path)
         {
             host.OnSaveStateChanged(picture, path);
         }
