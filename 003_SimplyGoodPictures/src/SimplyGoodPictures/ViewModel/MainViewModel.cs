@@ -6,6 +6,7 @@ using Ralbevel.LicensingSystem;
 using Ralbevel.Localization;
 using LORRONIX.ImageProcessor2;
 using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 using SimplyGoodPictures.Properties;
 using System;
 using System.Collections.Generic;
@@ -183,7 +184,7 @@ namespace SimplyGoodPictures.ViewModel
         /// and while the trial is still running the registration dialog follows every successful
         /// save.
         /// </summary>
-        void ImagesViewModel_OnSaveSucceeded(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnSaveSucceeded(object sender, MediaItem imageViewModel, string path)
         {
             ImagesViewModel.SaveDir = Path.GetDirectoryName(path);
             // Storing the folder raises Settings.PropertyChanged. With UseInputAsOutput set, that
@@ -206,7 +207,7 @@ namespace SimplyGoodPictures.ViewModel
             }
         }
 
-        void ImagesViewModel_OnSaveProgressed(object sender, IP2ImageViewModel imageViewModel, float progress)
+        void ImagesViewModel_OnSaveProgressed(object sender, MediaItem imageViewModel, float progress)
         {
             CurrentValue = progress;
         }
@@ -214,7 +215,7 @@ namespace SimplyGoodPictures.ViewModel
         /// <summary>
         /// The folder chosen in a canceled save dialog is still remembered for the next save.
         /// </summary>
-        void ImagesViewModel_OnSaveCanceled(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnSaveCanceled(object sender, MediaItem imageViewModel, string path)
         {
             ImagesViewModel.SaveDir = Path.GetDirectoryName(path);
             Settings.Default.LastOutputDirectory = ImagesViewModel.SaveDir;
@@ -883,7 +884,7 @@ namespace SimplyGoodPictures.ViewModel
         /*
         * Event Handler
         */
-        void ImagesViewModel_CurrentImageChanged(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_CurrentImageChanged(object sender, MediaItem imageViewModel, string path)
         {
             // A new image starts without rotation, so it does not inherit the angle of the
             // previous one.
@@ -907,7 +908,7 @@ namespace SimplyGoodPictures.ViewModel
             window.Title = imageViewModel.FileName + " - " + TranslationManager.Instance.Translate("IDS_DLG_T0_APPLICATION_NAME");
         }
 
-        void ImagesViewModel_OnLoadingSucceeded(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnLoadingSucceeded(object sender, MediaItem imageViewModel, string path)
         {
             IsInOriginalProgress = false;
             CurrentValue = 0;
@@ -925,7 +926,7 @@ namespace SimplyGoodPictures.ViewModel
             Settings.Default.Save();
         }
 
-        void ImagesViewModel_OnLoadingProgressed(object sender, IP2ImageViewModel imageViewModel, float progress)
+        void ImagesViewModel_OnLoadingProgressed(object sender, MediaItem imageViewModel, float progress)
         {
             // A new load restarts both indicators and clears transformation progress left from the
             // previous image.
@@ -935,13 +936,13 @@ namespace SimplyGoodPictures.ViewModel
             CurrentValueTransformation = 0;
         }
 
-        void ImagesViewModel_OnLoadingCanceled(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnLoadingCanceled(object sender, MediaItem imageViewModel, string path)
         {
             IsInOriginalProgress = false;
             CurrentValue = 0;
         }
 
-        void ImagesViewModel_OnTransformationSucceeded(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnTransformationSucceeded(object sender, MediaItem imageViewModel, string path)
         {
             // Both indicators are cleared, because a rotation may have marked the original as
             // busy.
@@ -967,7 +968,7 @@ namespace SimplyGoodPictures.ViewModel
             window.ConvertPhotoView.ResetZoomScale(true);
         }
 
-        void ImagesViewModel_OnTransformationProgressed(object sender, IP2ImageViewModel imageViewModel, float progress)
+        void ImagesViewModel_OnTransformationProgressed(object sender, MediaItem imageViewModel, float progress)
         {
             IsInPreviewProgress = true;
 
@@ -985,7 +986,7 @@ namespace SimplyGoodPictures.ViewModel
             CurrentValueTransformation = progress;
         }
 
-        void ImagesViewModel_OnTransformationCanceled(object sender, IP2ImageViewModel imageViewModel, string path)
+        void ImagesViewModel_OnTransformationCanceled(object sender, MediaItem imageViewModel, string path)
         {
             CurrentValueTransformation = 0;
             IsInPreviewProgress = false;
