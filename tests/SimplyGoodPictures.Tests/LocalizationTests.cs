@@ -1,10 +1,41 @@
+using System.Globalization;
+using System.Linq;
 using Ralbevel.Localization;
 using Xunit;
 
 namespace SimplyGoodPictures.Tests
 {
+    [Collection("TranslationManager")]
     public class LocalizationTests
     {
+        [Fact]
+        public void ChangingTheLanguageTranslatesIntoItAndFallsBackToEnglishForTheRest()
+        {
+            TranslationManager manager = TranslationManager.Instance;
+            CultureInfo before = manager.CurrentLanguage;
+            int changes = 0;
+            System.EventHandler changed = (sender, e) => changes++;
+            manager.LanguageChanged += changed;
+            try
+            {
+                manager.CurrentLanguage = new CultureInfo("en-US");
+                string english = manager.GetString("IDS_MSG_T0_ERROR_UNKNOWN");
+                CultureInfo german = manager.Languages.Single(language => language.TwoLetterISOLanguageName == "de");
+                changes = 0;
+                manager.CurrentLanguage = german;
+
+                Assert.NotEqual(english, manager.GetString("IDS_MSG_T0_ERROR_UNKNOWN"));
+                Assert.Equal("Simply Good Pictures", manager.GetString("IDS_DLG_T0_APPLICATION_NAME"));
+                Assert.Equal("IDS_NO_SUCH_KEY", manager.GetString("IDS_NO_SUCH_KEY"));
+                Assert.Equal(1, changes);
+            }
+            finally
+            {
+                manager.LanguageChanged -= changed;
+                manager.CurrentLanguage = before;
+            }
+        }
+
         [Fact]
         public void PictureFiltersHoldTheExtensionsAndTheFormatOrderOfTheSettings()
         {
