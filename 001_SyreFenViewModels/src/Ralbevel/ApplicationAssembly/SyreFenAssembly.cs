@@ -56,7 +56,8 @@ namespace Ralbevel.ApplicationAssembly
 
         /// <summary>
         /// The licence check at start: a registered application or a running trial may run;
-        /// otherwise the registration dialog is shown and only a registration lets it run.
+        /// otherwise the registration dialog is shown and only a registration lets it run. A
+        /// failure of the component fails the check.
         /// </summary>
         public bool CheckRegistration()
         {
@@ -65,11 +66,19 @@ namespace Ralbevel.ApplicationAssembly
                 AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Critical, 0, "Licence check failed: BralaNia is not available.");
                 return false;
             }
-            RegSys4.ApplicationState state = GetRegistrationAppState();
-            if (state == RegSys4.ApplicationState.AS_REGISTERED || state == RegSys4.ApplicationState.AS_FREE_TRIAL_RUNNING)
-                return true;
-            ShowRegistrationDialog();
-            return GetRegistrationAppState() == RegSys4.ApplicationState.AS_REGISTERED;
+            try
+            {
+                RegSys4.ApplicationState state = GetRegistrationAppState();
+                if (state == RegSys4.ApplicationState.AS_REGISTERED || state == RegSys4.ApplicationState.AS_FREE_TRIAL_RUNNING)
+                    return true;
+                ShowRegistrationDialog();
+                return GetRegistrationAppState() == RegSys4.ApplicationState.AS_REGISTERED;
+            }
+            catch (Exception ex)
+            {
+                AppHelper.Instance.Tracer.TraceEvent(TraceEventType.Critical, 0, "Licence check failed: " + ex.Message);
+                return false;
+            }
         }
 
         /// <summary>

@@ -402,8 +402,8 @@ namespace LORRONIX.ImageProcessor2
 										}
 										else
 										{
-											theLastTransform.SetAttribute("ar", "height");
-											theLastTransform.SetAttribute("type", (theResolution.DpiX / theResolution.DpiY).ToString().Replace(',', '.'));
+											theLastTransform.SetAttribute("ar", (theResolution.DpiX / theResolution.DpiY).ToString().Replace(',', '.'));
+											theLastTransform.SetAttribute("type", "width");
 										}
 										theLastTransform.SetAttribute("anchor", "center");
 										theLastTransform.Commit();

@@ -795,7 +795,7 @@ namespace SimplyGoodPictures.ViewModel
 
         bool CanExecuteUpdateCommand(object obj)
         {
-            OnPropertyChanged("UpdateCommandVisibility");
+            OnPropertyChanged("UpdadateCommandVisibility");
             return true;
         }
 
@@ -952,11 +952,10 @@ namespace SimplyGoodPictures.ViewModel
             OnPropertyChanged("PreviewImage");
             OnPropertyChanged("OriginalImage");
 
-            // The preview is transformed first. Only when a rotation was requested and the current
-            // job really contains a rotate step is the same rotation applied to the original
-            // image. The flag is cleared before that starts, so a later success event does not
-            // start it again.
-            if (rotateWasActivated && JobViewModel.RotateIsEnabled && JobViewModel.BuildXmlString(false).Contains("rotate"))
+            // The preview is transformed first. Only when a rotation was requested is the same
+            // rotation applied to the original image, a rotation back to 0 included. The flag is
+            // cleared before that starts, so a later success event does not start it again.
+            if (rotateWasActivated && JobViewModel.RotateIsEnabled && JobViewModel.BuildTransformString().Contains("rotate"))
             {
                 rotateWasActivated = false;
                 ImagesViewModel.StartTransformationOriginal(imageViewModel, JobViewModel.BuildTransformString());
