@@ -84,11 +84,7 @@ namespace IP2ViewModel
             }
             catch (Exception ex)
             {
-                IP2ErrorInformation error = new IP2ErrorInformation();
-                error.error = IP2Error.INITIALIZE_HDX4IMAGEPROCESSOR2;
-                error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
-                error.ex = ex;
-                ReportError(error, null);
+                ReportError(IP2Error.INITIALIZE_HDX4IMAGEPROCESSOR2, ex, null, null);
             }
         }
 
@@ -312,12 +308,7 @@ namespace IP2ViewModel
             }
             catch (Exception ex)
             {
-                IP2ErrorInformation error = new IP2ErrorInformation();
-                error.error = IP2Error.LOADING_IMAGE;
-                error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
-                error.ex = ex;
-                error.image = image;
-                ReportError(error, null);
+                ReportError(IP2Error.LOADING_IMAGE, ex, image, null);
             }
         }
 
@@ -376,12 +367,7 @@ namespace IP2ViewModel
             }
             catch (Exception ex)
             {
-                IP2ErrorInformation error = new IP2ErrorInformation();
-                error.error = IP2Error.SAVING_IMAGE;
-                error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
-                error.ex = ex;
-                error.image = image;
-                ReportError(error, null);
+                ReportError(IP2Error.SAVING_IMAGE, ex, image, null);
             }
         }
 
@@ -419,12 +405,7 @@ namespace IP2ViewModel
             }
             catch (Exception ex)
             {
-                IP2ErrorInformation error = new IP2ErrorInformation();
-                error.error = IP2Error.EXECUTING;
-                error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
-                error.ex = ex;
-                error.image = image;
-                ReportError(error, null);
+                ReportError(IP2Error.EXECUTING, ex, image, null);
             }
         }
 
@@ -527,6 +508,16 @@ namespace IP2ViewModel
         /// Hands the error to the OnError subscribers, with the dispatcher to show it through (null:
         /// the calling thread).
         /// </summary>
+        public void ReportError(IP2Error kind, Exception ex, MediaItem image, SafeDispatcher dispatcher)
+        {
+            IP2ErrorInformation error = new IP2ErrorInformation();
+            error.error = kind;
+            error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+            error.ex = ex;
+            error.image = image;
+            ReportError(error, dispatcher);
+        }
+
         public void ReportError(IP2ErrorInformation error, SafeDispatcher dispatcher)
         {
             if (OnError != null)

@@ -74,12 +74,7 @@ namespace IP2ViewModel
 
         protected override void HandleError(Exception exception)
         {
-            IP2ErrorInformation error = new IP2ErrorInformation();
-            error.error = IP2Error.EXECUTING;
-            error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
-            error.ex = exception;
-            error.image = image;
-            owner.ReportError(error, dispatcher);
+            owner.ReportError(IP2Error.EXECUTING, exception, image, dispatcher);
             ClearCurrentOperation();
         }
     }
