@@ -44,7 +44,6 @@ namespace IP2ViewModel
         string _saveDir;
 
         ICommand _loadFileCommand;
-        ICommand _saveFileCommand;
         ICommand _saveAsFileCommand;
 
         public event IP2ImageEventHandler OnLoadingSucceeded;
@@ -332,11 +331,7 @@ namespace IP2ViewModel
         {
             get
             {
-                if (_saveFileCommand == null)
-                {
-                    _saveFileCommand = new RelayCommand(ExecuteSaveAsFileCommand, CanExecuteSaveFileCommand);
-                }
-                return _saveFileCommand;
+                return SaveAsFileCommand;
             }
         }
 
