@@ -85,9 +85,8 @@ namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override bool ApproveSavingFrame(Uri source, Uri destination, uint frameIndex, ref IImageMetadata metadata, ref IImageFrame frame, ref Color? backgroundColor)
 		{
-			// Frames are saved over an opaque background whose red and blue are full and green is
-			// zero.
-			backgroundColor = CreateColor(byte.MaxValue, (byte)0, byte.MaxValue);
+			// Frames are saved over an opaque white background.
+			backgroundColor = CreateColor(byte.MaxValue, byte.MaxValue, byte.MaxValue);
 			// Only the first frame is saved; later frames of multi-frame pictures are dropped.
 			return frameIndex == 0;
 		}

@@ -61,8 +61,9 @@ namespace SimplyGoodPictures
         /// </summary>
         public App()
         {
-            // Together with the handler attached in Main, a domain-wide exception after
-            // construction is reported twice.
+            // This handler takes over from the one attached in Main, so a domain-wide exception
+            // after construction is reported once.
+            AppDomain.CurrentDomain.UnhandledException -= new UnhandledExceptionEventHandler(Domain_UnhandledException);
             AppDomain.CurrentDomain.UnhandledException += this.CurrentDomain_UnhandledException;
 
             this.DispatcherUnhandledException += this.App_DispatcherUnhandledException;

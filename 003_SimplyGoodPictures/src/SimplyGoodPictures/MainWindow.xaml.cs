@@ -117,11 +117,11 @@ namespace SimplyGoodPictures
             Border border = sender as Border;
 
             // A maximized window cannot be resized, so no edge cursor is shown and no resize
-            // starts. Any cursor override left from an earlier move stays in place until the next
-            // move in normal state.
+            // starts. Any cursor override left from an earlier move is cleared.
             if (border == null ||
                 this.WindowState == WindowState.Maximized)
             {
+                Mouse.OverrideCursor = null;
                 return;
             }
 

@@ -50,10 +50,12 @@ namespace DrameDor.Halfling
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected virtual void OnPropertyChanged(string propertyName)
         {
-            // A null field means there are no subscribers, so no event args are created.
-            if (propertyChanged != null)
+            // A null field means there are no subscribers, so no event args are created. The
+            // field is read once, so a handler removed meanwhile cannot turn into a null call.
+            PropertyChangedEventHandler handler = propertyChanged;
+            if (handler != null)
             {
-                propertyChanged(this, new PropertyChangedEventArgs(propertyName));
+                handler(this, new PropertyChangedEventArgs(propertyName));
             }
         }
     }

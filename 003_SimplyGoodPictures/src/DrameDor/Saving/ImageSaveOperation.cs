@@ -132,8 +132,8 @@ namespace DrameDor.Saving
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static Color GetMaskColor()
         {
-            // This is a fixed colour, always Magenta, not read from the host or the picture.
-            return Colors.Magenta;
+            // This is a fixed colour, always White, not read from the host or the picture.
+            return Colors.White;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void SetCurrentOperation(IP2ImagesViewModel host, CancelableOperation operation)

@@ -68,15 +68,16 @@ namespace LORRONIX.ImageProcessor2
             while (ItemNumber < TotalNumberOfItems)
             {
                 Monitor monitor = Monitors.Dequeue();
-                IConstStorage StorageIn = storage_manager.OpenFileForReading(monitor.SourcePath.LocalPath, 0xffffffff, 0xffffffff, null);
 
-                // Cancellation is checked only between files and after loading. Throwing here
-                // leaves the loop, and the exception travels up to the task body, which raises
-                // BatchCanceled.
+                // Cancellation is checked only between files and after loading. Throwing here,
+                // before the input is opened, leaves the loop, and the exception travels up to the
+                // task body, which raises BatchCanceled.
                 if (m_bCancelationRequested)
                 {
                     throw new TaskCanceledException();
                 }
+
+                IConstStorage StorageIn = storage_manager.OpenFileForReading(monitor.SourcePath.LocalPath, 0xffffffff, 0xffffffff, null);
 
                 bool UsingOutputStream = false;
 
@@ -112,12 +113,13 @@ namespace LORRONIX.ImageProcessor2
                                 throw new TaskCanceledException();
                             }
 
-                            // The temporary transmitter is committed before the output storage is
-                            // committed and closed. Each is set to null afterwards so the finally
-                            // block does not release or close it a second time.
+                            // The temporary transmitter is committed and released before the output
+                            // storage is committed and closed. Each is set to null afterwards so the
+                            // finally block does not release or close it a second time.
                             if (image_receiver.StorageTemp != null)
                             {
                                 image_receiver.StorageTemp.Commit();
+                                Marshal.ReleaseComObject(image_receiver.StorageTemp);
                                 image_receiver.StorageTemp = null;
                             }
 
@@ -127,6 +129,7 @@ namespace LORRONIX.ImageProcessor2
                                 image_receiver.StorageMutableOut = null;
                             }
 
+                            int CompletedItemNumber = ItemNumber;
                             dispatcher.AsyncInvoke(new Action(() =>
                             {
                                 // Copying the delegate to a local keeps a handler removed on
@@ -135,7 +138,7 @@ namespace LORRONIX.ImageProcessor2
                                 FileCompletionHandler handler = _OnFileItemCompleted;
                                 if (handler != null)
                                 {
-                                    handler(ItemNumber, monitor.SourcePath, monitor.DestinationPath);
+                                    handler(CompletedItemNumber, monitor.SourcePath, monitor.DestinationPath);
                                 }
                             }), null);
                         }
@@ -192,15 +195,16 @@ namespace LORRONIX.ImageProcessor2
                     StorageIn.Close();
                 }
 
+                float OverallProgress = (ItemNumber + 1) * 100.0f / TotalNumberOfItems;
                 dispatcher.AsyncInvoke(new Action(() =>
                 {
                     WPFInterop.ProgressHandler handler = _OnBatchOverallProgressed;
                     if (handler != null)
                     {
                         // Reported after each file, whether it succeeded, failed or was skipped.
-                        // For example, with 4 files, ItemNumber 1 gives 1 * 100 / 4 = 25. The
-                        // float multiply keeps this from truncating to whole steps.
-                        handler(ItemNumber * 100.0f / TotalNumberOfItems);
+                        // For example, with 4 files, the first file gives 1 * 100 / 4 = 25 and the
+                        // last 100. The float multiply keeps this from truncating to whole steps.
+                        handler(OverallProgress);
                     }
                 }), null);
 
@@ -342,14 +346,24 @@ namespace LORRONIX.ImageProcessor2
                 }
                 catch (COMException e)
                 {
-                    // A COMException with this one error code ends the batch without
-                    // HandleBatchError and without BatchCanceled or BatchSucceeded. Every other
-                    // COM error is reported like any other exception.
+                    // A COMException with this one error code ends the batch as canceled, without
+                    // HandleBatchError. Every other COM error is reported like any other exception.
                     if (e.ErrorCode != -1610612224)
                     {
                         dispatcher.AsyncInvoke(new Action(() =>
                         {
                             HandleBatchError(e);
+                        }), null);
+                    }
+                    else
+                    {
+                        dispatcher.AsyncInvoke(new Action(() =>
+                        {
+                            WPFInterop.CompletionHandler handler = _OnBatchCanceled;
+                            if (handler != null)
+                            {
+                                handler();
+                            }
                         }), null);
                     }
                 }

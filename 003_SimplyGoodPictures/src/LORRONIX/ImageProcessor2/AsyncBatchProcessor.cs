@@ -88,8 +88,8 @@ namespace LORRONIX.ImageProcessor2
             {
                 var the_file = ApprovedFiles.Dequeue();
 
-                IConstStorage src_storage = storage_manager.OpenFileForReading(the_file.SourcePath.LocalPath, UInt32.MaxValue, UInt32.MaxValue, null);
                 if (user_canceled) throw new System.Threading.Tasks.TaskCanceledException();
+                IConstStorage src_storage = storage_manager.OpenFileForReading(the_file.SourcePath.LocalPath, UInt32.MaxValue, UInt32.MaxValue, null);
 
                 bool output_file_created = false;
                 try
@@ -109,12 +109,13 @@ namespace LORRONIX.ImageProcessor2
                             // it.
                             serializer.LoadFromStorage(src_storage, the_file.SourceFormat, load_metadata, receiver, null, new callback_handler(this, the_file.SourcePath, i, ProcessStage.Loading));
                             if (user_canceled) throw new System.Threading.Tasks.TaskCanceledException();
-                            // The transmitter is committed before the storage it writes into is
-                            // committed and closed. Each reference is then nulled so the finally
-                            // block neither releases nor closes it a second time.
+                            // The transmitter is committed and released before the storage it writes
+                            // into is committed and closed. Each reference is then nulled so the
+                            // finally block neither releases nor closes it a second time.
                             if (receiver.Transmitter != null)
                             {
                                 receiver.Transmitter.Commit();
+                                Marshal.ReleaseComObject(receiver.Transmitter);
                                 receiver.Transmitter = null;
                             }
                             if (receiver.OutputStorage != null)
@@ -122,7 +123,8 @@ namespace LORRONIX.ImageProcessor2
                                 receiver.OutputStorage.CommitAndClose();
                                 receiver.OutputStorage = null;
                             }
-                            dispatcher.AsyncInvoke(() => FileItemCompleted?.Invoke(i, the_file.SourcePath, the_file.DestinationPath), null);
+                            var item_number = i;
+                            dispatcher.AsyncInvoke(() => FileItemCompleted?.Invoke(item_number, the_file.SourcePath, the_file.DestinationPath), null);
                         }
                         finally
                         {
@@ -154,8 +156,9 @@ namespace LORRONIX.ImageProcessor2
                     src_storage.Close();
                 }
                 // Sent after every item, including skipped or failed ones. With 4 approved files
-                // this reports 0, 25, 50 and 75.
-                dispatcher.AsyncInvoke(() => BatchOverallProgressed?.Invoke((float)i * 100f / (float)total_count), null);
+                // this reports 25, 50, 75 and 100.
+                var overall_progress = (float)(i + 1) * 100f / (float)total_count;
+                dispatcher.AsyncInvoke(() => BatchOverallProgressed?.Invoke(overall_progress), null);
             }
         }
         private class callback_handler : CommonCallbackHandler
@@ -259,10 +262,14 @@ namespace LORRONIX.ImageProcessor2
                 catch (COMException com_exc)
                 {
                     // This one COM error code is treated as a cancel coming back from the library.
-                    // It returns quietly and raises neither HandleBatchError nor BatchCanceled.
+                    // It raises BatchCanceled, not HandleBatchError.
                     if (com_exc.ErrorCode != unchecked((int)0xA0000100)) // not canceled
                     {
                         dispatcher.AsyncInvoke(() => HandleBatchError(com_exc), null);
+                    }
+                    else
+                    {
+                        dispatcher.AsyncInvoke(() => BatchCanceled?.Invoke(), null);
                     }
                     return;
                 }

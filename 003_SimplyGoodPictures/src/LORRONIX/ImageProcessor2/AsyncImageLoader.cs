@@ -465,23 +465,21 @@ namespace LORRONIX.ImageProcessor2
                     }
                     catch (COMException SizeError)
                     {
-                        if (this.launchedByPath)
-                        {
-                            this.imageStorage.Close();
-                        }
-
                         // This error code is treated as a cancellation only while cancellation is
-                        // pending. In that case the completion event reports it as canceled. With
-                        // any other code, or without a pending cancellation, the exception is
-                        // rethrown, and the outer catch closes the storage again before reporting.
+                        // pending. In that case the storage is closed and the completion event
+                        // reports it as canceled. With any other code, or without a pending
+                        // cancellation, the size stays unknown and the load goes on.
                         if (SizeError.ErrorCode == -1610612480 && cancellationPending)
                         {
+                            if (this.launchedByPath)
+                            {
+                                this.imageStorage.Close();
+                            }
+
                             this.dispatcher.AsyncInvoke(new Action(this.RaiseCompletionEvent), null);
 
                             return;
                         }
-
-                        throw;
                     }
 
                     // The flag is checked again because the size query can take time, for example
@@ -522,11 +520,15 @@ namespace LORRONIX.ImageProcessor2
                         this.imageStorage.Close();
                     }
 
-                    // COM errors with this code end the load without calling HandleError and
-                    // without a completion event.
+                    // COM errors with this code end the load without calling HandleError; the
+                    // completion event reports the stop.
                     if (e.ErrorCode != -1610612224)
                     {
                         this.dispatcher.AsyncInvoke(new Action(() => this.HandleError(e)), null);
+                    }
+                    else
+                    {
+                        this.dispatcher.AsyncInvoke(new Action(this.RaiseCompletionEvent), null);
                     }
                 }
                 catch (Exception e)

@@ -282,7 +282,7 @@ namespace LORRONIX.ImageProcessor2
 					}
 					try
 					{
-						IImageFrame imageFrame;
+						IImageFrame imageFrame = null;
 						this.CheckCanceled();
 						try
 						{
@@ -291,6 +291,13 @@ namespace LORRONIX.ImageProcessor2
 							imageFrame = this.imageProcessor.CreateImageFrameFromBuffer(new UIntPtr((ulong)height * (ulong)stride), backBuffer, stride, width, height, WPFInterop.ToHDX4Format(bitmapFormat));
 							this.CheckCanceled();
 							this.FramesQueue.Enqueue(new PendingFrame(imageFrame, Metadata, AlphaBackground));
+						}
+						catch (TaskCanceledException)
+						{
+							// CheckCanceled has closed the storage and posted the cancel; the frame
+							// created from the buffer is never queued, so it is released here.
+							Marshal.ReleaseComObject(imageFrame);
+							throw;
 						}
 						catch (Exception ex)
 						{
@@ -466,6 +473,11 @@ namespace LORRONIX.ImageProcessor2
 					this.storage.CommitAndClose();
 				}
 				this.dispatcher.AsyncInvoke(new Action(this.OnSavingSucceeded), null);
+			}
+			catch (TaskCanceledException)
+			{
+				// CheckCanceled has already closed the storage and posted the cancel.
+				throw;
 			}
 			catch (Exception ex)
 			{

@@ -218,14 +218,18 @@ namespace LORRONIX.ImageProcessor2
 				}
 				catch (COMException err)
 				{
-					// A COM failure carrying the cancel code is a requested stop, so it is not
-					// reported as an error.
+					// A COM failure carrying the cancel code is a requested stop, so it is
+					// reported as a completion, not as an error.
 					if (err.ErrorCode != CanceledErrorCode)
 					{
 						dispatcher.AsyncInvoke(new Action(() => HandleError(err)), null);
 						// Clearing the flag after an error lets the next job on this executor
 						// start uncanceled.
 						cancelRequested = false;
+					}
+					else
+					{
+						dispatcher.AsyncInvoke(new Action(RaiseCompletion), null);
 					}
 				}
 				catch (Exception err)
@@ -280,6 +284,7 @@ namespace LORRONIX.ImageProcessor2
 						// errors fault the task.
 						throw;
 					}
+					dispatcher.AsyncInvoke(new Action(RaiseCompletion), null);
 				}
 				catch (Exception err)
 				{
@@ -290,8 +295,9 @@ namespace LORRONIX.ImageProcessor2
 				{
 					if (frame != null) Marshal.ReleaseComObject(frame);
 					// Only the bitmap constructor sets ownsFrameObject. The frame wrapping the
-					// bitmap's buffer is released once the job has used it.
+					// bitmap's buffer is released once the job has used it, and only once.
 					if (ownsFrameObject) Marshal.ReleaseComObject(FrameObject);
+					ownsFrameObject = false;
 				}
 			};
 

@@ -173,7 +173,7 @@ namespace LORRONIX.ImageProcessor2
                   Items[index].HasMetadata = true;
                   dispatcher.AsyncInvoke(new Action(delegate ()
                   {
-                     MetadataExtractedHandlers(Tag, file_path, meta);
+                     MetadataExtractedHandlers?.Invoke(Tag, file_path, meta);
                   }), null);
                }
                // A null frame leaves HasThumbnail false, so the file is retried with FirstPass
@@ -189,7 +189,7 @@ namespace LORRONIX.ImageProcessor2
 
                   dispatcher.AsyncInvoke(new Action(delegate ()
                   {
-                     ThumbnailExtractedHandlers(Tag, file_path, Thumb.UnlockForGui());
+                     ThumbnailExtractedHandlers?.Invoke(Tag, file_path, Thumb.UnlockForGui());
                   }), null);
                }
                if (UserCanceled)
@@ -203,10 +203,14 @@ namespace LORRONIX.ImageProcessor2
             }
             catch (COMException e)
             {
-               // This error code ends the pass at once. It does not ask the handler and does not
-               // post an end event, so neither Completed nor Canceled is raised for it.
+               // This error code ends the pass at once. It does not ask the handler; the end event
+               // posted for it reports the stop.
                if (e.ErrorCode == unchecked((int)0xA0000200))
                {
+                  dispatcher.AsyncInvoke(new Action(delegate ()
+                  {
+                     HandleExtractionEnd(Tag);
+                  }), null);
                   return false;
                }
 

@@ -52,8 +52,9 @@ namespace LORRONIX.ImageProcessor2 {
                         Method();
                         result.Succeeded = true;
                     }
-                    catch (TargetInvocationException e) {
-                        result.Error = e.InnerException;
+                    catch (Exception e) {
+                        // A direct call throws the target's own exception, unwrapped.
+                        result.Error = e;
                         result.Succeeded = false;
                     }
                 }), DispatcherPriority.Background);
@@ -75,7 +76,7 @@ namespace LORRONIX.ImageProcessor2 {
                 try {
                     Method();
                 }
-                catch (TargetInvocationException e) {
+                catch (Exception e) when (handler != null) {
                     handler(e);
                 }
             });

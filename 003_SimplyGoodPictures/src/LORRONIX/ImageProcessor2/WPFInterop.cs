@@ -418,11 +418,11 @@ namespace LORRONIX.ImageProcessor2
 
             wpfFormat = ToWPFFormat(pixelFormat);
 
-            // Unsupported formats are converted on a clone. This leaves the caller's frame
-            // untouched.
+            // Unsupported formats are converted on a clone of the caller's frame, which leaves it
+            // untouched. A thumbnail made above is owned here and is converted in place.
             if (!wpfFormat.HasValue)
             {
-                sourceImage = sourceImage.Clone(null);
+                if (sourceImage == ImageFrame) sourceImage = sourceImage.Clone(null);
                 pixelFormat = ToWPFCompatibleHDX4Format(pixelFormat);
                 ((IFrameInternals)sourceImage).ConvertFormatTo(pixelFormat, null);
                 wpfFormat = ToWPFFormat(pixelFormat);
@@ -647,7 +647,7 @@ namespace LORRONIX.ImageProcessor2
         }
 
         /// <summary>
-        /// Copies a frame into a WriteableBitmap, recreating the bitmap if it is missing or its size differs.
+        /// Copies a frame into a WriteableBitmap, recreating the bitmap if it is missing or its size or format differs.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void CopyContent(IImageFrame Source, Resolution SourceResolution, ref WriteableBitmap Destination, ulong MaxByteSize)
@@ -657,10 +657,9 @@ namespace LORRONIX.ImageProcessor2
 
             Source.GetMetrics(out frameWidth, out frameHeight, out _, out pixelFormat);
 
-            // The bitmap is recreated only when it is missing or its dimensions differ. A format
-            // change alone keeps the existing bitmap. ToWPFFormat(...).Value throws if the frame's
-            // format has no WPF equivalent.
-            if (Destination == null || (int)frameWidth != Destination.PixelWidth || (int)frameHeight != Destination.PixelHeight)
+            // The bitmap is recreated when it is missing or its dimensions or format differ.
+            // ToWPFFormat(...).Value throws if the frame's format has no WPF equivalent.
+            if (Destination == null || (int)frameWidth != Destination.PixelWidth || (int)frameHeight != Destination.PixelHeight || ToWPFFormat(pixelFormat) != Destination.Format)
             {
                 // The new bitmap is unlocked immediately so that the Lock call below is balanced.
                 Destination = CreateLockedBitmap(new BitmapParameters(Source, (int)frameWidth, (int)frameHeight,

@@ -112,11 +112,10 @@ namespace SimplyGoodPictures.View
 				double num3 = scrollSplitOriginal.ActualWidth / view.OriginalImage.Width;
 				double num4 = scrollSplitOriginal.ActualHeight / view.OriginalImage.Height;
 				double num2 = Math.Min(num3, num4);
-				// Otherwise the zoom is kept relative to the new fit scale through Maximum /
-				// Value. A ratio of exactly 1 means the slider was at its maximum, so it stays at
-				// the maximum.
-				double ratio = sliderScroll.Maximum / sliderScroll.Value;
-				num = (ratio == 1.0) ? num2 * 18.0 : num2 * ratio;
+				// Otherwise the zoom is kept relative to the new fit scale through Value /
+				// Minimum, so a slider at its maximum stays at the maximum.
+				double ratio = sliderScroll.Value / sliderScroll.Minimum;
+				num = num2 * ratio;
 				sliderScroll.Minimum = num2;
 				sliderScroll.Maximum = num2 * 18.0;
 				sliderScroll.Value = num;

@@ -891,7 +891,7 @@ namespace SimplyGoodPictures.ViewModel
             JobViewModel.RotateValue = 0;
             if (ImagesViewModel.Images != null)
             {
-                for (int i = 0; i < ImagesViewModel.Images.Count; i++)
+                for (int i = ImagesViewModel.Images.Count - 1; i >= 0; i--)
                 {
                     if (ImagesViewModel.Images[i] != imageViewModel)
                     {
@@ -1040,6 +1040,7 @@ namespace SimplyGoodPictures.ViewModel
                             messageBox = new View.MessageBox();
                             messageBox.SetMessage(message);
                             messageBox.Show();
+                            messageBox = null;
                         }
                     }
                 }));
@@ -1068,6 +1069,7 @@ namespace SimplyGoodPictures.ViewModel
                         messageBox = new View.MessageBox();
                         messageBox.SetMessage(message);
                         messageBox.Show();
+                        messageBox = null;
                     }
                 }
             }

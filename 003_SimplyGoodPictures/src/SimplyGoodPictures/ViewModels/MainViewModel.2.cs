@@ -801,11 +801,11 @@ namespace SimplyGoodPictures.ViewModels
                 else
                 {
                     // Without a visible main window, the box is shown modeless and without an
-                    // owner. messageBox is not cleared on this path, so it stays set after this
-                    // call.
+                    // owner. messageBox is cleared at once, so it guards only the modal box.
                     messageBox = new View.MessageBox();
                     messageBox.SetMessage(message);
                     messageBox.Show();
+                    messageBox = null;
                 }
             };
 
