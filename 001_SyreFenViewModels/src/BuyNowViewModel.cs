@@ -330,7 +330,7 @@ namespace SyreFen.ViewModels
                             if (licenseInfoNode.LocalName.StartsWith("LICENSE_PRICE_"))
                             {
                                 string currencyCode = licenseInfoNode.LocalName.Substring(14);
-                                string currencySymbol = CurrencyCodeMapper.GetSymbol(currencyCode); ;
+                                string currencySymbol = CurrencyCodeMapper.GetSymbol(currencyCode);
                                 if (!currencySymbol.IsNullOrWhiteSpace())
                                 {
                                     string value = licenseInfoNode.InnerText;

@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows;
 using Ralbevel.ApplicationUtils;
 using Ralbevel.Mvvm;
@@ -54,8 +53,6 @@ namespace SyreFen.ViewModels
             // so later changes are not seen by bindings.
             this.HeaderLogoVisibility = Visibility.Visible;
             this.MessagesVisibility = Visibility.Visible;
-
-            var assembly = Assembly.GetEntryAssembly();
         }
     }
 }

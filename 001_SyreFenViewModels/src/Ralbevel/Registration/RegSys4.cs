@@ -41,7 +41,7 @@ namespace Ralbevel.Registration.RegSys4
                         instanceCreated = true;
                         try
                         {
-                            instance = new RegSys4((IBralaNia3)new BralaNiaClass());
+                            instance = new RegSys4(new BralaNiaClass());
                         }
                         catch (Exception ex)
                         {
