@@ -49,9 +49,9 @@ namespace Interop.EvdeNex {
         /// If no delegate is set, the call returns without effect. This also covers events the
         /// component sends after Advise but before the provider has assigned the delegate.
         /// </summary>
-        public void OnDriverSearchStart(int a) {
+        public void OnDriverSearchStart(int lDeviceCount) {
             if ((this.m_OnDriverSearchStartDelegate != null)) {
-                this.m_OnDriverSearchStartDelegate(a);
+                this.m_OnDriverSearchStartDelegate(lDeviceCount);
                 return;
             }
         }
@@ -60,9 +60,9 @@ namespace Interop.EvdeNex {
         /// The three values are passed through unchanged, and the string may be null. Only the
         /// delegate gives them meaning.
         /// </summary>
-        public void OnDriverSearchDeviceInfo(int a, int b, string c) {
+        public void OnDriverSearchDeviceInfo(int lIndex, int lDeviceCount, string bstrDeviceInfoXML) {
             if ((this.m_OnDriverSearchDeviceInfoDelegate != null)) {
-                this.m_OnDriverSearchDeviceInfoDelegate(a, b, c);
+                this.m_OnDriverSearchDeviceInfoDelegate(lIndex, lDeviceCount, bstrDeviceInfoXML);
                 return;
             }
         }
@@ -72,27 +72,27 @@ namespace Interop.EvdeNex {
         /// component when the call returns. With no handler, the component gets back the value it
         /// sent.
         /// </summary>
-        public void OnDriverSearchDeviceProgress(int a, int b, ref bool c) {
+        public void OnDriverSearchDeviceProgress(int lIndex, int lDeviceCount, ref bool vbCanceled) {
             if ((this.m_OnDriverSearchDeviceProgressDelegate != null)) {
-                this.m_OnDriverSearchDeviceProgressDelegate(a, b, ref c);
+                this.m_OnDriverSearchDeviceProgressDelegate(lIndex, lDeviceCount, ref vbCanceled);
                 return;
             }
         }
 
         /// <summary>
-        /// An error code and text are relayed as they are. No handler means the error is dropped
+        /// The index and the error text are relayed as they are. No handler means the error is dropped
         /// here.
         /// </summary>
-        public void OnDriverSearchError(int a, string b) {
+        public void OnDriverSearchError(int lIndex, string bstrErrorInfoXML) {
             if ((this.m_OnDriverSearchErrorDelegate != null)) {
-                this.m_OnDriverSearchErrorDelegate(a, b);
+                this.m_OnDriverSearchErrorDelegate(lIndex, bstrErrorInfoXML);
                 return;
             }
         }
 
-        public void OnDriverSearchStop(int a) {
+        public void OnDriverSearchStop(int lCount) {
             if ((this.m_OnDriverSearchStopDelegate != null)) {
-                this.m_OnDriverSearchStopDelegate(a);
+                this.m_OnDriverSearchStopDelegate(lCount);
                 return;
             }
         }
@@ -101,17 +101,17 @@ namespace Interop.EvdeNex {
         /// The flag is out, as in the event interface and the delegate. A handler must assign it,
         /// and what it assigns goes back to the component. With no handler, false goes back.
         /// </summary>
-        public void OnDriverSearchCancel(out bool a) {
-            a = false;
+        public void OnDriverSearchCancel(out bool bCanceled) {
+            bCanceled = false;
             if ((this.m_OnDriverSearchCancelDelegate != null)) {
-                this.m_OnDriverSearchCancelDelegate(out a);
+                this.m_OnDriverSearchCancelDelegate(out bCanceled);
                 return;
             }
         }
 
-        public void OnDriverInstallStart(int a) {
+        public void OnDriverInstallStart(int lDriverID) {
             if ((this.m_OnDriverInstallStartDelegate != null)) {
-                this.m_OnDriverInstallStartDelegate(a);
+                this.m_OnDriverInstallStartDelegate(lDriverID);
                 return;
             }
         }
@@ -120,9 +120,9 @@ namespace Interop.EvdeNex {
         /// As with search progress, a change the handler makes to the flag is seen by the component
         /// after the call.
         /// </summary>
-        public void OnDriverInstallProgress(int a, int b, ref bool c) {
+        public void OnDriverInstallProgress(int lDriverID, int lProgress, ref bool vbCanceled) {
             if ((this.m_OnDriverInstallProgressDelegate != null)) {
-                this.m_OnDriverInstallProgressDelegate(a, b, ref c);
+                this.m_OnDriverInstallProgressDelegate(lDriverID, lProgress, ref vbCanceled);
                 return;
             }
         }
@@ -130,9 +130,9 @@ namespace Interop.EvdeNex {
         /// <summary>
         /// The two integers go to the handler unchanged.
         /// </summary>
-        public void OnDriverInstallCompleted(int a, int b) {
+        public void OnDriverInstallCompleted(int lDriverID, int lExitCode) {
             if ((this.m_OnDriverInstallCompletedDelegate != null)) {
-                this.m_OnDriverInstallCompletedDelegate(a, b);
+                this.m_OnDriverInstallCompletedDelegate(lDriverID, lExitCode);
                 return;
             }
         }
@@ -141,9 +141,9 @@ namespace Interop.EvdeNex {
         /// The two integers go to the handler unchanged, and nothing is raised when no handler is
         /// set.
         /// </summary>
-        public void OnDriverInstallError(int a, int b) {
+        public void OnDriverInstallError(int lDriverID, int lErrorNo) {
             if ((this.m_OnDriverInstallErrorDelegate != null)) {
-                this.m_OnDriverInstallErrorDelegate(a, b);
+                this.m_OnDriverInstallErrorDelegate(lDriverID, lErrorNo);
                 return;
             }
         }
