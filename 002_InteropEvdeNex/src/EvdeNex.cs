@@ -189,23 +189,7 @@ namespace Interop.EvdeNex {
             IConnectionPoint tempConnectionPoint = null;
             // This is the interface identifier of the event interface. FindConnectionPoint uses it
             // to select the matching connection point on the container.
-            Guid tmpGuid = new Guid(new byte[] {
-                        46,
-                        17,
-                        223,
-                        68,
-                        174,
-                        124,
-                        244,
-                        74,
-                        175,
-                        254,
-                        215,
-                        123,
-                        80,
-                        248,
-                        135,
-                        80});
+            Guid tmpGuid = typeof(_IBralaNiaEvents).GUID;
             // A events-source can be compatible with multiple 
             // event-receivers. Each event-receiver has a 
             // distinct IID, and uses that IID to "filter" out
@@ -216,7 +200,7 @@ namespace Interop.EvdeNex {
               FindConnectionPoint(ref tmpGuid, out tempConnectionPoint);
             // Holding the connection point here keeps it alive while subscriptions exist. The last
             // remove releases it.
-            m_ConnectionPoint = (IConnectionPoint)tempConnectionPoint;
+            m_ConnectionPoint = tempConnectionPoint;
             // We now create a list to maintain event-sinks.
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
