@@ -4,7 +4,7 @@ using System.IO;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Threading;
-using HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF;
+using DrameDor.ImageProcessing;
 using DrameDor.Saving;
 using LORRONIX.ImageProcessor2;
 using LORRONIX.ImageProcessor2.Interop;

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace DrameDor.ImageProcessing
 {
 	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
 	{

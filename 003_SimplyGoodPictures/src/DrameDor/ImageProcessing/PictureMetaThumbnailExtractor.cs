@@ -10,7 +10,7 @@ using LORRONIX.ImageProcessor2;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace DrameDor.ImageProcessing
 {
 	/// <summary>
 	/// Pulls embedded thumbnails and metadata for a batch of images and matches each result back to

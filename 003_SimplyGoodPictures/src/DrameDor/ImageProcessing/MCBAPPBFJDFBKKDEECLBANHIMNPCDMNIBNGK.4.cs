@@ -9,7 +9,7 @@ using System.Windows.Input;
 using Ralbevel.ApplicationUtils;
 using LORRONIX.ImageProcessor2;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace DrameDor.ImageProcessing
 {
     internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
 	{

@@ -11,7 +11,7 @@ using Ralbevel.Exceptions;
 using Ralbevel.Localization;
 using HDX4Interface.Common;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace DrameDor.ImageProcessing
 {
     partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
     {

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Color = System.Windows.Media.Color;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace DrameDor.ImageProcessing
 {
 	internal class ImageBatchProcessor : AsyncBatchProcessor
 	{

@@ -12,7 +12,7 @@ using System.Runtime.CompilerServices;
 using IP2ViewModel;
 using SimplyGoodPictures.DataTypes;
 
-namespace HODCEIFGCGLECNHFOBMIAKGLCGLCCMFGDGEF
+namespace DrameDor.ImageProcessing
 {
 	/// <summary>
 	/// Loads one picture for the view model and stores its size, format, metadata, frame and bitmap
