@@ -5,12 +5,13 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using Color = System.Windows.Media.Color;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
 	internal class ImageBatchProcessor : AsyncBatchProcessor
 	{
-		private IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items;
+		private IList<MediaItem> items;
 
 		private object owner;
 
@@ -26,7 +27,7 @@ namespace DrameDor.ImageProcessing
 				SetOperation(owner, (object)null);
 				SetMultiProcessing(owner, false);
 			}
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).PCMOFJIHKHPCNIFCNOGCBMLGGILMGKCDCJKC(batchType, items);
+			((ImageProcessorHost)owner).OnBatchCompleted(batchType, items);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -39,7 +40,7 @@ namespace DrameDor.ImageProcessing
 				SetOperation(owner, (object)null);
 				SetMultiProcessing(owner, false);
 			}
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).HEDKFALHJCJLEAGLNPFPKLBHPHGPLPEBCMFP(batchType, items);
+			((ImageProcessorHost)owner).OnBatchCanceled(batchType, items);
 		}
 
 		/// <summary>
@@ -49,13 +50,13 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnItemProgress(int index, Uri file, ProcessStage stage, float progress)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).CKNKMFJLCICNNGCCHCNFFAELPKKOPNMOBFNK(batchType, items, (index == GetCount((object)items)) ? items[index - 1] : items[index], progress);
+			((ImageProcessorHost)owner).OnBatchItemProgress(batchType, items, (index == GetCount((object)items)) ? items[index - 1] : items[index], progress);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnBatchProgress(float progress)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).KNOKKOEJDPHKPBNFIOGCHDDLJLDFOBMOBJJG(batchType, items, progress);
+			((ImageProcessorHost)owner).OnBatchProgress(batchType, items, progress);
 		}
 
 		/// <summary>
@@ -65,7 +66,7 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnItemCompleted(int index, Uri source, Uri destination)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).GMEHGIDAOHFLDABDIDMEBAKCNIPFCALKLLPH(batchType, items, (index == GetCount((object)items)) ? items[index - 1] : items[index], destination);
+			((ImageProcessorHost)owner).OnJobCompleted(batchType, items, (index == GetCount((object)items)) ? items[index - 1] : items[index], destination);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -73,12 +74,12 @@ namespace DrameDor.ImageProcessing
 		{
 			// userState must be an item of this batch or null; a non-item object throws on the
 			// cast, while null rejects the source.
-			MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item = (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)userState;
+			MediaItem item = (MediaItem)userState;
 			if (item == null)
 			{
 				return false;
 			}
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).KOHHKAIPMPAGNGDFLOHFEEHLDNCPPGFMNPNC(items, item, ref job, ref destination, ref destinationFormat);
+			((ImageProcessorHost)owner).ApplyInputFilter(items, item, ref job, ref destination, ref destinationFormat);
 			return true;
 		}
 
@@ -101,7 +102,7 @@ namespace DrameDor.ImageProcessing
 		{
 			// The last item whose local path equals the source wins; if none matches, the error is
 			// reported with a null item.
-			MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item = null;
+			MediaItem item = null;
 			for (int i = 0; i < GetCount((object)items); i++)
 			{
 				// Paths are compared with ordinary string equality, so differences in letter case
@@ -111,23 +112,23 @@ namespace DrameDor.ImageProcessing
 					item = items[i];
 				}
 			}
-			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH;
-			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = item;
-			return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OKENEPMBJPJOJLBBKIFOFGPJEKLCOHPIEEFC(batchType, items, item, error, dispatcher);
+			IP2ErrorInformation error = default(IP2ErrorInformation);
+			error.error = IP2Error.BATCH;
+			error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+			error.ex = exception;
+			error.image = item;
+			return ((ImageProcessorHost)owner).OnBatchError(batchType, items, item, error, dispatcher);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override void HandleBatchError(Exception e)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OKENEPMBJPJOJLBBKIFOFGPJEKLCOHPIEEFC(batchType, items, null, new DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK
+			((ImageProcessorHost)owner).OnBatchError(batchType, items, null, new IP2ErrorInformation
 			{
-				JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2Error.BATCH,
-				HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified,
-				JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = e,
-				MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null
+				error = IP2Error.BATCH,
+				imageProcessorResultCode = ResultCode.ErrorUnclassified,
+				ex = e,
+				image = null
 			}, dispatcher);
 		}
 
@@ -157,7 +158,7 @@ namespace DrameDor.ImageProcessing
 		{
 			// If no item matches the source, item stays null and the setters below throw a
 			// NullReferenceException.
-			MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item = null;
+			MediaItem item = null;
 			for (int i = 0; i < GetCount((object)items); i++)
 			{
 				if (PathsEqual(GetLocalPath(GetFile((object)items[i])), GetLocalPath((object)source)))
@@ -199,7 +200,7 @@ namespace DrameDor.ImageProcessing
 			// through the refs.
 			if (batchType == IP2ViewModel.IP2BatchType.SAVING)
 			{
-				((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).MIANCPLFIFFDFAAEKLKLMAMHLKIDEHDMDNOH(items, (MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)userState, ref destination, ref format);
+				((ImageProcessorHost)owner).ApplyOutputFilter(items, (MediaItem)userState, ref destination, ref format);
 				return true;
 			}
 			return false;
@@ -208,26 +209,26 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetOperation(object owner)
 		{
-			return ((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA();
+			return ((ImageProcessorHost)owner).GetCurrentOperation();
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetOperation(object owner, object operation)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)operation);
+			((ImageProcessorHost)owner).SetCurrentOperation((CancelableOperation)operation);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMultiProcessing(object owner, bool value)
 		{
-			((MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK)owner).IsMultiProcessing = value;
+			((ImageProcessorHost)owner).IsMultiProcessing = value;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static int GetCount(object list)
 		{
 			// The list must implement ICollection of items, otherwise the cast throws.
-			return ((ICollection<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>)list).Count;
+			return ((ICollection<MediaItem>)list).Count;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -239,7 +240,7 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static object GetFile(object item)
 		{
-			return ((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).File;
+			return ((MediaItem)item).File;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -257,25 +258,25 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMetaData(object item, object metadata)
 		{
-			((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).MetaData = (IImageMetadata)metadata;
+			((MediaItem)item).MetaData = (IImageMetadata)metadata;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMetaHeight(object item, object height)
 		{
-			((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).MetaHeight = height;
+			((MediaItem)item).MetaHeight = height;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetMetaWidth(object item, object width)
 		{
-			((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).MetaWidth = width;
+			((MediaItem)item).MetaWidth = width;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void SetPixelFormat(object item, PixelFormat pixelFormat)
 		{
-			((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN)item).PixelFormat = pixelFormat;
+			((MediaItem)item).PixelFormat = pixelFormat;
 		}
 	}
 }

@@ -5,18 +5,20 @@ using System.Runtime.CompilerServices;
 using System.Threading;
 using BANFJCLDPBOEOLCLIBAPJNFOLCFDKAGONLP;
 using LORRONIX.ImageProcessor2;
+using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
-	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+	internal partial class ImageProcessorHost : ImageProcessorBase
 	{
-		public event MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD OnProcessorWatermarkRender2DEvent
+		public event ProcessorWatermarkRender2DEventHandler OnProcessorWatermarkRender2DEvent
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD expected;
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD current = this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+				ProcessorWatermarkRender2DEventHandler expected;
+				ProcessorWatermarkRender2DEventHandler current = this.processorWatermarkRender2D;
 				// Lock-free subscribe. If another thread swapped the field between the read and
 				// CompareExchange, the returned value differs from expected and the combine is
 				// retried on that newer list, so no concurrent subscription is lost.
@@ -25,174 +27,174 @@ namespace DrameDor.ImageProcessing
 					expected = current;
 					// Combine with a null list returns value itself, so the first subscriber needs
 					// no special case.
-					MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD combined = (MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)Delegate.Combine(expected, value);
+					ProcessorWatermarkRender2DEventHandler combined = (ProcessorWatermarkRender2DEventHandler)Delegate.Combine(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI, combined, expected);
+						ref this.processorWatermarkRender2D, combined, expected);
 				}
 				while ((object)current != expected);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD expected;
-				MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD current = this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI;
+				ProcessorWatermarkRender2DEventHandler expected;
+				ProcessorWatermarkRender2DEventHandler current = this.processorWatermarkRender2D;
 				do
 				{
 					expected = current;
 					// Remove drops the last matching occurrence. A handler that was never added
 					// leaves the list unchanged, and removing the only one yields null.
-					MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD remaining = (MIJDIJLNDLHDCJFJGBPJCCJMDGIKKGLONIFD)Delegate.Remove(expected, value);
+					ProcessorWatermarkRender2DEventHandler remaining = (ProcessorWatermarkRender2DEventHandler)Delegate.Remove(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI, remaining, expected);
+						ref this.processorWatermarkRender2D, remaining, expected);
 				}
 				while ((object)current != expected);
 			}
 		}
 
-		public event PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK OnParameterChangeRequestEvent
+		public event ParameterChangeRequestEventHandler OnParameterChangeRequestEvent
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK expected;
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK current = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+				ParameterChangeRequestEventHandler expected;
+				ParameterChangeRequestEventHandler current = parameterChangeRequest;
 				do
 				{
 					expected = current;
-					PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK combined = (PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)Delegate.Combine(expected, value);
+					ParameterChangeRequestEventHandler combined = (ParameterChangeRequestEventHandler)Delegate.Combine(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL, combined, expected);
+						ref this.parameterChangeRequest, combined, expected);
 				}
 				while ((object)current != expected);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK expected;
-				PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK current = ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL;
+				ParameterChangeRequestEventHandler expected;
+				ParameterChangeRequestEventHandler current = parameterChangeRequest;
 				do
 				{
 					expected = current;
-					PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK remaining = (PEGPHLMNKHFFLIOCBPNCHGKJAKENOPNFODMK)Delegate.Remove(expected, value);
+					ParameterChangeRequestEventHandler remaining = (ParameterChangeRequestEventHandler)Delegate.Remove(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL, remaining, expected);
+						ref this.parameterChangeRequest, remaining, expected);
 				}
 				while ((object)current != expected);
 			}
 		}
 
-		public event DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM OnProcessorBatchStartEvent
+		public event ProcessorBatchEventHandler OnProcessorBatchStartEvent
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM expected;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM current = FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+				ProcessorBatchEventHandler expected;
+				ProcessorBatchEventHandler current = processorBatchStart;
 				do
 				{
 					expected = current;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM combined = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Combine(expected, value);
+					ProcessorBatchEventHandler combined = (ProcessorBatchEventHandler)Delegate.Combine(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO, combined, expected);
+						ref this.processorBatchStart, combined, expected);
 				}
 				while ((object)current != expected);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM expected;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM current = FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO;
+				ProcessorBatchEventHandler expected;
+				ProcessorBatchEventHandler current = processorBatchStart;
 				do
 				{
 					expected = current;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM remaining = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Remove(expected, value);
+					ProcessorBatchEventHandler remaining = (ProcessorBatchEventHandler)Delegate.Remove(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO, remaining, expected);
+						ref this.processorBatchStart, remaining, expected);
 				}
 				while ((object)current != expected);
 			}
 		}
 
-		public event DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM OnProcessorBatchEndEvent
+		public event ProcessorBatchEventHandler OnProcessorBatchEndEvent
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM expected;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM current = HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+				ProcessorBatchEventHandler expected;
+				ProcessorBatchEventHandler current = processorBatchEnd;
 				do
 				{
 					expected = current;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM combined = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Combine(expected, value);
+					ProcessorBatchEventHandler combined = (ProcessorBatchEventHandler)Delegate.Combine(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM, combined, expected);
+						ref this.processorBatchEnd, combined, expected);
 				}
 				while ((object)current != expected);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM expected;
-				DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM current = HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM;
+				ProcessorBatchEventHandler expected;
+				ProcessorBatchEventHandler current = processorBatchEnd;
 				do
 				{
 					expected = current;
-					DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM remaining = (DCIMAHFGGFFGDIEOCJIJJCHMJLBDOICBONLM)Delegate.Remove(expected, value);
+					ProcessorBatchEventHandler remaining = (ProcessorBatchEventHandler)Delegate.Remove(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM, remaining, expected);
+						ref this.processorBatchEnd, remaining, expected);
 				}
 				while ((object)current != expected);
 			}
 		}
 
-		public event BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI OnProcessorLoadedImageEvent
+		public event ProcessorLoadedImageEventHandler OnProcessorLoadedImageEvent
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI expected;
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI current = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+				ProcessorLoadedImageEventHandler expected;
+				ProcessorLoadedImageEventHandler current = this.processorLoadedImage;
 				do
 				{
 					expected = current;
-					BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI combined = (BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)Delegate.Combine(expected, value);
+					ProcessorLoadedImageEventHandler combined = (ProcessorLoadedImageEventHandler)Delegate.Combine(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO, combined, expected);
+						ref this.processorLoadedImage, combined, expected);
 				}
 				while ((object)current != expected);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI expected;
-				BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI current = this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO;
+				ProcessorLoadedImageEventHandler expected;
+				ProcessorLoadedImageEventHandler current = this.processorLoadedImage;
 				do
 				{
 					expected = current;
-					BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI remaining = (BEGNFPIADJBLNKHCPINOLDMNKOLCCEOMCPOI)Delegate.Remove(expected, value);
+					ProcessorLoadedImageEventHandler remaining = (ProcessorLoadedImageEventHandler)Delegate.Remove(expected, value);
 					current = Interlocked.CompareExchange(
-						ref this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO, remaining, expected);
+						ref this.processorLoadedImage, remaining, expected);
 				}
 				while ((object)current != expected);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnProcessorWatermarkRender2D(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, float value)
+		public void OnProcessorWatermarkRender2D(IP2ViewModel.IP2BatchType batchType, IList<MediaItem> images, MediaItem image, float value)
 		{
 			// The null-conditional reads the field once, so a concurrent unsubscribe cannot null
 			// it between the check and the call.
-			EBJMIDBBLKAPIAEAOJKJMKECACFNJJNMHPPI?.Invoke(this, batchType, images, image, value);
+			processorWatermarkRender2D?.Invoke(this, batchType, images, image, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnParameterChangeRequest(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, float value)
+		public void OnParameterChangeRequest(IP2ViewModel.IP2BatchType batchType, IList<MediaItem> images, float value)
 		{
-			ALENEBDEIJEADNIKDHHBAFKKPGOMNGAGDAAL?.Invoke(this, batchType, images, value);
+			parameterChangeRequest?.Invoke(this, batchType, images, value);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnProcessorBatchStart(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+		public void OnProcessorBatchStart(IP2ViewModel.IP2BatchType batchType, IList<MediaItem> images)
 		{
 			// Only Main batches add to the queue. Other batch types just pass through to the start
 			// event below.
@@ -203,7 +205,7 @@ namespace DrameDor.ImageProcessing
 					// An image is queued only if it is neither the same object nor shares an ID
 					// with one already queued. This also keeps duplicates inside one incoming list
 					// from being added twice.
-					if (!Images.Contains(images[index]) && Images.Where((MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image) => images[index].ID.Equals(image.ID)).Count() == 0)
+					if (!Images.Contains(images[index]) && Images.Where((MediaItem image) => images[index].ID.Equals(image.ID)).Count() == 0)
 					{
 						Images.Add(images[index]);
 						// Raised once per image actually added, so the queue count updates as it
@@ -214,22 +216,22 @@ namespace DrameDor.ImageProcessing
 			}
 			// Subscribers are notified after queueing, so handlers already see the new images in
 			// Images.
-			FMFKBENACEOONOPOOKOHOEIDGOGLEKAJHIDO?.Invoke(this, batchType, images);
+			processorBatchStart?.Invoke(this, batchType, images);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void OnProcessorBatchEnd(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+		public void OnProcessorBatchEnd(IP2ViewModel.IP2BatchType batchType, IList<MediaItem> images)
 		{
-			HPBPMDCKJFMBFAEDEGPIDNNJOHGCHAPPELPM?.Invoke(this, batchType, images);
+			processorBatchEnd?.Invoke(this, batchType, images);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public bool OnProcessorLoadedImage(IP2ViewModel.IP2BatchType batchType, IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images, MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK loadedImage, SafeDispatcher dispatcher = null)
+		public bool OnProcessorLoadedImage(IP2ViewModel.IP2BatchType batchType, IList<MediaItem> images, MediaItem image, IP2ErrorInformation loadedImage, SafeDispatcher dispatcher = null)
 		{
 			// Returns true when nobody subscribes. With several subscribers, only the last
 			// handler's return value is returned, because a multicast delegate call yields the
 			// result of its final target.
-			return this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO == null || this.OGJNANLCNHPCIKKLJAHLPLLIHIPOAEKBGMDO(this, batchType, images, image, loadedImage, dispatcher);
+			return this.processorLoadedImage == null || this.processorLoadedImage(this, batchType, images, image, loadedImage, dispatcher);
 		}
 	}
 }

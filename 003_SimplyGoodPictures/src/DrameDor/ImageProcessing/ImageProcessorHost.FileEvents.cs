@@ -1,28 +1,29 @@
 using System;
 using System.Collections.Generic;
 using System.Threading;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+    internal partial class ImageProcessorHost : ImageProcessorBase
     {
         // Methods
-        public void RemoveItemProgressHandler(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM value)
+        public void RemoveItemProgressHandler(ImageProgressEventHandler value)
         {
             // Reads the field once as the starting snapshot. Each retry reuses the value the
             // exchange returned instead of reading the field again.
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current = BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
+            ImageProgressEventHandler current = itemProgress;
             while (true)
             {
-                KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM prior = current;
+                ImageProgressEventHandler prior = current;
                 // Builds the new handler list from the snapshot in prior. The shared field is not
                 // touched until the exchange below, so a lost race only throws this value away.
-                KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM updated = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)cl(prior, value);
+                ImageProgressEventHandler updated = (ImageProgressEventHandler)Delegate.Remove(prior, value);
                 // Stores updated only if the field still holds prior, and returns what the field
                 // held. If another thread added or removed a handler in between, that newer list
                 // comes back and the loop rebuilds from it, so no concurrent change is
                 // overwritten.
-                current = Interlocked.CompareExchange(ref BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, updated, prior);
+                current = Interlocked.CompareExchange(ref itemProgress, updated, prior);
                 // The cast to object makes this a reference check, which is what the exchange
                 // used. Delegate == compares invocation lists, so a distinct but equal list would
                 // end the loop even though updated was never stored.
@@ -36,25 +37,25 @@ namespace DrameDor.ImageProcessing
         /// <summary>
         /// Only passes the value on; unlike RaiseProgressChanged it does not record it in Progress.
         /// </summary>
-        public void RaiseItemProgress(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, float progress)
+        public void RaiseItemProgress(MediaItem item, float progress)
         {
             // The field is read once here, so listeners added or removed on another thread during
             // this call do not change who receives it.
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, this, e, progress);
+            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)itemProgress, this, item, progress);
         }
 
         /// <summary>
         /// Same retry loop as the remove methods, over the file-started list. A handler also passed
         /// to AddFileFinishedHandler sits in two separate lists and must be removed from each.
         /// </summary>
-        public void AddFileStartedHandler(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD value)
+        public void AddFileStartedHandler(ProgressChangedEventHandler value)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
+            ProgressChangedEventHandler current = fileStarted;
             while (true)
             {
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD prior = current;
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)ck(prior, value);
-                current = Interlocked.CompareExchange(ref PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, updated, prior);
+                ProgressChangedEventHandler prior = current;
+                ProgressChangedEventHandler updated = (ProgressChangedEventHandler)Delegate.Combine(prior, value);
+                current = Interlocked.CompareExchange(ref fileStarted, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -62,14 +63,14 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RemoveFileStartedHandler(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD value)
+        public void RemoveFileStartedHandler(ProgressChangedEventHandler value)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC;
+            ProgressChangedEventHandler current = fileStarted;
             while (true)
             {
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD prior = current;
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)cl(prior, value);
-                current = Interlocked.CompareExchange(ref PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, updated, prior);
+                ProgressChangedEventHandler prior = current;
+                ProgressChangedEventHandler updated = (ProgressChangedEventHandler)Delegate.Remove(prior, value);
+                current = Interlocked.CompareExchange(ref fileStarted, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -77,19 +78,19 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RaiseFileStarted(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string filePath)
+        public void RaiseFileStarted(MediaItem item, string filePath)
         {
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)PENOAFCKFKIKAACAAIAECJAEBIKHBFGHCFJC, this, e, filePath);
+            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)fileStarted, this, item, filePath);
         }
 
-        public void AddFileFinishedHandler(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD value)
+        public void AddFileFinishedHandler(ProgressChangedEventHandler value)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
+            ProgressChangedEventHandler current = fileFinished;
             while (true)
             {
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD prior = current;
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)ck(prior, value);
-                current = Interlocked.CompareExchange(ref DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, updated, prior);
+                ProgressChangedEventHandler prior = current;
+                ProgressChangedEventHandler updated = (ProgressChangedEventHandler)Delegate.Combine(prior, value);
+                current = Interlocked.CompareExchange(ref fileFinished, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -97,14 +98,14 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RemoveFileFinishedHandler(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD value)
+        public void RemoveFileFinishedHandler(ProgressChangedEventHandler value)
         {
-            DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current = DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP;
+            ProgressChangedEventHandler current = fileFinished;
             while (true)
             {
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD prior = current;
-                DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD updated = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)cl(prior, value);
-                current = Interlocked.CompareExchange(ref DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, updated, prior);
+                ProgressChangedEventHandler prior = current;
+                ProgressChangedEventHandler updated = (ProgressChangedEventHandler)Delegate.Remove(prior, value);
+                current = Interlocked.CompareExchange(ref fileFinished, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -112,19 +113,19 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RaiseFileFinished(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string filePath)
+        public void RaiseFileFinished(MediaItem item, string filePath)
         {
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)DGLMNKNFEOCILHGIBBJENGJBIHHGFIJBIJPP, this, e, filePath);
+            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)fileFinished, this, item, filePath);
         }
 
-        public void AddProgressChangedHandler(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM value)
+        public void AddProgressChangedHandler(ImageProgressEventHandler value)
         {
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current = DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
+            ImageProgressEventHandler current = progressValueChanged;
             while (true)
             {
-                KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM prior = current;
-                KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM updated = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)ck(prior, value);
-                current = Interlocked.CompareExchange(ref DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, updated, prior);
+                ImageProgressEventHandler prior = current;
+                ImageProgressEventHandler updated = (ImageProgressEventHandler)Delegate.Combine(prior, value);
+                current = Interlocked.CompareExchange(ref progressValueChanged, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -132,14 +133,14 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RemoveProgressChangedHandler(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM value)
+        public void RemoveProgressChangedHandler(ImageProgressEventHandler value)
         {
-            KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current = DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL;
+            ImageProgressEventHandler current = progressValueChanged;
             while (true)
             {
-                KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM prior = current;
-                KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM updated = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)cl(prior, value);
-                current = Interlocked.CompareExchange(ref DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, updated, prior);
+                ImageProgressEventHandler prior = current;
+                ImageProgressEventHandler updated = (ImageProgressEventHandler)Delegate.Remove(prior, value);
+                current = Interlocked.CompareExchange(ref progressValueChanged, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -147,22 +148,22 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RaiseProgressChanged(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, float progress)
+        public void RaiseProgressChanged(MediaItem item, float progress)
         {
             // Assigned before notifying, so the stored value is already current when listeners
             // run. If a listener throws, Progress stays updated.
             Progress = progress;
-            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)DPLGAJJBMJLPJAKBFFNOEAAEFIGEFEBEDECL, this, e, progress);
+            AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL((object)progressValueChanged, this, item, progress);
         }
 
-        public void AddFilesQueuedHandler(DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC value)
+        public void AddFilesQueuedHandler(ImagesEventHandler value)
         {
-            DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC current = FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
+            ImagesEventHandler current = filesQueued;
             while (true)
             {
-                DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC prior = current;
-                DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC updated = (DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)ck(prior, value);
-                current = Interlocked.CompareExchange(ref FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH, updated, prior);
+                ImagesEventHandler prior = current;
+                ImagesEventHandler updated = (ImagesEventHandler)Delegate.Combine(prior, value);
+                current = Interlocked.CompareExchange(ref filesQueued, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -170,14 +171,14 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RemoveFilesQueuedHandler(DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC value)
+        public void RemoveFilesQueuedHandler(ImagesEventHandler value)
         {
-            DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC current = FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH;
+            ImagesEventHandler current = filesQueued;
             while (true)
             {
-                DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC prior = current;
-                DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC updated = (DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)cl(prior, value);
-                current = Interlocked.CompareExchange(ref FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH, updated, prior);
+                ImagesEventHandler prior = current;
+                ImagesEventHandler updated = (ImagesEventHandler)Delegate.Remove(prior, value);
+                current = Interlocked.CompareExchange(ref filesQueued, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -185,22 +186,22 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RaiseFilesQueued(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> filePaths)
+        public void RaiseFilesQueued(IList<MediaItem> filePaths)
         {
             // The null-conditional reads the field once. With no listeners it is null and nothing
             // is called. A handler removed on another thread after that read can still receive
             // this call.
-            FKCBCAPMHMFGBLKDCFMMAEFGLJEEMCDAHIMH?.Invoke(this, filePaths);
+            filesQueued?.Invoke(this, filePaths);
         }
 
-        public void AddFilesDoneHandler(NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM value)
+        public void AddFilesDoneHandler(FilesDoneEventHandler value)
         {
-            NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM current = GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
+            FilesDoneEventHandler current = filesDone;
             while (true)
             {
-                NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM prior = current;
-                NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM updated = (NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM)ck(prior, value);
-                current = Interlocked.CompareExchange(ref GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC, updated, prior);
+                FilesDoneEventHandler prior = current;
+                FilesDoneEventHandler updated = (FilesDoneEventHandler)Delegate.Combine(prior, value);
+                current = Interlocked.CompareExchange(ref filesDone, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -208,14 +209,14 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RemoveFilesDoneHandler(NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM value)
+        public void RemoveFilesDoneHandler(FilesDoneEventHandler value)
         {
-            NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM current = GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC;
+            FilesDoneEventHandler current = filesDone;
             while (true)
             {
-                NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM prior = current;
-                NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM updated = (NGOBMMGNDNOIBGCNACJCJDKNEGNJIJMANEPM)cl(prior, value);
-                current = Interlocked.CompareExchange(ref GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC, updated, prior);
+                FilesDoneEventHandler prior = current;
+                FilesDoneEventHandler updated = (FilesDoneEventHandler)Delegate.Remove(prior, value);
+                current = Interlocked.CompareExchange(ref filesDone, updated, prior);
                 if ((object)current == prior)
                 {
                     break;
@@ -223,10 +224,10 @@ namespace DrameDor.ImageProcessing
             }
         }
 
-        public void RaiseFilesDone(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> filePaths)
+        public void RaiseFilesDone(IList<MediaItem> filePaths)
         {
             // Same as RaiseFilesQueued: one read of the list, and no call when it is null.
-            GIPCIGPPJAHAJPAOBFLENHJEBCDPBGLECHNC?.Invoke(this, filePaths);
+            filesDone?.Invoke(this, filePaths);
         }
     }
 }

@@ -8,181 +8,183 @@ using System.Threading;
 using System.Windows.Input;
 using Ralbevel.ApplicationUtils;
 using LORRONIX.ImageProcessor2;
+using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
-    internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+    internal partial class ImageProcessorHost : ImageProcessorBase
 	{
-		public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC ImagesAdded
+		public event ImageProcessorHost.ImagesEventHandler ImagesAdded
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC comparand;
+				ImageProcessorHost.ImagesEventHandler handler = this.imagesAdded;
+				ImageProcessorHost.ImagesEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC combined = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Combine(comparand, value);
+					ImageProcessorHost.ImagesEventHandler combined = (ImageProcessorHost.ImagesEventHandler)Delegate.Combine(comparand, value);
 					// Lock-free subscribe: CompareExchange stores the combined delegate only if
 					// the field still holds the snapshot; if another thread changed it in between,
 					// the loop retries with the newer list so no subscription is lost.
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, combined, comparand);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ImagesEventHandler>(ref this.imagesAdded, combined, comparand);
 				}
 				while (handler != comparand);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler = this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC comparand;
+				ImageProcessorHost.ImagesEventHandler handler = this.imagesAdded;
+				ImageProcessorHost.ImagesEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC remaining = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Remove(comparand, value);
+					ImageProcessorHost.ImagesEventHandler remaining = (ImageProcessorHost.ImagesEventHandler)Delegate.Remove(comparand, value);
 					// Same retry pattern for unsubscribe; removing a handler that was never added
 					// leaves the list unchanged and the loop ends after one pass.
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB, remaining, comparand);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ImagesEventHandler>(ref this.imagesAdded, remaining, comparand);
 				}
 				while (handler != comparand);
 			}
 		}
 
-		public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC ImagesRemoved
+		public event ImageProcessorHost.ImagesEventHandler ImagesRemoved
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC comparand;
+				ImageProcessorHost.ImagesEventHandler handler = this.imagesRemoved;
+				ImageProcessorHost.ImagesEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC combined = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Combine(comparand, value);
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, combined, comparand);
+					ImageProcessorHost.ImagesEventHandler combined = (ImageProcessorHost.ImagesEventHandler)Delegate.Combine(comparand, value);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ImagesEventHandler>(ref this.imagesRemoved, combined, comparand);
 				}
 				while (handler != comparand);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC handler = this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC comparand;
+				ImageProcessorHost.ImagesEventHandler handler = this.imagesRemoved;
+				ImageProcessorHost.ImagesEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC remaining = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC)Delegate.Remove(comparand, value);
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.DFHKLBBPOENOBCBKLECPHLLALPACKJKJNEDC>(ref this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB, remaining, comparand);
+					ImageProcessorHost.ImagesEventHandler remaining = (ImageProcessorHost.ImagesEventHandler)Delegate.Remove(comparand, value);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ImagesEventHandler>(ref this.imagesRemoved, remaining, comparand);
 				}
 				while (handler != comparand);
 			}
 		}
 
-		public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH ImageAdded
+		public event ImageProcessorHost.ImageAddedEventHandler ImageAdded
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH handler = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH comparand;
+				ImageProcessorHost.ImageAddedEventHandler handler = this.imageAdded;
+				ImageProcessorHost.ImageAddedEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH combined = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH)Delegate.Combine(comparand, value);
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, combined, comparand);
+					ImageProcessorHost.ImageAddedEventHandler combined = (ImageProcessorHost.ImageAddedEventHandler)Delegate.Combine(comparand, value);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ImageAddedEventHandler>(ref this.imageAdded, combined, comparand);
 				}
 				while (handler != comparand);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH handler = this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH comparand;
+				ImageProcessorHost.ImageAddedEventHandler handler = this.imageAdded;
+				ImageProcessorHost.ImageAddedEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH remaining = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH)Delegate.Remove(comparand, value);
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.IOLNEJIMCAPPEKCNIKLKGCCDAFILABPEBMBH>(ref this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG, remaining, comparand);
+					ImageProcessorHost.ImageAddedEventHandler remaining = (ImageProcessorHost.ImageAddedEventHandler)Delegate.Remove(comparand, value);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ImageAddedEventHandler>(ref this.imageAdded, remaining, comparand);
 				}
 				while (handler != comparand);
 			}
 		}
 
-		public event MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH ResultReported
+		public event ImageProcessorHost.ResultReportedEventHandler ResultReported
 		{
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			add
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH handler = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH comparand;
+				ImageProcessorHost.ResultReportedEventHandler handler = this.resultReported;
+				ImageProcessorHost.ResultReportedEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH combined = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH)Delegate.Combine(comparand, value);
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, combined, comparand);
+					ImageProcessorHost.ResultReportedEventHandler combined = (ImageProcessorHost.ResultReportedEventHandler)Delegate.Combine(comparand, value);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ResultReportedEventHandler>(ref this.resultReported, combined, comparand);
 				}
 				while (handler != comparand);
 			}
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			remove
 			{
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH handler = this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI;
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH comparand;
+				ImageProcessorHost.ResultReportedEventHandler handler = this.resultReported;
+				ImageProcessorHost.ResultReportedEventHandler comparand;
 				do
 				{
 					comparand = handler;
-					MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH remaining = (MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH)Delegate.Remove(comparand, value);
-					handler = Interlocked.CompareExchange<MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.PMEDEHADHNNJMLGCFKEAKBEGAGPIMLACALCH>(ref this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI, remaining, comparand);
+					ImageProcessorHost.ResultReportedEventHandler remaining = (ImageProcessorHost.ResultReportedEventHandler)Delegate.Remove(comparand, value);
+					handler = Interlocked.CompareExchange<ImageProcessorHost.ResultReportedEventHandler>(ref this.resultReported, remaining, comparand);
 				}
 				while (handler != comparand);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void RaiseImagesAdded(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+		public void RaiseImagesAdded(IList<MediaItem> images)
 		{
 			// The field is read twice, once for the check and once for the call; these raisers
 			// assume subscribe and unsubscribe do not race with raising.
-			if (this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB != null)
+			if (this.imagesAdded != null)
 			{
-				this.DAGENLLNGHAFAEBDJAMLJLLJFICHJCMECHOB(this, images);
+				this.imagesAdded(this, images);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void RaiseImagesRemoved(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images)
+		public void RaiseImagesRemoved(IList<MediaItem> images)
 		{
-			if (this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB != null)
+			if (this.imagesRemoved != null)
 			{
-				this.LAMMCANJENBNBNLCKIAIAEMHGOMJMBIOMEBB(this, images);
+				this.imagesRemoved(this, images);
 			}
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void AddImage(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN image, float progress)
+		public void AddImage(MediaItem image, float progress)
 		{
 			// The picture sits in a separate state object because the match predicate passed to
 			// Where is a method on that object and reads the picture from it.
-			MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NDEFBLPANLPNGDLFPNHNNGAKNAHJNCHOAIJL state = new MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.NDEFBLPANLPNGDLFPNHNNGAKNAHJNCHOAIJL();
-			state.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = image;
+			ImageProcessorHost.AddImageState state = new ImageProcessorHost.AddImageState();
+			state.image = image;
 			// A picture is added only when the same instance is absent and no listed picture
 			// passes the state's match predicate, so a second entry for an equal picture is
 			// skipped. The ImageAdded listeners below still run in both cases, so a duplicate call
 			// reports the picture and its progress again without changing the list.
-			if (!this.Images.Contains(state.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN) && this.Images.Where(new Func<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN, bool>(state.BAMFKOOOPMODBLKMDONGIJIJKKNDDBBEMEHN)).Count<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>() == 0)
+			if (!this.Images.Contains(state.image) && this.Images.Where(new Func<MediaItem, bool>(state.Matches)).Count<MediaItem>() == 0)
 			{
-				this.Images.Add(state.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN);
+				this.Images.Add(state.image);
 				// Listeners are told the list changed only when a picture was really added, never
 				// on a skipped duplicate.
 				this.OnPropertyChanged((string)GetString(2792));
 			}
 			// With no ImageAdded subscriber the method ends here; the list update above has
 			// already happened.
-			if (this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG == null)
+			if (this.imageAdded == null)
 			{
 				return;
 			}
-			this.JENPDOIPAHMFCPPLPJEGEDHFABNMCEKJHMFG(this, state.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN, progress);
+			this.imageAdded(this, state.image, progress);
 		}
 
 		/// <summary>
@@ -190,11 +192,11 @@ namespace DrameDor.ImageProcessing
 		/// does not switch threads itself.
 		/// </summary>
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void ReportResult(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK result, SafeDispatcher dispatcher = null)
+		public void ReportResult(IP2ErrorInformation result, SafeDispatcher dispatcher = null)
 		{
-			if (this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI != null)
+			if (this.resultReported != null)
 			{
-				this.ICDIDPGOKIFBKLIEDFADGKLGLOPCBPHJNFBI(this, result, dispatcher);
+				this.resultReported(this, result, dispatcher);
 			}
 		}
 
@@ -204,9 +206,9 @@ namespace DrameDor.ImageProcessing
 			string[] value = new string[]
 			{
 				(string)GetString(4094),
-				MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.OpenFileFilterDirectory,
+				ImageProcessorHost.OpenFileFilterDirectory,
 				(string)GetString(4108),
-				(string)bm(MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK.OpenFileFilterDirectory),
+				(string)bm(ImageProcessorHost.OpenFileFilterDirectory),
 				(string)GetString(4126)
 			};
 			// The pattern is built from three looked-up strings plus OpenFileFilterDirectory, both
@@ -235,7 +237,7 @@ namespace DrameDor.ImageProcessing
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		internal static void RunHelper()
+		internal static void InitializeRuntime()
 		{
 			JGHHLPOEPGKIEHFGGBENOCLKFFPKDCCLNLGO.DGKPAOFAHGPANBKCELJHMGDBPFIKHLIACGPJ.PGNPDGCFJMEKIIKJFOIFKDCELBGFIPIDIEKB();
 		}
@@ -292,7 +294,7 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		internal static void RaisePropertyChanged(object o, object propertyName)
 		{
-			((DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA)o).OnPropertyChanged((string)propertyName);
+			((ImageProcessorBase)o).OnPropertyChanged((string)propertyName);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]

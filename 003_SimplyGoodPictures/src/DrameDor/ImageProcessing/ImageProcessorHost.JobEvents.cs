@@ -13,7 +13,7 @@ namespace DrameDor.ImageProcessing
             {
                 // Take a snapshot. The stored delegate is never changed in place; each change
                 // swaps in a new delegate, so a snapshot stays valid while it is combined.
-                DirChangedEventHandler current = DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD;
+                DirChangedEventHandler current = inputDirChanged;
                 DirChangedEventHandler original;
                 // Retry until no other thread has replaced the field between the snapshot and the
                 // swap. Without the loop, two threads adding at once could each build from the
@@ -25,7 +25,7 @@ namespace DrameDor.ImageProcessing
                     // The swap only happens if the field still holds the snapshot. Either way it
                     // returns the value actually found, and the loop condition compares that value
                     // by reference.
-                    current = global::System.Threading.Interlocked.CompareExchange(ref DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD, combined, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref inputDirChanged, combined, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -34,7 +34,7 @@ namespace DrameDor.ImageProcessing
             {
                 // Same retry pattern as add. Removing a handler that was never added leaves the
                 // list unchanged, and removing the last handler stores null.
-                DirChangedEventHandler current = DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD;
+                DirChangedEventHandler current = inputDirChanged;
                 DirChangedEventHandler original;
                 do
                 {
@@ -42,7 +42,7 @@ namespace DrameDor.ImageProcessing
                     // Delegate.Remove drops the last matching occurrence, so a handler added twice
                     // needs two removes.
                     DirChangedEventHandler reduced = (DirChangedEventHandler)global::System.Delegate.Remove(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD, reduced, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref inputDirChanged, reduced, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -52,9 +52,9 @@ namespace DrameDor.ImageProcessing
         public void OnInputDirChanged(string dir)
         {
             // With no listeners, nothing is called.
-            if (DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD != null)
+            if (inputDirChanged != null)
             {
-                DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD(this, InputDir);
+                inputDirChanged(this, InputDir);
             }
         }
 
@@ -64,14 +64,14 @@ namespace DrameDor.ImageProcessing
             add
             {
                 // Same lock-free add as InputDirChanged, applied to
-                // MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE.
-                DirChangedEventHandler current = MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE;
+                // saveDirChanged.
+                DirChangedEventHandler current = saveDirChanged;
                 DirChangedEventHandler original;
                 do
                 {
                     original = current;
                     DirChangedEventHandler combined = (DirChangedEventHandler)global::System.Delegate.Combine(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE, combined, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref saveDirChanged, combined, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -79,13 +79,13 @@ namespace DrameDor.ImageProcessing
             remove
             {
                 // Same lock-free remove as InputDirChanged.
-                DirChangedEventHandler current = MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE;
+                DirChangedEventHandler current = saveDirChanged;
                 DirChangedEventHandler original;
                 do
                 {
                     original = current;
                     DirChangedEventHandler reduced = (DirChangedEventHandler)global::System.Delegate.Remove(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE, reduced, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref saveDirChanged, reduced, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -94,9 +94,9 @@ namespace DrameDor.ImageProcessing
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void OnSaveDirChanged(string dir)
         {
-            if (MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE != null)
+            if (saveDirChanged != null)
             {
-                MBJCLJKBAOOJPNFHJHNFBGLLOCOAKPGMNLIE(this, SaveDir);
+                saveDirChanged(this, SaveDir);
             }
         }
 
@@ -106,13 +106,13 @@ namespace DrameDor.ImageProcessing
             add
             {
                 // Same lock-free add as InputDirChanged.
-                ProgressChangedEventHandler current = FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB;
+                ProgressChangedEventHandler current = progressChanged;
                 ProgressChangedEventHandler original;
                 do
                 {
                     original = current;
                     ProgressChangedEventHandler combined = (ProgressChangedEventHandler)global::System.Delegate.Combine(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB, combined, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref progressChanged, combined, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -120,13 +120,13 @@ namespace DrameDor.ImageProcessing
             remove
             {
                 // Same lock-free remove as InputDirChanged.
-                ProgressChangedEventHandler current = FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB;
+                ProgressChangedEventHandler current = progressChanged;
                 ProgressChangedEventHandler original;
                 do
                 {
                     original = current;
                     ProgressChangedEventHandler reduced = (ProgressChangedEventHandler)global::System.Delegate.Remove(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB, reduced, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref progressChanged, reduced, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -142,9 +142,9 @@ namespace DrameDor.ImageProcessing
             {
                 JobViewModel.IsStarting = false;
             }
-            if (FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB != null)
+            if (progressChanged != null)
             {
-                FDBNHOMDNIMPNELDEFPAAAJJCECODJPMOGCB(this, item, message);
+                progressChanged(this, item, message);
             }
         }
 
@@ -154,13 +154,13 @@ namespace DrameDor.ImageProcessing
             add
             {
                 // Same lock-free add as InputDirChanged.
-                JobCompletedEventHandler current = MIDGBMLABEHMGNGCALDHDMEBCIGJBJDMIBBG;
+                JobCompletedEventHandler current = jobCompleted;
                 JobCompletedEventHandler original;
                 do
                 {
                     original = current;
                     JobCompletedEventHandler combined = (JobCompletedEventHandler)global::System.Delegate.Combine(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref MIDGBMLABEHMGNGCALDHDMEBCIGJBJDMIBBG, combined, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref jobCompleted, combined, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -168,13 +168,13 @@ namespace DrameDor.ImageProcessing
             remove
             {
                 // Same lock-free remove as InputDirChanged.
-                JobCompletedEventHandler current = MIDGBMLABEHMGNGCALDHDMEBCIGJBJDMIBBG;
+                JobCompletedEventHandler current = jobCompleted;
                 JobCompletedEventHandler original;
                 do
                 {
                     original = current;
                     JobCompletedEventHandler reduced = (JobCompletedEventHandler)global::System.Delegate.Remove(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref MIDGBMLABEHMGNGCALDHDMEBCIGJBJDMIBBG, reduced, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref jobCompleted, reduced, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -187,9 +187,9 @@ namespace DrameDor.ImageProcessing
         [global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public void OnJobCompleted(IP2ViewModel.IP2BatchType batchType, global::System.Collections.Generic.IList<ImageItem> items, ImageItem item, global::System.Uri target)
         {
-            if (MIDGBMLABEHMGNGCALDHDMEBCIGJBJDMIBBG != null)
+            if (jobCompleted != null)
             {
-                MIDGBMLABEHMGNGCALDHDMEBCIGJBJDMIBBG(this, batchType, items, item, target);
+                jobCompleted(this, batchType, items, item, target);
             }
         }
 
@@ -199,13 +199,13 @@ namespace DrameDor.ImageProcessing
             add
             {
                 // Same lock-free add as InputDirChanged.
-                InputFilterEventHandler current = DGJPENLFHAFPGJIPKDGANMNALNGKOKEMFIOL;
+                InputFilterEventHandler current = inputFilter;
                 InputFilterEventHandler original;
                 do
                 {
                     original = current;
                     InputFilterEventHandler combined = (InputFilterEventHandler)global::System.Delegate.Combine(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref DGJPENLFHAFPGJIPKDGANMNALNGKOKEMFIOL, combined, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref inputFilter, combined, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -213,13 +213,13 @@ namespace DrameDor.ImageProcessing
             remove
             {
                 // Same lock-free remove as InputDirChanged.
-                InputFilterEventHandler current = DGJPENLFHAFPGJIPKDGANMNALNGKOKEMFIOL;
+                InputFilterEventHandler current = inputFilter;
                 InputFilterEventHandler original;
                 do
                 {
                     original = current;
                     InputFilterEventHandler reduced = (InputFilterEventHandler)global::System.Delegate.Remove(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref DGJPENLFHAFPGJIPKDGANMNALNGKOKEMFIOL, reduced, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref inputFilter, reduced, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -234,7 +234,7 @@ namespace DrameDor.ImageProcessing
             // Returns false and leaves every ref argument untouched when nobody listens. With
             // several listeners, each one runs in subscription order and sees the ref values left
             // by the one before. Only the last listener's return value is reported.
-            return DGJPENLFHAFPGJIPKDGANMNALNGKOKEMFIOL != null && DGJPENLFHAFPGJIPKDGANMNALNGKOKEMFIOL(this, items, item, ref frameJob, ref target, ref format);
+            return inputFilter != null && inputFilter(this, items, item, ref frameJob, ref target, ref format);
         }
 
         public event OutputFilterEventHandler OutputFilter
@@ -243,13 +243,13 @@ namespace DrameDor.ImageProcessing
             add
             {
                 // Same lock-free add as InputDirChanged.
-                OutputFilterEventHandler current = KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ;
+                OutputFilterEventHandler current = outputFilter;
                 OutputFilterEventHandler original;
                 do
                 {
                     original = current;
                     OutputFilterEventHandler combined = (OutputFilterEventHandler)global::System.Delegate.Combine(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ, combined, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref outputFilter, combined, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -257,13 +257,13 @@ namespace DrameDor.ImageProcessing
             remove
             {
                 // Same lock-free remove as InputDirChanged.
-                OutputFilterEventHandler current = KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ;
+                OutputFilterEventHandler current = outputFilter;
                 OutputFilterEventHandler original;
                 do
                 {
                     original = current;
                     OutputFilterEventHandler reduced = (OutputFilterEventHandler)global::System.Delegate.Remove(original, value);
-                    current = global::System.Threading.Interlocked.CompareExchange(ref KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ, reduced, original);
+                    current = global::System.Threading.Interlocked.CompareExchange(ref outputFilter, reduced, original);
                 }
                 while ((object)current != (object)original);
             }
@@ -277,7 +277,7 @@ namespace DrameDor.ImageProcessing
         {
             // Same multicast rules as ApplyInputFilter: false with no listener, ref values chained
             // through listeners in order, last result wins.
-            return KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ != null && KCMKGPKNAHNJKFDKFHONCLLNPDMIDBAOFPLJ(this, items, item, ref target, ref format);
+            return outputFilter != null && outputFilter(this, items, item, ref target, ref format);
         }
     }
 }

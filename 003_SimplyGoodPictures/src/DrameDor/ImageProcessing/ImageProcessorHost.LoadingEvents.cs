@@ -1,30 +1,31 @@
 using System;
 using System.Linq;
 using System.Threading;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
-	internal partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+	internal partial class ImageProcessorHost : ImageProcessorBase
 	{
 		/// <summary>
 		/// Adds a subscriber without taking a lock. The other add and remove methods here use the
 		/// same retry loop on their own fields.
 		/// </summary>
-		public void HDMNFGFKIAIEJJLKCHOBKNIOHLLNKAFDKEKD(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void AddLoadingSucceededHandler(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = loadingSucceeded;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				// With a null current, Delegate.Combine yields e itself, so the first subscriber
-				// needs no special case. Subscribing the same handler twice puts it in the list
-				// twice.
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD combined = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(current, e);
+				// With a null current, Delegate.Combine yields value itself, so the first
+				// subscriber needs no special case. Subscribing the same handler twice puts it in
+				// the list twice.
+				ProgressChangedEventHandler combined = (ProgressChangedEventHandler)Delegate.Combine(current, value);
 				// CompareExchange stores the new list only if the field still holds the snapshot
 				// read. If another thread changed it in between, the fresh value comes back and
 				// the loop retries with it, so a concurrent subscription is not lost.
-				handler = Interlocked.CompareExchange(ref NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, combined, current);
+				handler = Interlocked.CompareExchange(ref loadingSucceeded, combined, current);
 			}
 			while ((object)handler != (object)current);
 		}
@@ -32,182 +33,181 @@ namespace DrameDor.ImageProcessing
 		/// <summary>
 		/// Removes a subscriber from the event that the method above adds to.
 		/// </summary>
-		public void JAGPJCJGPKCKGJPAJDFHFMHOJCNBHCAKADJF(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void RemoveLoadingSucceededHandler(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = loadingSucceeded;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				// Delegate.Remove drops the last matching occurrence. If e is not subscribed, the
-				// list comes back unchanged, and removing the only entry leaves null.
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD remaining = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(current, e);
-				handler = Interlocked.CompareExchange(ref NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL, remaining, current);
+				// Delegate.Remove drops the last matching occurrence. If value is not subscribed,
+				// the list comes back unchanged, and removing the only entry leaves null.
+				ProgressChangedEventHandler remaining = (ProgressChangedEventHandler)Delegate.Remove(current, value);
+				handler = Interlocked.CompareExchange(ref loadingSucceeded, remaining, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void NNHGCKIJBLAAMCICIADHKHKAEKCPOLCOJOHG(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string o)
+		public void OnImageLoaded(MediaItem item, string path)
 		{
 			// A picture is skipped both when the same instance is already held and when another
-			// held picture has an equal NBDMCKKIKDFCHFJKELEJGCAMONFFNPCECPKF value, so that field
-			// acts as a duplicate key.
-			if (!Images.Contains(e) && Images.Where(image => image.NBDMCKKIKDFCHFJKELEJGCAMONFFNPCECPKF == e.NBDMCKKIKDFCHFJKELEJGCAMONFFNPCECPKF).Count() == 0)
+			// held picture has an equal ID value, so that field acts as a duplicate key.
+			if (!Images.Contains(item) && Images.Where(image => image.ID == item.ID).Count() == 0)
 			{
-				Images.Add(e);
+				Images.Add(item);
 				AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(this, AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(2792));
 			}
 			// Subscribers are notified on every call, even when the picture was already present
 			// and nothing was added.
-			NFKPOIMNLNJDCDFNBMGCEECCDLFCOENOPGNL(this, e, o);
+			loadingSucceeded(this, item, path);
 		}
 
 		/// <summary>
 		/// Same lock-free add for a second event with this delegate type.
 		/// </summary>
-		public void GJGBJJAFJKPMJJKLAJKODBMHHCDJAPODGAGD(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void AddLoadingCanceledHandler(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = loadingCanceled;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD combined = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(current, e);
-				handler = Interlocked.CompareExchange(ref EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, combined, current);
+				ProgressChangedEventHandler combined = (ProgressChangedEventHandler)Delegate.Combine(current, value);
+				handler = Interlocked.CompareExchange(ref loadingCanceled, combined, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void KJHBAPPEDMKLGACCMKCKJIDEEAHGMLIKNCOF(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void RemoveLoadingCanceledHandler(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = loadingCanceled;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD remaining = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(current, e);
-				handler = Interlocked.CompareExchange(ref EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI, remaining, current);
+				ProgressChangedEventHandler remaining = (ProgressChangedEventHandler)Delegate.Remove(current, value);
+				handler = Interlocked.CompareExchange(ref loadingCanceled, remaining, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void GKIKFKGBFNAMFJPIAEMDIHDOCCABMGJHLKFK(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string o)
+		public void OnLoadCanceled(MediaItem item, string path)
 		{
-			// Passes picture e and text o to every handler of this event.
-			EFMIGBFBMKELECELLILBFLBMFHLJPPJLNAHI(this, e, o);
+			// Passes the picture and its path to every handler of this event.
+			loadingCanceled(this, item, path);
 		}
 
 		/// <summary>
 		/// Subscription for an event whose handlers receive a float value with the picture.
 		/// </summary>
-		public void PAPLCAGNLLKNIEDABOJHLJOOCHLMEMEJDJJM(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM e)
+		public void AddLoadingProgressedHandler(ImageProgressEventHandler value)
 		{
-			KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM handler = ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
-			KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current;
+			ImageProgressEventHandler handler = loadingProgressed;
+			ImageProgressEventHandler current;
 			do
 			{
 				current = handler;
-				KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM combined = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Combine(current, e);
-				handler = Interlocked.CompareExchange(ref ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, combined, current);
+				ImageProgressEventHandler combined = (ImageProgressEventHandler)Delegate.Combine(current, value);
+				handler = Interlocked.CompareExchange(ref loadingProgressed, combined, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void ENHADFJJMDBPGFHNDOLDAEOCICIKMOLOAHPG(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM e)
+		public void RemoveLoadingProgressedHandler(ImageProgressEventHandler value)
 		{
-			KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM handler = ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH;
-			KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current;
+			ImageProgressEventHandler handler = loadingProgressed;
+			ImageProgressEventHandler current;
 			do
 			{
 				current = handler;
-				KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM remaining = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Remove(current, e);
-				handler = Interlocked.CompareExchange(ref ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH, remaining, current);
+				ImageProgressEventHandler remaining = (ImageProgressEventHandler)Delegate.Remove(current, value);
+				handler = Interlocked.CompareExchange(ref loadingProgressed, remaining, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
 		/// <summary>
-		/// Passes picture e and the value o to every handler of the float-valued event.
+		/// Passes the picture and its progress to every handler of the float-valued event.
 		/// </summary>
-		public void CEHPNKEINHCJBPPIJBMBBNPHLADGDGDFPCOB(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, float o)
+		public void OnLoadProgress(MediaItem item, float progress)
 		{
-			ABNKPKJEHBBPIDIEKPBBNGGENJHKNNKBHOGH(this, e, o);
+			loadingProgressed(this, item, progress);
 		}
 
-		public void EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void EIIPFOJBMHAMAOBLJJJGIAKFBJBCPMMLHLMK(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD combined = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(current, e);
+				ProgressChangedEventHandler combined = (ProgressChangedEventHandler)Delegate.Combine(current, value);
 				handler = Interlocked.CompareExchange(ref LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, combined, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void EPBHKHKJPDPIGEBPMPAKKJKFEJOLKLJHCJBB(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void EPBHKHKJPDPIGEBPMPAKKJKFEJOLKLJHCJBB(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD remaining = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(current, e);
+				ProgressChangedEventHandler remaining = (ProgressChangedEventHandler)Delegate.Remove(current, value);
 				handler = Interlocked.CompareExchange(ref LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP, remaining, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string o)
+		public void BBEANECHOMMEDMGJMJFCCCPGMJMBGIJNKGMB(MediaItem item, string path)
 		{
-			LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP(this, e, o);
+			LDJBKOHBBGGPPGBOHAMKAHCADBFNJLECMEJP(this, item, path);
 		}
 
-		public void MCHKNHEHGHONMJHGGJBCBKLJOCDLBJFILHDI(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void MCHKNHEHGHONMJHGGJBCBKLJOCDLBJFILHDI(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD combined = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Combine(current, e);
+				ProgressChangedEventHandler combined = (ProgressChangedEventHandler)Delegate.Combine(current, value);
 				handler = Interlocked.CompareExchange(ref CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, combined, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void FJBOEKDHMPDHPFACPEPBJMMCDGLLPKPOCPOM(DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD e)
+		public void FJBOEKDHMPDHPFACPEPBJMMCDGLLPKPOCPOM(ProgressChangedEventHandler value)
 		{
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD handler = CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
-			DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD current;
+			ProgressChangedEventHandler handler = CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA;
+			ProgressChangedEventHandler current;
 			do
 			{
 				current = handler;
-				DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD remaining = (DPONNKIAEPGIAFOPKDELGPLJANBMEAOPBDPD)Delegate.Remove(current, e);
+				ProgressChangedEventHandler remaining = (ProgressChangedEventHandler)Delegate.Remove(current, value);
 				handler = Interlocked.CompareExchange(ref CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA, remaining, current);
 			}
 			while ((object)handler != (object)current);
 		}
 
-		public void IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN e, string o)
+		public void IJFFKNLBEOEBAAKPNGJLNKFCDNJFMFMBIHGJ(MediaItem item, string path)
 		{
-			CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA(this, e, o);
+			CHPKBGIPABNGOBBOLDNDNFMEHKCKPPAJAAFA(this, item, path);
 		}
 
 		/// <summary>
 		/// Lock-free add for a second event with the float-valued delegate type.
 		/// </summary>
-		public void GIFEEOOHCECHKDAGJLJHEBLLEIOJBPOBBJBH(KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM e)
+		public void AddItemProgressHandler(ImageProgressEventHandler value)
 		{
-			KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM handler = BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA;
-			KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM current;
+			ImageProgressEventHandler handler = itemProgress;
+			ImageProgressEventHandler current;
 			do
 			{
 				current = handler;
-				KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM combined = (KMFCGHDCALIGLENHJHLJACLKIFLODAFLJLJM)Delegate.Combine(current, e);
-				handler = Interlocked.CompareExchange(ref BIFDNBHMHHFDGJKIONEJJDDNAPKEHCOJGHLA, combined, current);
+				ImageProgressEventHandler combined = (ImageProgressEventHandler)Delegate.Combine(current, value);
+				handler = Interlocked.CompareExchange(ref itemProgress, combined, current);
 			}
 			while ((object)handler != (object)current);
 		}

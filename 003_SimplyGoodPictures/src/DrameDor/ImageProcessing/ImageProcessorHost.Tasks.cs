@@ -10,10 +10,12 @@ using LORRONIX.ImageProcessor2.Interop;
 using Ralbevel.Exceptions;
 using Ralbevel.Localization;
 using HDX4Interface.Common;
+using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
-    partial class MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK : DAJDMGELEPLJOCCJPGNNGDGHAACLINOBDIKA
+    partial class ImageProcessorHost : ImageProcessorBase
     {
 		#region Interface Methods
 
@@ -27,9 +29,9 @@ namespace DrameDor.ImageProcessing
 			{
 				// The engine must exist before bh and bi are given it, and they run in this order
 				// on the same instance.
-				EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA = new HDX4ImageProcessor();
-				PEKKAOIGPNBEFFIMNEPEDNMIBLMAHEBJEIAO = bh(EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA);
-				BBMPAJCMKBHAGMPLDKCMLDOIFJHAMNGKNONM = bi(EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA);
+				imageProcessor = new HDX4ImageProcessor();
+				PEKKAOIGPNBEFFIMNEPEDNMIBLMAHEBJEIAO = bh(imageProcessor);
+				BBMPAJCMKBHAGMPLDKCMLDOIFJHAMNGKNONM = bi(imageProcessor);
 			}
 			catch (COMException)
 			{
@@ -40,23 +42,23 @@ namespace DrameDor.ImageProcessing
 			}
 			catch (System.Exception ex)
 			{
-				DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-				error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.INITIALIZE_HDX4IMAGEPROCESSOR2;
-				error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-				error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-				DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, null);
+				IP2ErrorInformation error = default(IP2ErrorInformation);
+				error.error = IP2ViewModel.IP2Error.INITIALIZE_HDX4IMAGEPROCESSOR2;
+				error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+				error.ex = ex;
+				ReportError(error, null);
 			}
 		}
 
 		#region Conversion / Transformation
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void ADDTASKS(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items)
+		public void ADDTASKS(IList<MediaItem> items)
 		{
 			// A null or empty list queues nothing.
 			if (items != null && items.Count > 0)
 			{
-				// This task is created but not passed to HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH,
+				// This task is created but not passed to SetCurrentOperation,
 				// unlike the one in ADDTASKSANDFOLDERS.
 				new PEBLBCHCLFHBBGHGOFLMFNBOLAJINAJFDILD(this, items, false);
 			}
@@ -68,10 +70,10 @@ namespace DrameDor.ImageProcessing
 			// A null list returns at once; an empty list still queues a task with no items.
 			if (itemAndFolders == null) return;
 
-			IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			IList<MediaItem> items = new List<MediaItem>();
 			foreach (var itemAndFolder in itemAndFolders)
 			{
-				MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+				MediaItem item = new MediaItem();
 				// Item1 must be an absolute path or URI, otherwise the Uri constructor throws and
 				// no item from this call is queued.
 				item.File = new Uri(itemAndFolder.Item1);
@@ -89,14 +91,14 @@ namespace DrameDor.ImageProcessing
 				items.Add(item);
 			}
 
-			HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new PEBLBCHCLFHBBGHGOFLMFNBOLAJINAJFDILD(this, items, true));
+			SetCurrentOperation(new PEBLBCHCLFHBBGHGOFLMFNBOLAJINAJFDILD(this, items, true));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public void ADDSINGLETASK(string strFile)
 		{
-			IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
-			MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item = new MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN();
+			IList<MediaItem> items = new List<MediaItem>();
+			MediaItem item = new MediaItem();
 
 			// Throws for a relative or invalid path before anything is queued.
 			Uri fileUri = new Uri(strFile);
@@ -109,9 +111,9 @@ namespace DrameDor.ImageProcessing
 
 			// Loading uses the current profile and SaveDir; SaveDir must be an absolute path, or
 			// the Uri constructor below throws.
-			IFrameJob job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+			IFrameJob job = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 
-			HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new LDCIJAJGKFJICCOELGIDCHBICPFFAILIAONI(this, IP2ViewModel.IP2BatchType.LOADING, items, job, new System.Uri(SaveDir), TargetFileFormat));
+			SetCurrentOperation(new ImageBatchProcessor(this, IP2ViewModel.IP2BatchType.LOADING, items, job, new System.Uri(SaveDir), TargetFileFormat));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -122,9 +124,9 @@ namespace DrameDor.ImageProcessing
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void LOADFILEATINPLACE(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item)
+		public void LOADFILEATINPLACE(MediaItem item)
 		{
-			HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new BMHLJHEJBEIABDJIKAHOPJKBLKNPFEOMHFEM(this, item));
+			SetCurrentOperation(new BMHLJHEJBEIABDJIKAHOPJKBLKNPFEOMHFEM(this, item));
 		}
 
 
@@ -136,21 +138,21 @@ namespace DrameDor.ImageProcessing
 			try
 			{
                 // create XMLFrameJob from XML
-				((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+				((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 			}
 			catch (System.Exception ex)
 			{
-				DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-				error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.SAVING_IMAGE;
-				error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-				error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-				error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = CurrentImage;
-				DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, null);
+				IP2ErrorInformation error = default(IP2ErrorInformation);
+				error.error = IP2ViewModel.IP2Error.SAVING_IMAGE;
+				error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+				error.ex = ex;
+				error.image = CurrentImage;
+				ReportError(error, null);
 				return;
 			}
 
 			// This list is filled but never passed on; the task below takes CurrentImage directly.
-			var items = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			var items = new List<MediaItem>();
 
 			items.Add(CurrentImage);
 
@@ -160,7 +162,7 @@ namespace DrameDor.ImageProcessing
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SAVECURRENTIMAGES(IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> items, string strSaveFolder)
+		public void SAVECURRENTIMAGES(IList<MediaItem> items, string strSaveFolder)
 		{
             // A null folder falls back to SaveDir; an empty string is passed on as it is.
             if (strSaveFolder == null)
@@ -172,7 +174,7 @@ namespace DrameDor.ImageProcessing
                 MessageBoxResult result = MessageBoxResult.None;
                 // With no message box handler attached the result stays None, so the folder is not
                 // created and the save is abandoned instead of going ahead silently.
-                if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
+                if (messageBoxHandler != null)
                 {
                     result = CustomMessageBox(
                                     strMessage,
@@ -193,90 +195,90 @@ namespace DrameDor.ImageProcessing
 
 			// The frame job is built before the batch is queued, so a bad profile throws here, to
 			// the caller, rather than inside the batch.
-			IFrameJob job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(CurrentXmlProfile, null);
+			IFrameJob job = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(CurrentXmlProfile, null);
 			// The batch gets its own copy of the list, so later changes to the caller's list do
 			// not alter what is saved.
-			IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> newItems = new List<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN>();
+			IList<MediaItem> newItems = new List<MediaItem>();
 			foreach (var item in items)
 			{
 				newItems.Add(item);
 			}
 
-			HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new LDCIJAJGKFJICCOELGIDCHBICPFFAILIAONI(this, IP2ViewModel.IP2BatchType.SAVING, newItems, job, new System.Uri(strSaveFolder), TargetFileFormat));
+			SetCurrentOperation(new ImageBatchProcessor(this, IP2ViewModel.IP2BatchType.SAVING, newItems, job, new System.Uri(strSaveFolder), TargetFileFormat));
 		}
 
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void SAVECURRENTIMAGE(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, string strSaveFolder)
+		public void SAVECURRENTIMAGE(MediaItem item, string strSaveFolder)
 		{
-			// Nothing is saved unless there is a current image and bk returns a frame for it, even
-			// though the frame actually saved is taken from item.
+			// Nothing is saved unless there is a current image and GetFrame returns a frame for
+			// it, even though the frame actually saved is taken from item.
 			if (CurrentImage == null)
 				return;
-			if (bk(CurrentImage) == null)
+			if (GetFrame(CurrentImage) == null)
 				return;
 
 			// job built from xml
 			string strImageIP2StrFile = (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(3236);
 			// The job file path is put together in three steps: a fixed first part, then the save
 			// folder, then a fixed last part.
-			strImageIP2StrFile = (string)bo(strImageIP2StrFile, strSaveFolder);
-			strImageIP2StrFile = (string)bo(strImageIP2StrFile, AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(3380));
+			strImageIP2StrFile = (string)Concat(strImageIP2StrFile, strSaveFolder);
+			strImageIP2StrFile = (string)Concat(strImageIP2StrFile, AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(3380));
 
 			IFrameJob job;
 			IImageFrame frame;
 			try
 			{
-				job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(strImageIP2StrFile, null);
-				frame = (IImageFrame)bk(item);
+				job = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(strImageIP2StrFile, null);
+				frame = (IImageFrame)GetFrame(item);
 			}
 			catch (System.Exception ex)
 			{
-				DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-				error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.EXECUTING;
-				error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-				error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-				error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = item;
-				DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, null);
+				IP2ErrorInformation error = default(IP2ErrorInformation);
+				error.error = IP2ViewModel.IP2Error.EXECUTING;
+				error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+				error.ex = ex;
+				error.image = item;
+				ReportError(error, null);
 				return;
 			}
-			HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new PPPAENECGKPCEGDPFFEMNOAGKGHMFKIFNJON(this, item, frame, job, false));
+			SetCurrentOperation(new PPPAENECGKPCEGDPFFEMNOAGKGHMFKIFNJON(this, item, frame, job, false));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void INPLACESAVECURRENTIMAGE(MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN item, String strSaveFolder)
+		public void INPLACESAVECURRENTIMAGE(MediaItem item, String strSaveFolder)
 		{
 			// Same guards as SAVECURRENTIMAGE; this differs only in passing true to the save task.
 			if (CurrentImage == null)
 				return;
-			if (bk(CurrentImage) == null)
+			if (GetFrame(CurrentImage) == null)
 				return;
 
 			// job built from xml
 			String strImageIP2StrFile = (string)AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(3236);
-			strImageIP2StrFile = (string)bo(strImageIP2StrFile, strSaveFolder);
-			strImageIP2StrFile = (string)bo(strImageIP2StrFile, AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(3380));
+			strImageIP2StrFile = (string)Concat(strImageIP2StrFile, strSaveFolder);
+			strImageIP2StrFile = (string)Concat(strImageIP2StrFile, AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(3380));
 
 			IFrameJob job;
 			IImageFrame frame;
 
 			try
 			{
-				job = ((HDX4ImageProcessor)EDONEJDCPLIPGIAMILEJJAALIOJNNJPHAFCA).CreateFrameJobFromXml(strImageIP2StrFile, null);
-				frame = (IImageFrame)bk(item);
+				job = ((HDX4ImageProcessor)imageProcessor).CreateFrameJobFromXml(strImageIP2StrFile, null);
+				frame = (IImageFrame)GetFrame(item);
 			}
 			catch (System.Exception ex)
 			{
-				DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-				error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.EXECUTING;
-				error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-				error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = ex;
-				error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = item;
-				DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, null);
+				IP2ErrorInformation error = default(IP2ErrorInformation);
+				error.error = IP2ViewModel.IP2Error.EXECUTING;
+				error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+				error.ex = ex;
+				error.image = item;
+				ReportError(error, null);
 				return;
 			}
 
-			HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH(new PPPAENECGKPCEGDPFFEMNOAGKGHMFKIFNJON(this, item, frame, job, true));
+			SetCurrentOperation(new PPPAENECGKPCEGDPFFEMNOAGKGHMFKIFNJON(this, item, frame, job, true));
 		}
 
 
@@ -284,8 +286,8 @@ namespace DrameDor.ImageProcessing
 		public MessageBoxResult CustomMessageBox(string message, MessageBoxButton button, MessageBoxImage image, MessageBoxResult defaultResult, MessageBoxOptions options)
 		{
             // With no handler attached, nothing is shown and the result is always None.
-            if (MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN != null)
-                return AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN, this, message, button, image, defaultResult, options);
+            if (messageBoxHandler != null)
+                return AENHFKOMDOELCJJKFJCDPBLMPIFDPLMEIOHL(messageBoxHandler, this, message, button, image, defaultResult, options);
             return MessageBoxResult.None;
 		}
 
@@ -296,22 +298,22 @@ namespace DrameDor.ImageProcessing
 		#region Events
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private void CancelCommandHandler(object e)
+		private void CancelCommandHandler(object parameter)
 		{
 			// Cancelling acts on the running item only when there is one, but the flag below is
 			// set either way.
-			if (OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() != null)
+			if (GetCurrentOperation() != null)
 			{
-				bg(OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA());
+				SignalCancelation(GetCurrentOperation());
 			}
-			LNMMDNCHLDAEFIJKKLIGPBINBCDMHPMGMNCK = true;
+			cancelRequested = true;
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		private bool CancelCommandEnabledHandler(object e)
+		private bool CancelCommandEnabledHandler(object parameter)
 		{
 			// Cancel is offered while there is a running item or while processing is flagged.
-			if (OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() != null || IsProcessing)
+			if (GetCurrentOperation() != null || IsProcessing)
 			{
 				return true;
 			}
@@ -319,49 +321,49 @@ namespace DrameDor.ImageProcessing
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void AddMessageBoxHandler(KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE handler)
+		public void AddMessageBoxHandler(MessageBoxHandler handler)
 		{
-			KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE current = MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN;
-			KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE expected;
+			MessageBoxHandler current = messageBoxHandler;
+			MessageBoxHandler expected;
 			// Lock-free add: the combined handler is published only if the field still holds the
 			// value it was built from; if another thread swapped it in between, the loop retries
 			// against the newer value, so no concurrent subscription is lost.
 			do
 			{
 				expected = current;
-				KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE combined = (KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE)ck(expected, handler);
-				current = Interlocked.CompareExchange<KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE>(ref MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN, combined, expected);
+				MessageBoxHandler combined = (MessageBoxHandler)Delegate.Combine(expected, handler);
+				current = Interlocked.CompareExchange<MessageBoxHandler>(ref messageBoxHandler, combined, expected);
 			}
 			while (!ReferenceEquals(current, expected));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void RemoveMessageBoxHandler(KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE handler)
+		public void RemoveMessageBoxHandler(MessageBoxHandler handler)
 		{
-			KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE current = MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN;
-			KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE expected;
+			MessageBoxHandler current = messageBoxHandler;
+			MessageBoxHandler expected;
 			// Same compare-and-swap retry as when adding, so a concurrent add or remove is never
 			// overwritten by a stale snapshot.
 			do
 			{
 				expected = current;
-				KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE remaining = (KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE)cl(expected, handler);
-				current = Interlocked.CompareExchange<KIEBFHHJOEALKGEPGLHCLPKMLOAKMLLNHPGE>(ref MGMLJBPMODDFDNGIAHMPODJNKGEGODDGCHDN, remaining, expected);
+				MessageBoxHandler remaining = (MessageBoxHandler)Delegate.Remove(expected, handler);
+				current = Interlocked.CompareExchange<MessageBoxHandler>(ref messageBoxHandler, remaining, expected);
 			}
 			while (!ReferenceEquals(current, expected));
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
-		public void AddCallback(DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM handler)
+		public void AddInputDirChangedHandler(DirChangedEventHandler handler)
 		{
-			DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM current = DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD;
-			DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM expected;
+			DirChangedEventHandler current = inputDirChanged;
+			DirChangedEventHandler expected;
 			// Same retry loop as the message box handlers, applied to the callback field.
 			do
 			{
 				expected = current;
-				DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM combined = (DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM)ck(expected, handler);
-				current = Interlocked.CompareExchange<DBDIBFKFLGKHCJOMDFHEKMPGCCFFLLOHCOAM>(ref DNBGPGPAOJHEDGFPKPFAJPGMBHOACBFFEMHD, combined, expected);
+				DirChangedEventHandler combined = (DirChangedEventHandler)Delegate.Combine(expected, handler);
+				current = Interlocked.CompareExchange<DirChangedEventHandler>(ref inputDirChanged, combined, expected);
 			}
 			while (!ReferenceEquals(current, expected));
 		}

@@ -9,6 +9,8 @@ using LORRONIX.ImageProcessor2.Interop;
 using LORRONIX.ImageProcessor2;
 using System.Windows.Threading;
 using System.Runtime.CompilerServices;
+using IP2ViewModel;
+using SimplyGoodPictures.DataTypes;
 
 namespace DrameDor.ImageProcessing
 {
@@ -18,9 +20,9 @@ namespace DrameDor.ImageProcessing
 	/// </summary>
 	internal class PictureMetaThumbnailExtractor : AsyncMetaThumbnailExtractor
 	{
-		private IList<MCEMJEHIFECJPHAGEHEHAGNCKEIPMCNJEEGN> images;
+		private IList<MediaItem> images;
 
-		private MCBAPPBFJDFBKKDEECLBANHIMNPCDMNIBNGK viewModel;
+		private ImageProcessorHost viewModel;
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnThumbnailExtracted(object sender, Uri file, WriteableBitmap thumbnail)
@@ -47,7 +49,7 @@ namespace DrameDor.ImageProcessing
 					// Progress is the file's position in the batch, not a count of finished files.
 					// With 4 images, the third match reports 100 / 4 * 3 = 75.
 					float progress = 100f / images.Count * (i + 1);
-					viewModel.EFKOFNKFLNCENONHNKAJINEHKFJIGEFCEGKG(images[i], progress);
+					viewModel.OnExtractionProgress(images[i], progress);
 				}
 			}
 		}
@@ -55,42 +57,42 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnExtractionCompleted(object sender)
 		{
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if ((object)viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
+				viewModel.SetCurrentOperation((CancelableOperation)null);
 			}
 			// The current operation is released before the view model is told the batch finished,
 			// so that handler already sees no operation running.
-			viewModel.IOPPHLOMNBFLFLNDGNFKOIMPJJKEJNJELNFF(images);
+			viewModel.OnExtractionCompleted(images);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnExtractionStarted(object sender)
 		{
-			viewModel.EBOEGLPKMJCKHNFNAPDDPIIALNPEJDFLBNMI(images);
+			viewModel.OnExtractionStarted(images);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnExtractionCanceled(object sender)
 		{
-			if ((object)viewModel.OGDPFJFBMFADJKFDDLDOPODMHGKAIGJGNBAA() == this)
+			if ((object)viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.HGKMGLCIGENNNCEKNIOLAPGOGGIKDOFFECIH((CancelableOperation)null);
+				viewModel.SetCurrentOperation((CancelableOperation)null);
 			}
-			viewModel.BMEPIOINLGNFHPPILMNGJEMCMLAMNOCCECCG(images);
+			viewModel.OnExtractionCanceled(images);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		protected override bool HandleExtractionError(object sender, uint index, Uri file, Exception exception)
 		{
-			DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK error = default(DPNCENLHHGLHEAKLFBOGEGHJAGCCPHDBPGPK);
-			error.JOOAIALNNLBIOFMHMOFBNFLCCJKGHLKCCPHK = IP2ViewModel.IP2Error.LOADING_IMAGE;
-			error.HDHIPFBGOPFFFKJPLNGLHFDJEBACIBHEDBAL = ResultCode.ErrorUnclassified;
-			error.JNJHCNOLOOFGNNFPMPNHAEHALLAJNCKBKHOA = exception;
+			IP2ErrorInformation error = default(IP2ErrorInformation);
+			error.error = IP2ViewModel.IP2Error.LOADING_IMAGE;
+			error.imageProcessorResultCode = ResultCode.ErrorUnclassified;
+			error.ex = exception;
 			// No single image is attached because the error belongs to the batch; file and index
 			// are not recorded.
-			error.MBNFJBFJFPPLDPJEEHOMOFGAJLDBDFHNJGIN = null;
-			viewModel.DIBGCBKHGEEPMFPCAJILNPNCIMJHOACOKJHG(error, dispatcher);
+			error.image = null;
+			viewModel.ReportError(error, dispatcher);
 			// Returning true after reporting the error lets extraction continue with the remaining
 			// files.
 			return true;
