@@ -5,7 +5,7 @@ namespace SimplyGoodPictures.Tests
 {
     public class ApprovalOptionsTests
     {
-        // The loader approves with (ApprovalOptions)7; the wrapper tests each result by its bit.
+        // The loader approves with Everything (7); the wrapper tests each result by its bit.
         [Theory]
         [InlineData(ApprovalOptions.Frame)]
         [InlineData(ApprovalOptions.Bitmap)]

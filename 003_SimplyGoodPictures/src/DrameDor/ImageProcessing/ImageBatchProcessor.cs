@@ -24,7 +24,7 @@ namespace DrameDor.ImageProcessing
 			// batch started meanwhile keeps its registration and its multi-processing flag.
 			if (GetOperation(owner) == this)
 			{
-				SetOperation(owner, (object)null);
+				SetOperation(owner, null);
 				SetMultiProcessing(owner, false);
 			}
 			((ImageProcessorHost)owner).OnBatchCompleted(batchType, items);
@@ -37,7 +37,7 @@ namespace DrameDor.ImageProcessing
 			// replaced it.
 			if (GetOperation(owner) == this)
 			{
-				SetOperation(owner, (object)null);
+				SetOperation(owner, null);
 				SetMultiProcessing(owner, false);
 			}
 			((ImageProcessorHost)owner).OnBatchCanceled(batchType, items);
@@ -50,7 +50,7 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnItemProgress(int index, Uri file, ProcessStage stage, float progress)
 		{
-			((ImageProcessorHost)owner).OnBatchItemProgress(batchType, items, (index == GetCount((object)items)) ? items[index - 1] : items[index], progress);
+			((ImageProcessorHost)owner).OnBatchItemProgress(batchType, items, (index == GetCount(items)) ? items[index - 1] : items[index], progress);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -66,7 +66,7 @@ namespace DrameDor.ImageProcessing
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		private void OnItemCompleted(int index, Uri source, Uri destination)
 		{
-			((ImageProcessorHost)owner).OnJobCompleted(batchType, items, (index == GetCount((object)items)) ? items[index - 1] : items[index], destination);
+			((ImageProcessorHost)owner).OnJobCompleted(batchType, items, (index == GetCount(items)) ? items[index - 1] : items[index], destination);
 		}
 
 		[MethodImpl(MethodImplOptions.NoInlining)]
@@ -103,11 +103,11 @@ namespace DrameDor.ImageProcessing
 			// The last item whose local path equals the source wins; if none matches, the error is
 			// reported with a null item.
 			MediaItem item = null;
-			for (int i = 0; i < GetCount((object)items); i++)
+			for (int i = 0; i < GetCount(items); i++)
 			{
 				// Paths are compared with ordinary string equality, so differences in letter case
 				// or separators count as different files.
-				if (PathsEqual(GetLocalPath(GetFile((object)items[i])), GetLocalPath((object)source)))
+				if (PathsEqual(GetLocalPath(GetFile(items[i])), GetLocalPath(source)))
 				{
 					item = items[i];
 				}
@@ -159,19 +159,19 @@ namespace DrameDor.ImageProcessing
 			// If no item matches the source, item stays null and the setters below throw a
 			// NullReferenceException.
 			MediaItem item = null;
-			for (int i = 0; i < GetCount((object)items); i++)
+			for (int i = 0; i < GetCount(items); i++)
 			{
-				if (PathsEqual(GetLocalPath(GetFile((object)items[i])), GetLocalPath((object)source)))
+				if (PathsEqual(GetLocalPath(GetFile(items[i])), GetLocalPath(source)))
 				{
 					item = items[i];
 				}
 			}
 			// Size, pixel format and metadata are recorded for every batch type, before the type
 			// decides whether processing continues.
-			SetMetaData((object)item, (object)metadata);
-			SetMetaHeight((object)item, (object)height);
-			SetMetaWidth((object)item, (object)width);
-			SetPixelFormat((object)item, pixelFormat);
+			SetMetaData(item, metadata);
+			SetMetaHeight(item, height);
+			SetMetaWidth(item, width);
+			SetPixelFormat(item, pixelFormat);
 			// Plain loading batches stop here after the properties are filled in; only saving and
 			// transforming go on to the job.
 			if (batchType == IP2ViewModel.IP2BatchType.SAVING || batchType == IP2ViewModel.IP2BatchType.TRANSORMING)

@@ -48,9 +48,9 @@ namespace DrameDor.ImageProcessing
 			viewModel.OnImageLoaded(image, key);
 			// The view model's current operation is cleared only when it is still this loader, so
 			// a newer operation started meanwhile is left in place.
-			if ((object)viewModel.GetCurrentOperation() == this)
+			if (viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.SetCurrentOperation((CancelableOperation)null);
+				viewModel.SetCurrentOperation(null);
 			}
 		}
 
@@ -64,9 +64,9 @@ namespace DrameDor.ImageProcessing
 		private void OnLoadCanceled()
 		{
 			viewModel.OnLoadCanceled(image, key);
-			if ((object)viewModel.GetCurrentOperation() == this)
+			if (viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.SetCurrentOperation((CancelableOperation)null);
+				viewModel.SetCurrentOperation(null);
 			}
 		}
 
@@ -81,9 +81,9 @@ namespace DrameDor.ImageProcessing
 			// The error is passed with the loader's dispatcher so the view model can report it on
 			// that thread.
 			viewModel.ReportError(error, base.dispatcher);
-			if ((object)viewModel.GetCurrentOperation() == this)
+			if (viewModel.GetCurrentOperation() == this)
 			{
-				viewModel.SetCurrentOperation((CancelableOperation)null);
+				viewModel.SetCurrentOperation(null);
 			}
 		}
 
@@ -111,7 +111,7 @@ namespace DrameDor.ImageProcessing
 				image.MetaHeight = height;
 				image.MetaWidth = width;
 				image.PixelFormat = pixelFormat;
-				return (ApprovalOptions)7;
+				return ApprovalOptions.Everything;
 			}
 			return ApprovalOptions.None;
 		}
