@@ -348,7 +348,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     // A COMException with this one error code ends the batch as canceled, without
                     // HandleBatchError. Every other COM error is reported like any other exception.
-                    if (e.ErrorCode != -1610612224)
+                    if (e.ErrorCode != AsyncJobExecutor.CanceledErrorCode)
                     {
                         dispatcher.AsyncInvoke(new Action(() =>
                         {

@@ -275,9 +275,9 @@ namespace LORRONIX.ImageProcessor2
                     return false;
                 }
 
-                var Cont = this.loader.HandleWarning(Message, WarningCode);
+                var proceed = this.loader.HandleWarning(Message, WarningCode);
 
-                if (!Cont)
+                if (!proceed)
                 {
                     // A rejected warning sets the shared cancellation flag. After that, progress
                     // and warning handlers return false and the completion event reports a
@@ -285,7 +285,7 @@ namespace LORRONIX.ImageProcessor2
                     this.loader.cancellationPending = true;
                 }
 
-                return Cont;
+                return proceed;
             }
         }
 
@@ -491,18 +491,18 @@ namespace LORRONIX.ImageProcessor2
                         return;
                     }
 
-                    IParamsContainer cont = null;
+                    IParamsContainer loadParameters = null;
 
                     // When raw loading is preferred, the format is passed as Unknown and the
                     // parameter container asks for the raw driver. In that case the format derived
                     // from the path or given to the constructor is ignored.
                     if (PrioterizeRawLoader)
                     {
-                        cont = (IParamsContainer)this.imageProcessor.CreateEmptyParamsContainer();
-                        cont.SetValue("driverpreference", "AllowRaw");
+                        loadParameters = (IParamsContainer)this.imageProcessor.CreateEmptyParamsContainer();
+                        loadParameters.SetValue("driverpreference", "AllowRaw");
                     }
 
-                    this.serializer.LoadFromStorage(this.imageStorage, PrioterizeRawLoader ? ImageFileFormat.Unknown : this.imageFileFormat, this.decodeMetadata, new ImageReceiver(this), cont, this.handler);
+                    this.serializer.LoadFromStorage(this.imageStorage, PrioterizeRawLoader ? ImageFileFormat.Unknown : this.imageFileFormat, this.decodeMetadata, new ImageReceiver(this), loadParameters, this.handler);
 
                     // Only storages opened by the path constructor are closed here. A storage
                     // passed to the other constructor stays open for its owner.
@@ -522,7 +522,7 @@ namespace LORRONIX.ImageProcessor2
 
                     // COM errors with this code end the load without calling HandleError; the
                     // completion event reports the stop.
-                    if (e.ErrorCode != -1610612224)
+                    if (e.ErrorCode != AsyncJobExecutor.CanceledErrorCode)
                     {
                         this.dispatcher.AsyncInvoke(new Action(() => this.HandleError(e)), null);
                     }

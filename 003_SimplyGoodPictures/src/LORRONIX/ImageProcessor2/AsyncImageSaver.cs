@@ -28,7 +28,7 @@ namespace LORRONIX.ImageProcessor2
 		/// </summary>
 		private volatile bool canceled;
 		private bool ownsStorage;
-		private uint pos;
+		private uint maxInternalThreads;
 
 		private uint msCallbackInterval;
 		protected ICallbackHandler handler;
@@ -60,7 +60,7 @@ namespace LORRONIX.ImageProcessor2
 			compressionRatio = CompressionRatio;
 			storage = DataStorage;
 			// Holds MaxInternalThreads, which is passed to the callback session in StartSaving.
-			pos = MaxInternalThreads;
+			maxInternalThreads = MaxInternalThreads;
 			FramesQueue = new Queue<PendingFrame>();
 			this.msCallbackInterval = msCallbackInterval;
 			globalMetadata = GlobalMetadata;
@@ -75,7 +75,7 @@ namespace LORRONIX.ImageProcessor2
 			// Owning the storage means this class closes it on error or cancel and commits it on
 			// success.
 			this.ownsStorage = true;
-			this.pos = 2;
+			this.maxInternalThreads = 2;
 			storage = ((IStorageManager)ImageProcessor.CreateStorageManager()).OpenFileForWriting(FilePath.LocalPath, uint.MaxValue, uint.MaxValue, null);
 			dispatcher = Dispatcher;
 			
@@ -148,7 +148,7 @@ namespace LORRONIX.ImageProcessor2
 				this.CheckCanceled();
 				try
 				{
-					this.handler = new CallbackSessionSingleFrame(this, this.pos, this.msCallbackInterval);
+					this.handler = new CallbackSessionSingleFrame(this, this.maxInternalThreads, this.msCallbackInterval);
 					WPFInterop.TruncateStorage(this.storage);
 				}
 				catch (COMException ex)
@@ -160,7 +160,7 @@ namespace LORRONIX.ImageProcessor2
 					// Only this one COM error code is swallowed. The storage is closed and the
 					// task ends normally without calling HandleError. Any other COM error is
 					// reported on the dispatcher and rethrown.
-					if (ex.ErrorCode != -1610612224)
+					if (ex.ErrorCode != AsyncJobExecutor.CanceledErrorCode)
 					{
 						this.dispatcher.AsyncInvoke(new Action(delegate
 						{
@@ -170,7 +170,7 @@ namespace LORRONIX.ImageProcessor2
 					}
 					return;
 				}
-				catch (Exception ex2)
+				catch (Exception ex)
 				{
 					if (this.ownsStorage)
 					{
@@ -178,9 +178,9 @@ namespace LORRONIX.ImageProcessor2
 					}
 					this.dispatcher.AsyncInvoke(new Action(delegate
 					{
-						this.HandleError(ex2);
+						this.HandleError(ex);
 					}), null);
-					throw ex2;
+					throw ex;
 				}
 				this.CheckCanceled();
 			};
@@ -238,11 +238,11 @@ namespace LORRONIX.ImageProcessor2
 				// The index is the frame's position in the queue when it was added, so the third
 				// queued frame gets 2. It is captured in a local because the queue keeps changing
 				// after the dispatcher call is posted.
-				uint num5 = (uint)(this.FramesQueue.Count - 1);
+				uint frameIndex = (uint)(this.FramesQueue.Count - 1);
 				this.CheckCanceled();
 				this.dispatcher.AsyncInvoke(new Action(delegate
 				{
-					this.OnFrameTransmitted(num5, ImageFrame, Metadata);
+					this.OnFrameTransmitted(frameIndex, ImageFrame, Metadata);
 				}), null);
 			});
 		}
@@ -311,11 +311,11 @@ namespace LORRONIX.ImageProcessor2
 							}), null);
 							throw ex;
 						}
-						uint num5 = (uint)(this.FramesQueue.Count - 1);
+						uint frameIndex = (uint)(this.FramesQueue.Count - 1);
 						this.CheckCanceled();
 						this.dispatcher.AsyncInvoke(new Action(delegate
 						{
-							this.OnFrameTransmitted(num5, imageFrame, Metadata);
+							this.OnFrameTransmitted(frameIndex, imageFrame, Metadata);
 						}), null);
 					}
 					finally
@@ -372,9 +372,9 @@ namespace LORRONIX.ImageProcessor2
 							IImageFrame imageFrame = null;
 							try
 							{
-								uint width, height, stride;
+								uint width, height, bitsPerPixel;
 								PixelFormat pixelFormat;
-								pendingFrame.Frame.GetMetrics(out width, out height, out stride, out pixelFormat);
+								pendingFrame.Frame.GetMetrics(out width, out height, out bitsPerPixel, out pixelFormat);
 								// Flattening happens only when a background color was given, the
 								// frame has alpha, and the format is plain Jpeg, not Jpeg_xr. If
 								// the warning is refused, the save is canceled.
@@ -401,19 +401,19 @@ namespace LORRONIX.ImageProcessor2
 									if (theResolution.DpiX != theResolution.DpiY)
 									{
 										IJobComposer jobComposer = this.imageProcessor.CreateJobComposer();
-										IAttributeComposer theLastTransform = jobComposer.AddTransform("aspect_crop", null);
+										IAttributeComposer cropTransform = jobComposer.AddTransform("aspect_crop", null);
 										if (theResolution.DpiX > theResolution.DpiY)
 										{
-											theLastTransform.SetAttribute("ar", (theResolution.DpiY / theResolution.DpiX).ToString().Replace(',', '.'));
-											theLastTransform.SetAttribute("type", "height");
+											cropTransform.SetAttribute("ar", (theResolution.DpiY / theResolution.DpiX).ToString().Replace(',', '.'));
+											cropTransform.SetAttribute("type", "height");
 										}
 										else
 										{
-											theLastTransform.SetAttribute("ar", (theResolution.DpiX / theResolution.DpiY).ToString().Replace(',', '.'));
-											theLastTransform.SetAttribute("type", "width");
+											cropTransform.SetAttribute("ar", (theResolution.DpiX / theResolution.DpiY).ToString().Replace(',', '.'));
+											cropTransform.SetAttribute("type", "width");
 										}
-										theLastTransform.SetAttribute("anchor", "center");
-										theLastTransform.Commit();
+										cropTransform.SetAttribute("anchor", "center");
+										cropTransform.Commit();
 										IFrameJob frameJob = jobComposer.Commit();
 										uint RefWidth, RefHeight;
 										PixelFormat RefPixelFormat;
@@ -453,7 +453,7 @@ namespace LORRONIX.ImageProcessor2
 						// Same rule as in StartSaving: this error code leaves the loop without
 						// Commit and without rethrowing. Any other COM error goes to the outer
 						// catch, which reports it.
-						if (ex.ErrorCode != -1610612224)
+						if (ex.ErrorCode != AsyncJobExecutor.CanceledErrorCode)
 						{
 							throw;
 						}
@@ -505,27 +505,27 @@ namespace LORRONIX.ImageProcessor2
 			// delegate in between, so no subscription is lost.
 			add
 			{
-				FrameTransmissionHandler frameTransmissionHandler = this.m_FrameTransmitted;
-				FrameTransmissionHandler frameTransmissionHandler2;
+				FrameTransmissionHandler current = this.m_FrameTransmitted;
+				FrameTransmissionHandler original;
 				do
 				{
-					frameTransmissionHandler2 = frameTransmissionHandler;
-					FrameTransmissionHandler value2 = (FrameTransmissionHandler)Delegate.Combine(frameTransmissionHandler2, value);
-					frameTransmissionHandler = Interlocked.CompareExchange<FrameTransmissionHandler>(ref this.m_FrameTransmitted, value2, frameTransmissionHandler2);
+					original = current;
+					FrameTransmissionHandler combined = (FrameTransmissionHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange<FrameTransmissionHandler>(ref this.m_FrameTransmitted, combined, original);
 				}
-				while (frameTransmissionHandler != frameTransmissionHandler2);
+				while (current != original);
 			}
 			remove
 			{
-				FrameTransmissionHandler frameTransmissionHandler = this.m_FrameTransmitted;
-				FrameTransmissionHandler frameTransmissionHandler2;
+				FrameTransmissionHandler current = this.m_FrameTransmitted;
+				FrameTransmissionHandler original;
 				do
 				{
-					frameTransmissionHandler2 = frameTransmissionHandler;
-					FrameTransmissionHandler value2 = (FrameTransmissionHandler)Delegate.Remove(frameTransmissionHandler2, value);
-					frameTransmissionHandler = Interlocked.CompareExchange<FrameTransmissionHandler>(ref this.m_FrameTransmitted, value2, frameTransmissionHandler2);
+					original = current;
+					FrameTransmissionHandler reduced = (FrameTransmissionHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange<FrameTransmissionHandler>(ref this.m_FrameTransmitted, reduced, original);
 				}
-				while (frameTransmissionHandler != frameTransmissionHandler2);
+				while (current != original);
 			}
 		}
 		
@@ -533,27 +533,27 @@ namespace LORRONIX.ImageProcessor2
 		{
 			add
 			{
-				WPFInterop.ProgressHandler progressHandler = this.m_SavingProgressed;
-				WPFInterop.ProgressHandler progressHandler2;
+				WPFInterop.ProgressHandler current = this.m_SavingProgressed;
+				WPFInterop.ProgressHandler original;
 				do
 				{
-					progressHandler2 = progressHandler;
-					WPFInterop.ProgressHandler value2 = (WPFInterop.ProgressHandler)Delegate.Combine(progressHandler2, value);
-					progressHandler = Interlocked.CompareExchange<WPFInterop.ProgressHandler>(ref this.m_SavingProgressed, value2, progressHandler2);
+					original = current;
+					WPFInterop.ProgressHandler combined = (WPFInterop.ProgressHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange<WPFInterop.ProgressHandler>(ref this.m_SavingProgressed, combined, original);
 				}
-				while (progressHandler != progressHandler2);
+				while (current != original);
 			}
 			remove
 			{
-				WPFInterop.ProgressHandler progressHandler = this.m_SavingProgressed;
-				WPFInterop.ProgressHandler progressHandler2;
+				WPFInterop.ProgressHandler current = this.m_SavingProgressed;
+				WPFInterop.ProgressHandler original;
 				do
 				{
-					progressHandler2 = progressHandler;
-					WPFInterop.ProgressHandler value2 = (WPFInterop.ProgressHandler)Delegate.Remove(progressHandler2, value);
-					progressHandler = Interlocked.CompareExchange<WPFInterop.ProgressHandler>(ref this.m_SavingProgressed, value2, progressHandler2);
+					original = current;
+					WPFInterop.ProgressHandler reduced = (WPFInterop.ProgressHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange<WPFInterop.ProgressHandler>(ref this.m_SavingProgressed, reduced, original);
 				}
-				while (progressHandler != progressHandler2);
+				while (current != original);
 			}
 		}
 		
@@ -561,27 +561,27 @@ namespace LORRONIX.ImageProcessor2
 		{
 			add
 			{
-				WPFInterop.CompletionHandler completionHandler = this.m_SavingSucceeded;
-				WPFInterop.CompletionHandler completionHandler2;
+				WPFInterop.CompletionHandler current = this.m_SavingSucceeded;
+				WPFInterop.CompletionHandler original;
 				do
 				{
-					completionHandler2 = completionHandler;
-					WPFInterop.CompletionHandler value2 = (WPFInterop.CompletionHandler)Delegate.Combine(completionHandler2, value);
-					completionHandler = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingSucceeded, value2, completionHandler2);
+					original = current;
+					WPFInterop.CompletionHandler combined = (WPFInterop.CompletionHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingSucceeded, combined, original);
 				}
-				while (completionHandler != completionHandler2);
+				while (current != original);
 			}
 			remove
 			{
-				WPFInterop.CompletionHandler completionHandler = this.m_SavingSucceeded;
-				WPFInterop.CompletionHandler completionHandler2;
+				WPFInterop.CompletionHandler current = this.m_SavingSucceeded;
+				WPFInterop.CompletionHandler original;
 				do
 				{
-					completionHandler2 = completionHandler;
-					WPFInterop.CompletionHandler value2 = (WPFInterop.CompletionHandler)Delegate.Remove(completionHandler2, value);
-					completionHandler = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingSucceeded, value2, completionHandler2);
+					original = current;
+					WPFInterop.CompletionHandler reduced = (WPFInterop.CompletionHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingSucceeded, reduced, original);
 				}
-				while (completionHandler != completionHandler2);
+				while (current != original);
 			}
 		}
 		
@@ -589,27 +589,27 @@ namespace LORRONIX.ImageProcessor2
 		{
 			add
 			{
-				WPFInterop.CompletionHandler completionHandler = this.m_SavingCanceled;
-				WPFInterop.CompletionHandler completionHandler2;
+				WPFInterop.CompletionHandler current = this.m_SavingCanceled;
+				WPFInterop.CompletionHandler original;
 				do
 				{
-					completionHandler2 = completionHandler;
-					WPFInterop.CompletionHandler value2 = (WPFInterop.CompletionHandler)Delegate.Combine(completionHandler2, value);
-					completionHandler = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingCanceled, value2, completionHandler2);
+					original = current;
+					WPFInterop.CompletionHandler combined = (WPFInterop.CompletionHandler)Delegate.Combine(original, value);
+					current = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingCanceled, combined, original);
 				}
-				while (completionHandler != completionHandler2);
+				while (current != original);
 			}
 			remove
 			{
-				WPFInterop.CompletionHandler completionHandler = this.m_SavingCanceled;
-				WPFInterop.CompletionHandler completionHandler2;
+				WPFInterop.CompletionHandler current = this.m_SavingCanceled;
+				WPFInterop.CompletionHandler original;
 				do
 				{
-					completionHandler2 = completionHandler;
-					WPFInterop.CompletionHandler value2 = (WPFInterop.CompletionHandler)Delegate.Remove(completionHandler2, value);
-					completionHandler = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingCanceled, value2, completionHandler2);
+					original = current;
+					WPFInterop.CompletionHandler reduced = (WPFInterop.CompletionHandler)Delegate.Remove(original, value);
+					current = Interlocked.CompareExchange<WPFInterop.CompletionHandler>(ref this.m_SavingCanceled, reduced, original);
 				}
-				while (completionHandler != completionHandler2);
+				while (current != original);
 			}
 		}
 		
@@ -633,32 +633,32 @@ namespace LORRONIX.ImageProcessor2
 
 		private partial class CallbackSessionSingleFrame : CallbackHandlerBase
 		{
-			private object parentOperation;
+			private AsyncImageSaver parentOperation;
 			public override bool HandleWarning(string Message, ResultCode WarningCode, IParamsContainer Params)
 			{
 				// Warnings are answered synchronously on the dispatcher, so the worker blocks
 				// until the UI decides. An already canceled save answers false without asking.
-				if (((AsyncImageSaver)this.parentOperation).canceled)
+				if (this.parentOperation.canceled)
 				{
 					return false;
 				}
-				return (bool)((AsyncImageSaver)this.parentOperation).dispatcher.Invoke(new WPFInterop.WarningHandler(this.OnWarning), new object[] { Message, WarningCode });
+				return (bool)this.parentOperation.dispatcher.Invoke(new WPFInterop.WarningHandler(this.OnWarning), new object[] { Message, WarningCode });
 			}
 			
 			public override bool HandleProgress(float ProgressPercent)
 			{
 				{
-					if (((AsyncImageSaver)this.parentOperation).canceled)
+					if (this.parentOperation.canceled)
 					{
 						return false;
 					}
-					((AsyncImageSaver)this.parentOperation).dispatcher.AsyncInvoke(new Action(() =>{
-						if (((AsyncImageSaver)this.parentOperation).m_SavingProgressed == null)
+					this.parentOperation.dispatcher.AsyncInvoke(new Action(() =>{
+						if (this.parentOperation.m_SavingProgressed == null)
 						{
 							return;
 						}
 
-						((AsyncImageSaver)this.parentOperation).m_SavingProgressed(ProgressPercent);
+						this.parentOperation.m_SavingProgressed(ProgressPercent);
 					}),	null);
 				}
 				return true;
@@ -666,18 +666,18 @@ namespace LORRONIX.ImageProcessor2
 			
 			private bool OnWarning(string Message, ResultCode WarningCode)
 			{
-				if (((AsyncImageSaver)this.parentOperation).canceled)
+				if (this.parentOperation.canceled)
 				{
 					return false;
 				}
 				// Refusing a warning marks the whole saver canceled, and the next CheckCanceled
 				// then ends the task.
-				bool flag = ((AsyncImageSaver)this.parentOperation).HandleWarning(Message, WarningCode);
-				if (!flag)
+				bool proceed = this.parentOperation.HandleWarning(Message, WarningCode);
+				if (!proceed)
 				{
-					((AsyncImageSaver)this.parentOperation).canceled = true;
+					this.parentOperation.canceled = true;
 				}
-				return flag;
+				return proceed;
 			}
 			
 		}

@@ -13,7 +13,7 @@ namespace LORRONIX.ImageProcessor2
 		/// <summary>
 		/// The error code the image processor reports when a job stops because it was canceled.
 		/// </summary>
-		private const int CanceledErrorCode = unchecked((int)0xA0000200);
+		internal const int CanceledErrorCode = unchecked((int)0xA0000200);
 
 		protected SafeDispatcher dispatcher;
 		private readonly IHDX4ImageProcessor2 ImageProcessor;
@@ -149,7 +149,7 @@ namespace LORRONIX.ImageProcessor2
 			WPFInterop.LockedWBitmap Thumbnail = null;
 			if ((Approval & ApprovalOptions.Thumbnail) != 0)
 			{
-				Thumbnail = (WPFInterop.LockedWBitmap)WPFInterop.CreateThumbnail(dispatcher, ImageProcessor, Frame, FrameResolution, ThumbnailSize);
+				Thumbnail = WPFInterop.CreateThumbnail(dispatcher, ImageProcessor, Frame, FrameResolution, ThumbnailSize);
 			}
 
 			// The full bitmap is built on a second task while the thumbnail is built on this
@@ -260,11 +260,11 @@ namespace LORRONIX.ImageProcessor2
 
 					frame = ImageProcessor.CreateImageFrame(Width, Height, Format);
 
-					var Metr = ImageProcessor.CreateEmptyImageMetadata();
+					var destinationMetadata = ImageProcessor.CreateEmptyImageMetadata();
 
-					FrameJob.ExecuteClone(FrameObject, Metadata, frame, Metr, handler);
+					FrameJob.ExecuteClone(FrameObject, Metadata, frame, destinationMetadata, handler);
 
-					ReceiveArguments(Approval, ThumbnailSize, frame, Metr);
+					ReceiveArguments(Approval, ThumbnailSize, frame, destinationMetadata);
 
 					// When the frame is passed out through ReceiveResult, the receiver keeps it.
 					// Clearing the local stops the finally block from releasing a COM object that
@@ -416,19 +416,19 @@ namespace LORRONIX.ImageProcessor2
 
 		private partial class ICHandler : CallbackHandlerBase
 		{
-			private object executor;
+			private AsyncJobExecutor executor;
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			public override bool HandleWarning(string Message, ResultCode WarningCode, IParamsContainer Container)
 			{
-				if (((AsyncJobExecutor)executor).cancelRequested)
+				if (executor.cancelRequested)
 				{
 					return false;
 				}
 
 				// Invoke blocks the worker until the dispatcher thread has answered the warning,
 				// so the job continues only with the user's decision.
-				return (bool)((AsyncJobExecutor)executor).dispatcher.Invoke(new WPFInterop.WarningHandler(OnWarning), new object[] { Message, WarningCode });
+				return (bool)executor.dispatcher.Invoke(new WPFInterop.WarningHandler(OnWarning), new object[] { Message, WarningCode });
 			}
 
 			[MethodImpl(MethodImplOptions.NoInlining)]
@@ -436,13 +436,13 @@ namespace LORRONIX.ImageProcessor2
 			{
 				// After cancellation, progress is no longer posted and false is returned to the
 				// processor.
-				if (!((AsyncJobExecutor)executor).cancelRequested)
+				if (!executor.cancelRequested)
 				{
-					((AsyncJobExecutor)executor).dispatcher.AsyncInvoke(new Action(() =>
+					executor.dispatcher.AsyncInvoke(new Action(() =>
 					{
-						if (((AsyncJobExecutor)executor).TransformationProgressedEvent != null)
+						if (executor.TransformationProgressedEvent != null)
 						{
-							((AsyncJobExecutor)executor).TransformationProgressedEvent(ProgressPercent);
+							executor.TransformationProgressedEvent(ProgressPercent);
 						}
 					}), null);
 					return true;
@@ -453,17 +453,17 @@ namespace LORRONIX.ImageProcessor2
 			[MethodImpl(MethodImplOptions.NoInlining)]
 			private bool OnWarning(string Message, ResultCode WarningCode)
 			{
-				if (((AsyncJobExecutor)executor).cancelRequested)
+				if (executor.cancelRequested)
 				{
 					return false;
 				}
 
 				// A false answer from HandleWarning sets the cancel flag, so later progress and
 				// warning callbacks also return false.
-				bool proceed = ((AsyncJobExecutor)executor).HandleWarning(Message, WarningCode);
+				bool proceed = executor.HandleWarning(Message, WarningCode);
 				if (!proceed)
 				{
-					((AsyncJobExecutor)executor).cancelRequested = true;
+					executor.cancelRequested = true;
 				}
 				return proceed;
 			}

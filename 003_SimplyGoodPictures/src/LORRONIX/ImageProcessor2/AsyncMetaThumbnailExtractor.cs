@@ -205,7 +205,7 @@ namespace LORRONIX.ImageProcessor2
             {
                // This error code ends the pass at once. It does not ask the handler; the end event
                // posted for it reports the stop.
-               if (e.ErrorCode == unchecked((int)0xA0000200))
+               if (e.ErrorCode == AsyncJobExecutor.CanceledErrorCode)
                {
                   dispatcher.AsyncInvoke(new Action(delegate ()
                   {

@@ -72,7 +72,7 @@ namespace LORRONIX.ImageProcessor2 {
 
         public void AsyncInvoke(Action Method,ErrorHandler handler=null)
         {
-            var GetError = new Action(() => {
+            var guardedMethod = new Action(() => {
                 try {
                     Method();
                 }
@@ -82,7 +82,7 @@ namespace LORRONIX.ImageProcessor2 {
             });
             // BeginInvoke returns at once; Background priority lets input and rendering work run
             // first.
-            Dispatcher.BeginInvoke(GetError, DispatcherPriority.Background, new object[0]);
+            Dispatcher.BeginInvoke(guardedMethod, DispatcherPriority.Background, new object[0]);
         }
 
         /// <summary>

@@ -149,10 +149,8 @@ namespace LORRONIX.ImageProcessor2
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static PixelFormat ToWPFCompatibleHDX4Format(PixelFormat lorronix_format)
         {
-            var wpfFormatTest = ToWPFFormat(lorronix_format);
-
             // Formats WPF already accepts are returned unchanged.
-            if (wpfFormatTest.HasValue)
+            if (ToWPFFormat(lorronix_format).HasValue)
             {
                 return lorronix_format;
             }
@@ -500,13 +498,13 @@ namespace LORRONIX.ImageProcessor2
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static IImageMetadata CalculateHistogram(IHDX4ImageProcessor2 ImageProcessor, IImageFrame ImageFrame, ICallbackHandler CallbackHandler)
         {
-            var _composer = (IJobComposer)ImageProcessor.CreateJobComposer();
+            var composer = (IJobComposer)ImageProcessor.CreateJobComposer();
 
             // The transform has no attributes, so its composer is committed right away.
-            _composer.AddTransform("MetadataFilter", null).Commit();
+            composer.AddTransform("MetadataFilter", null).Commit();
 
             var newMetadata = (IImageMetadata)ImageProcessor.CreateEmptyImageMetadata();
-            ((IFrameJob)_composer.Commit()).ExecuteInplace(ImageFrame, newMetadata, CallbackHandler);
+            ((IFrameJob)composer.Commit()).ExecuteInplace(ImageFrame, newMetadata, CallbackHandler);
 
             return newMetadata;
         }
@@ -543,9 +541,9 @@ namespace LORRONIX.ImageProcessor2
             }
 
             // The extension is lowercased, so matching is case-insensitive.
-            var formatTypedValue = FilePath.Substring(dotIndex).ToLower();
+            var extension = FilePath.Substring(dotIndex).ToLower();
 
-            switch (formatTypedValue)
+            switch (extension)
             {
                 case ".nef":
                 case ".erf":
@@ -572,9 +570,9 @@ namespace LORRONIX.ImageProcessor2
                 return ImageFileFormat.Unknown;
             }
 
-            var formatTypedValue = FilePath.Substring(dotIndex).ToLower();
+            var extension = FilePath.Substring(dotIndex).ToLower();
 
-            switch (formatTypedValue)
+            switch (extension)
             {
                 case ".bmp":
                     return ImageFileFormat.Bmp;
