@@ -23,25 +23,26 @@ namespace DrameDor.ViewModels
             public double RadiusY;
         }
 
-        IP2ViewModel.IP2ImagesViewModel mainViewModel;
+        IP2ViewModel.IP2ImagesViewModel imagesViewModel;
 
         /// <summary>
         /// Works on the images view model's current image: every property change of this view model
         /// rebuilds the job and runs it.
         /// </summary>
-        public JobViewModel( IP2ViewModel.IP2ImagesViewModel mainViewModel )
+        public JobViewModel( IP2ViewModel.IP2ImagesViewModel imagesViewModel )
         {
-            this.mainViewModel = mainViewModel;
+            this.imagesViewModel = imagesViewModel;
 
             PropertyChanged += Job_PropertyChanged;
         }
 
         /// <summary>
-        /// Any change refreshes the main view model's current profile and starts a new preview run.
+        /// Any change refreshes the images view model's current profile and starts a new preview
+        /// run.
         /// </summary>
-        private void Job_PropertyChanged( object e, PropertyChangedEventArgs o )
+        private void Job_PropertyChanged( object sender, PropertyChangedEventArgs e )
         {
-            mainViewModel.CurrentXmlProfile = BuildXmlString( false );
+            imagesViewModel.CurrentXmlProfile = BuildXmlString( false );
 
             ProcessCurrentImage();
         }
@@ -1016,16 +1017,12 @@ namespace DrameDor.ViewModels
 
         ObservableCollection<EffectItem> analogEffects;
 
-        /// <summary>
-        /// The backing fields for the selected items are typed as object and cast back on read.
-        /// Assigning a value that is not an EffectItem fails only when it is read.
-        /// </summary>
         public EffectItem SelectedAnalogEffect
         {
             get
             {
 
-                return (EffectItem)selectedAnalogEffect;
+                return selectedAnalogEffect;
             }
 
             set
@@ -1035,7 +1032,7 @@ namespace DrameDor.ViewModels
             }
         }
 
-        object selectedAnalogEffect;
+        EffectItem selectedAnalogEffect;
 
         public bool IsBlackWhiteEffectEnabled
         {
@@ -1076,7 +1073,7 @@ namespace DrameDor.ViewModels
             get
             {
 
-                return (EffectItem)selectedBlackWhiteEffect;
+                return selectedBlackWhiteEffect;
             }
 
             set
@@ -1086,7 +1083,7 @@ namespace DrameDor.ViewModels
             }
         }
 
-        object selectedBlackWhiteEffect;
+        EffectItem selectedBlackWhiteEffect;
 
 
         public bool IsDistortionEffectEnabled
@@ -1128,7 +1125,7 @@ namespace DrameDor.ViewModels
             get
             {
 
-                return (EffectItem)selectedDistortionEffect;
+                return selectedDistortionEffect;
             }
 
             set
@@ -1138,7 +1135,7 @@ namespace DrameDor.ViewModels
             }
         }
 
-        object selectedDistortionEffect;
+        EffectItem selectedDistortionEffect;
 
 
         double distortionEffectIntensity;
@@ -1197,7 +1194,7 @@ namespace DrameDor.ViewModels
             get
             {
 
-                return (EffectItem)selectedBorder;
+                return selectedBorder;
             }
 
             set
@@ -1207,7 +1204,7 @@ namespace DrameDor.ViewModels
             }
         }
 
-        object selectedBorder;
+        EffectItem selectedBorder;
 
         public ICommand RepairCommand
         {
@@ -1222,13 +1219,13 @@ namespace DrameDor.ViewModels
             }
         }
 
-        void RepairExecute( object e )
+        void RepairExecute( object parameter )
         {
         }
 
         ICommand repairCommand;
 
-        bool CanRepairExecute( object e )
+        bool CanRepairExecute( object parameter )
         {
             return true;
         }
@@ -1246,13 +1243,13 @@ namespace DrameDor.ViewModels
             }
         }
 
-        void AutoRepairExecute( object e )
+        void AutoRepairExecute( object parameter )
         {
         }
 
         ICommand autoRepairCommand;
 
-        bool CanAutoRepairExecute( object e )
+        bool CanAutoRepairExecute( object parameter )
         {
             return true;
         }
@@ -1270,13 +1267,13 @@ namespace DrameDor.ViewModels
             }
         }
 
-        void ExecuteAllJobsExecute( object e )
+        void ExecuteAllJobsExecute( object parameter )
         {
         }
 
         ICommand executeAllJobsCommand;
 
-        bool CanExecuteAllJobsExecute( object e )
+        bool CanExecuteAllJobsExecute( object parameter )
         {
             return true;
         }
@@ -1298,21 +1295,21 @@ namespace DrameDor.ViewModels
         /// Adds 90 and wraps at 360, keeping the value in 0, 90, 180, 270 for multiples of 90. Any
         /// value of 270 or above, including 300, resets to 0.
         /// </summary>
-        void RotateLeftExecute( object e )
+        void RotateLeftExecute( object parameter )
         {
-            int o = RotateValue;
+            int rotation = RotateValue;
 
-            o += 90;
+            rotation += 90;
 
-            if( o >= 360 )
+            if( rotation >= 360 )
             {
-                o = 0;
+                rotation = 0;
             }
 
-            RotateValue = o;
+            RotateValue = rotation;
         }
 
-        bool CanRotateLeftExecute( object e )
+        bool CanRotateLeftExecute( object parameter )
         {
             return this.RotateIsEnabled;
         }
@@ -1335,21 +1332,21 @@ namespace DrameDor.ViewModels
         /// <summary>
         /// Subtracts 90 and adds 360 when the result goes negative. Example: 0 becomes 270.
         /// </summary>
-        void RotateRightExecute( object e )
+        void RotateRightExecute( object parameter )
         {
-            int o = RotateValue;
+            int rotation = RotateValue;
 
-            o -= 90;
+            rotation -= 90;
 
-            if( o < 0 )
+            if( rotation < 0 )
             {
-                o += 360;
+                rotation += 360;
             }
 
-            RotateValue = o;
+            RotateValue = rotation;
         }
 
-        bool CanRotateRightExecute( object e )
+        bool CanRotateRightExecute( object parameter )
         {
             return this.RotateIsEnabled;
         }
@@ -1362,19 +1359,19 @@ namespace DrameDor.ViewModels
         /// </summary>
         public string BuildTransformString()
         {
-            string e = "";
+            string transform = "";
 
             if( RotateIsEnabled )
             {
-                e = $"{e}\nrotate { RotateValue }";
+                transform = $"{transform}\nrotate { RotateValue }";
             }
 
             if( CutIsEnabled )
             {
-                e = $"{e}\ncut { CutX } { CutY } { CutWidth } { CutHeight }";
+                transform = $"{transform}\ncut { CutX } { CutY } { CutWidth } { CutHeight }";
             }
 
-            return e;
+            return transform;
         }
 
         /// <summary>
@@ -1386,7 +1383,7 @@ namespace DrameDor.ViewModels
         /// </summary>
         public string BuildXmlString( bool geometryOnly = false )
         {
-            string o = "";
+            string job = "";
 
             // Fixed en-US number format so decimals always use a dot regardless of the user's
             // culture. Some lines use this directly; others call the culture-dependent ToString
@@ -1461,20 +1458,18 @@ namespace DrameDor.ViewModels
                         blendingText = blendingText.Replace( ",", "." );
                     }
 
-                    String g = $"artifactremoval { strengthText } { blendingText } { kernelText }";
-
-                    o = $"{o}\n{ g }";
+                    job = $"{job}\nartifactremoval { strengthText } { blendingText } { kernelText }";
                 }
             }
 
             if( OptimizeIsEnabled && !geometryOnly )
             {
-                double ss;
-                String zz;
+                double optimizeLevel;
+                String autoColorText;
 
                 if( AutoColorIsEnabled )
                 {
-                    zz = "auto";
+                    autoColorText = "auto";
                 }
                 else
                 {
@@ -1487,34 +1482,34 @@ namespace DrameDor.ViewModels
                         colorText = colorText.Replace( ",", "." );
                     }
 
-                    zz = colorText;
+                    autoColorText = colorText;
                 }
 
                 if( AutoOptimizeIsEnabled )
                 {
-                    ss = 1d;
+                    optimizeLevel = 1d;
                 }
                 else
                 {
                     // OptimizeValue is a percentage. Example: 40 gives 0.4, and auto optimise
                     // always gives 1.
-                    ss = OptimizeValue / 100.0;
+                    optimizeLevel = OptimizeValue / 100.0;
                 }
 
                 // The strength is capped at 1 and the level is floored at 1, so the same value
                 // yields two fields. Example: 0.4 gives "1 0.4", and 1.3 gives "1.3 1".
-                String strengthText = Math.Min( ss, 1d ).ToString();
+                String strengthText = Math.Min( optimizeLevel, 1d ).ToString();
 
                 if( strengthText.Contains( "," ) )
                 {
                     strengthText = strengthText.Replace( ",", "." );
                 }
 
-                // Mutates ss after strengthText has been built, so the order of these two steps
-                // matters.
-                ss = Math.Max( ss, 1d );
+                // Mutates optimizeLevel after strengthText has been built, so the order of these two
+                // steps matters.
+                optimizeLevel = Math.Max( optimizeLevel, 1d );
 
-                String levelText = ss.ToString();
+                String levelText = optimizeLevel.ToString();
 
                 if( levelText.Contains( "," ) )
                 {
@@ -1523,13 +1518,13 @@ namespace DrameDor.ViewModels
 
                 String optimizeText = $"{ levelText } { strengthText }";
 
-                o = $"{o}\noptimize { optimizeText }\nautocolor { zz }";
+                job = $"{job}\noptimize { optimizeText }\nautocolor { autoColorText }";
 
                 // With HDR enabled, the optimize and autocolor pair is emitted a second time,
                 // unchanged.
                 if( HDRIsEnabled == true )
                 {
-                    o = $"{o}\noptimize { optimizeText }\nautocolor { zz }";
+                    job = $"{job}\noptimize { optimizeText }\nautocolor { autoColorText }";
                 }
             }
 
@@ -1539,11 +1534,11 @@ namespace DrameDor.ViewModels
                 // area then appends X Y RadiusX RadiusY on the same line, truncated to int.
                 // Example: 12.7 becomes 12. RedEyesValues must not be null when red-eye is
                 // enabled, or Count throws.
-                o = $"{o}\nredeyereduction { ( RedEyesIntensity / 100.0 ).ToString( numberFormat ) } { RedEyesBorderWidth }";
+                job = $"{job}\nredeyereduction { ( RedEyesIntensity / 100.0 ).ToString( numberFormat ) } { RedEyesBorderWidth }";
 
-                for( int e1i = 0; e1i < RedEyesValues.Count; e1i++ )
+                for( int i = 0; i < RedEyesValues.Count; i++ )
                 {
-                    o = $"{o} { (int)RedEyesValues[e1i].X } { (int)RedEyesValues[e1i].Y } { (int)RedEyesValues[e1i].RadiusX } { (int)RedEyesValues[e1i].RadiusY }";
+                    job = $"{job} { (int)RedEyesValues[i].X } { (int)RedEyesValues[i].Y } { (int)RedEyesValues[i].RadiusX } { (int)RedEyesValues[i].RadiusY }";
                 }
             }
 
@@ -1551,13 +1546,13 @@ namespace DrameDor.ViewModels
             {
                 // The border size is scaled from a percentage. The position and size are written
                 // as whole pixels.
-                o = $"{o}\ntiltshifttechnical { TiltShiftBlurRadius.ToString( numberFormat ) } { ( TiltShiftBorderSize / 100.0 ).ToString( numberFormat ) } { TiltShiftX } { TiltShiftY } { TiltShiftWidth } { TiltShiftHeight }";
+                job = $"{job}\ntiltshifttechnical { TiltShiftBlurRadius.ToString( numberFormat ) } { ( TiltShiftBorderSize / 100.0 ).ToString( numberFormat ) } { TiltShiftX } { TiltShiftY } { TiltShiftWidth } { TiltShiftHeight }";
             }
 
             // Both the negative flag and the invert flag must be set for the line to appear.
             if( NegativeIsEnabled && InvertNegativeIsEnabled && !geometryOnly )
             {
-                o = $"{o}\nnegative";
+                job = $"{job}\nnegative";
             }
 
             // Cut and the steps after it are geometry and are emitted even in geometry-only mode.
@@ -1565,33 +1560,33 @@ namespace DrameDor.ViewModels
             // puts rotate first.
             if( CutIsEnabled )
             {
-                o = $"{o}\ncut { CutX } { CutY } { CutWidth } { CutHeight }";
+                job = $"{job}\ncut { CutX } { CutY } { CutWidth } { CutHeight }";
             }
 
             if( IsResizeEnabled && ResizeTechnicalIsEnabled )
             {
                 // The interpolation enum name is written verbatim as the engine's quality token.
-                String resizeQ = this.ResizeInterpolation.ToString();
+                String interpolation = this.ResizeInterpolation.ToString();
 
                 // In pixel mode the height comes before the width, truncated to int. Otherwise
                 // both are percentages turned into factors. Example: 50 becomes 0.5.
                 if( ResizeParams == IP2ViewModel.IP2RESIZEPARAMS.PIXEL )
                 {
-                    o = $"{o}\ndownsample { (int)this.ResizeScaleHeight } { (int)this.ResizeScaleWidth } { resizeQ }";
+                    job = $"{job}\ndownsample { (int)this.ResizeScaleHeight } { (int)this.ResizeScaleWidth } { interpolation }";
                 }
                 else
                 {
-                    double test = this.ResizeScaleHeight / 100.0;
-                    double test1 = this.ResizeScaleWidth / 100.0;
+                    double heightFactor = this.ResizeScaleHeight / 100.0;
+                    double widthFactor = this.ResizeScaleWidth / 100.0;
 
-                    o = $"{o}\ndownsample { test.ToString( numberFormat ) } { test1.ToString( numberFormat ) } { resizeQ }";
+                    job = $"{job}\ndownsample { heightFactor.ToString( numberFormat ) } { widthFactor.ToString( numberFormat ) } { interpolation }";
                 }
             }
 
             // A rotation of 0 emits nothing here, unlike BuildTransformString.
             if( RotateIsEnabled && RotateValue != 0 )
             {
-                o = $"{o}\nrotate { RotateValue }";
+                job = $"{job}\nrotate { RotateValue }";
             }
 
             if( IsBlackWhiteEffectEnabled == true )
@@ -1600,9 +1595,7 @@ namespace DrameDor.ViewModels
                 // separator must come from each EffectCommand itself.
                 if( this.SelectedBlackWhiteEffect != null && !geometryOnly )
                 {
-                    String sz = this.SelectedBlackWhiteEffect.EffectCommand;
-
-                    o = $"{o}{ sz }";
+                    job = $"{job}{ this.SelectedBlackWhiteEffect.EffectCommand }";
                 }
             }
 
@@ -1610,7 +1603,7 @@ namespace DrameDor.ViewModels
             {
                 if( this.SelectedAnalogEffect != null && !geometryOnly )
                 {
-                    o = $"{o}{ this.SelectedAnalogEffect.EffectCommand }";
+                    job = $"{job}{ this.SelectedAnalogEffect.EffectCommand }";
                 }
             }
 
@@ -1618,7 +1611,7 @@ namespace DrameDor.ViewModels
             {
                 if( this.SelectedDistortionEffect != null && !geometryOnly )
                 {
-                    o = $"{o}{ this.SelectedDistortionEffect.EffectCommand }";
+                    job = $"{job}{ this.SelectedDistortionEffect.EffectCommand }";
                 }
             }
 
@@ -1626,13 +1619,13 @@ namespace DrameDor.ViewModels
             {
                 if( this.SelectedBorder != null && !geometryOnly )
                 {
-                    o = $"{o}{ this.SelectedBorder.EffectCommand }";
+                    job = $"{job}{ this.SelectedBorder.EffectCommand }";
                 }
             }
 
-            AppHelper.Instance.Tracer.TraceData( TraceEventType.Verbose, 2, o );
+            AppHelper.Instance.Tracer.TraceData( TraceEventType.Verbose, 2, job );
 
-            return o;
+            return job;
 
         }
 
@@ -1642,12 +1635,12 @@ namespace DrameDor.ViewModels
         /// CutIsEnabled last then notifies once. Because the flag is true, its setter does not zero
         /// these values.
         /// </summary>
-        public void SetCut( int e, int o, int s, int as1 )
+        public void SetCut( int x, int y, int width, int height )
         {
-            cutX = e;
-            cutY = o;
-            cutWidth = s;
-            cutHeight = as1;
+            cutX = x;
+            cutY = y;
+            cutWidth = width;
+            cutHeight = height;
             CutIsEnabled = true;
         }
 
@@ -1658,9 +1651,7 @@ namespace DrameDor.ViewModels
         /// </summary>
         public void ProcessCurrentImage()
         {
-            string xmlQ = BuildXmlString( false );
-
-            mainViewModel.ApplyProfile( mainViewModel.CurrentImage, xmlQ );
+            imagesViewModel.ApplyProfile( imagesViewModel.CurrentImage, BuildXmlString( false ) );
         }
     }
 }
