@@ -10,11 +10,11 @@ namespace SimplyGoodPictures.View
 	public partial class ConvertPhotoView : UserControl
 	{
 		/// <summary>
-		/// Zoom anchors in scroll-grid coordinates: _scrollMousePoint holds the viewport centre for
-		/// slider and typed zoom, _wheelMousePoint the cursor for wheel zoom, and _dragMousePoint
-		/// the last drag position in viewer coordinates.
+		/// Zoom anchors in scroll-grid coordinates: _viewportCenterPoint holds the viewport centre
+		/// for slider and typed zoom, _wheelMousePoint the cursor for wheel zoom, and
+		/// _dragMousePoint the last drag position in viewer coordinates.
 		/// </summary>
-		private Point? _scrollMousePoint;
+		private Point? _viewportCenterPoint;
 		private Point? _dragMousePoint;
 		private Point? _wheelMousePoint;
 
@@ -22,7 +22,7 @@ namespace SimplyGoodPictures.View
 		{
 			// A language change rescales and rewrites the percentage so the decimal separator
 			// follows the new language.
-			TranslationManager.Instance.LanguageChanged += (e, o) => ResetZoomScale();
+			TranslationManager.Instance.LanguageChanged += (sender, e) => ResetZoomScale();
 
 			InitializeComponent();
 			pathTriangle.Visibility = Visibility.Collapsed;
@@ -35,95 +35,95 @@ namespace SimplyGoodPictures.View
 		private void SliderOptimizeValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.MainViewModel)DataContext;
-			if (view == null || (slider = (Slider)sender) == null)
+			var viewModel = (ViewModel.MainViewModel)DataContext;
+			if (viewModel == null || (slider = (Slider)sender) == null)
 				return;
 
-			view.JobViewModel.OptimizeValue = (int)slider.Value;
+			viewModel.JobViewModel.OptimizeValue = (int)slider.Value;
 		}
 
 		private void SliderOptimizeColorValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.MainViewModel)DataContext;
-			if (view == null || (slider = (Slider)sender) == null)
+			var viewModel = (ViewModel.MainViewModel)DataContext;
+			if (viewModel == null || (slider = (Slider)sender) == null)
 				return;
 
-			view.JobViewModel.ColorValue = (int)slider.Value;
+			viewModel.JobViewModel.ColorValue = (int)slider.Value;
 		}
 
 		private void SliderArtefactsValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.MainViewModel)DataContext;
-			if (view == null || (slider = (Slider)sender) == null)
+			var viewModel = (ViewModel.MainViewModel)DataContext;
+			if (viewModel == null || (slider = (Slider)sender) == null)
 				return;
 
-			view.JobViewModel.ArtefactsValue = (int)slider.Value;
+			viewModel.JobViewModel.ArtefactsValue = (int)slider.Value;
 		}
 
 		private void SliderNoiseValue_PreviewMouseLeftButtonUp(object sender, MouseButtonEventArgs e)
 		{
 			Slider slider;
-			var view = (ViewModel.MainViewModel)DataContext;
-			if (view == null || (slider = (Slider)sender) == null)
+			var viewModel = (ViewModel.MainViewModel)DataContext;
+			if (viewModel == null || (slider = (Slider)sender) == null)
 				return;
 
-			view.JobViewModel.NoiseValue = (int)slider.Value;
+			viewModel.JobViewModel.NoiseValue = (int)slider.Value;
 		}
 
 		private void UserControl_Loaded(object sender, RoutedEventArgs e)
 		{
-			var view = (ViewModel.MainViewModel)DataContext;
-			if (view != null)
+			var viewModel = (ViewModel.MainViewModel)DataContext;
+			if (viewModel != null)
 			{
-				SliderOptimizeValue.Value = view.JobViewModel.OptimizeValue;
-				SliderOptimizeColorValue.Value = view.JobViewModel.ColorValue;
+				SliderOptimizeValue.Value = viewModel.JobViewModel.OptimizeValue;
+				SliderOptimizeColorValue.Value = viewModel.JobViewModel.ColorValue;
 			}
 			ResetZoomScale();
 		}
 
 		public void ResetZoomScale(bool newImage = false)
 		{
-			ViewModel.MainViewModel view;
-			double num;
+			ViewModel.MainViewModel viewModel;
+			double scale;
 			// A slider still at its minimum or never set up, or a new image, means "fit to view":
 			// the minimum becomes the fit scale, the maximum 18 times that, and the value starts
 			// at fit.
 			if (sliderScroll.Minimum == sliderScroll.Value || sliderScroll.Minimum == 0.0 || newImage)
 			{
-				if ((view = (ViewModel.MainViewModel)DataContext) == null || view.OriginalImage == null)
+				if ((viewModel = (ViewModel.MainViewModel)DataContext) == null || viewModel.OriginalImage == null)
 					return;
 				// The fit scale is the smaller of the width and height ratios, so the whole image
 				// fits in the original pane. The preview pane uses the same scale.
-				num = Math.Min(scrollSplitOriginal.ActualWidth / view.OriginalImage.Width, scrollSplitOriginal.ActualHeight / view.OriginalImage.Height);
-				sliderScroll.Minimum = num;
-				sliderScroll.Maximum = num * 18.0;
-				sliderScroll.Value = num;
+				scale = Math.Min(scrollSplitOriginal.ActualWidth / viewModel.OriginalImage.Width, scrollSplitOriginal.ActualHeight / viewModel.OriginalImage.Height);
+				sliderScroll.Minimum = scale;
+				sliderScroll.Maximum = scale * 18.0;
+				sliderScroll.Value = scale;
 			}
 			else
 			{
 				// A value below the minimum gives no rescale and no label update.
 				if (!(sliderScroll.Value > sliderScroll.Minimum))
 					return;
-				view = (ViewModel.MainViewModel)DataContext;
-				if (view.OriginalImage == null)
+				viewModel = (ViewModel.MainViewModel)DataContext;
+				if (viewModel.OriginalImage == null)
 					return;
-				double num3 = scrollSplitOriginal.ActualWidth / view.OriginalImage.Width;
-				double num4 = scrollSplitOriginal.ActualHeight / view.OriginalImage.Height;
-				double num2 = Math.Min(num3, num4);
+				double widthScale = scrollSplitOriginal.ActualWidth / viewModel.OriginalImage.Width;
+				double heightScale = scrollSplitOriginal.ActualHeight / viewModel.OriginalImage.Height;
+				double fitScale = Math.Min(widthScale, heightScale);
 				// Otherwise the zoom is kept relative to the new fit scale through Value /
 				// Minimum, so a slider at its maximum stays at the maximum.
 				double ratio = sliderScroll.Value / sliderScroll.Minimum;
-				num = num2 * ratio;
-				sliderScroll.Minimum = num2;
-				sliderScroll.Maximum = num2 * 18.0;
-				sliderScroll.Value = num;
+				scale = fitScale * ratio;
+				sliderScroll.Minimum = fitScale;
+				sliderScroll.Maximum = fitScale * 18.0;
+				sliderScroll.Value = scale;
 			}
-			scaleTransformOriginal.ScaleX = num;
-			scaleTransformOriginal.ScaleY = num;
-			scaleTransformPreview.ScaleX = num;
-			scaleTransformPreview.ScaleY = num;
+			scaleTransformOriginal.ScaleX = scale;
+			scaleTransformOriginal.ScaleY = scale;
+			scaleTransformPreview.ScaleX = scale;
+			scaleTransformPreview.ScaleY = scale;
 			percentScrollValue.Text = (scaleTransformOriginal.ScaleX * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
 		}
 
@@ -131,8 +131,7 @@ namespace SimplyGoodPictures.View
 		{
 			// Only digits are accepted as typed input. Separators and '%' can appear only through
 			// text set in code.
-			Regex regex = new Regex("[^0-9]+");
-			e.Handled = regex.IsMatch(e.Text);
+			e.Handled = new Regex("[^0-9]+").IsMatch(e.Text);
 		}
 
 		private void PercentScrollValue_KeyDown(object sender, KeyEventArgs e)
@@ -149,21 +148,21 @@ namespace SimplyGoodPictures.View
 				text = text.Replace(",", numberDecimalSeparator);
 				try
 				{
-					double num = double.Parse(text, TranslationManager.Instance.CurrentLanguage.NumberFormat) / 100.0;
-					if (num > sliderScroll.Maximum)
-						num = sliderScroll.Maximum;
-					else if (num < sliderScroll.Minimum)
-						num = sliderScroll.Minimum;
+					double scale = double.Parse(text, TranslationManager.Instance.CurrentLanguage.NumberFormat) / 100.0;
+					if (scale > sliderScroll.Maximum)
+						scale = sliderScroll.Maximum;
+					else if (scale < sliderScroll.Minimum)
+						scale = sliderScroll.Minimum;
 					// While the range has not yet been set up (minimum 0), a typed 0 is not
 					// applied.
-					if (num > 0.0)
+					if (scale > 0.0)
 					{
-						sliderScroll.Value = num;
-						scaleTransformOriginal.ScaleX = num;
-						scaleTransformOriginal.ScaleY = num;
-						scaleTransformPreview.ScaleX = num;
-						scaleTransformPreview.ScaleY = num;
-						percentScrollValue.Text = (num / 1.0 * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+						sliderScroll.Value = scale;
+						scaleTransformOriginal.ScaleX = scale;
+						scaleTransformOriginal.ScaleY = scale;
+						scaleTransformPreview.ScaleX = scale;
+						scaleTransformPreview.ScaleY = scale;
+						percentScrollValue.Text = (scale * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
 					}
 				}
 				catch (Exception)
@@ -178,9 +177,9 @@ namespace SimplyGoodPictures.View
 			scaleTransformOriginal.ScaleY = e.NewValue;
 			scaleTransformPreview.ScaleX = e.NewValue;
 			scaleTransformPreview.ScaleY = e.NewValue;
-			Point point = new Point(scrollSplitOriginal.ViewportWidth / 2.0, scrollSplitOriginal.ViewportHeight / 2.0);
-			_scrollMousePoint = scrollSplitOriginal.TranslatePoint(point, scrollGridOriginal);
-			percentScrollValue.Text = (scaleTransformOriginal.ScaleX / 1.0 * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+			Point viewportCenter = new Point(scrollSplitOriginal.ViewportWidth / 2.0, scrollSplitOriginal.ViewportHeight / 2.0);
+			_viewportCenterPoint = scrollSplitOriginal.TranslatePoint(viewportCenter, scrollGridOriginal);
+			percentScrollValue.Text = (scaleTransformOriginal.ScaleX * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
 		}
 
 		private void ScrollSplit_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -195,8 +194,8 @@ namespace SimplyGoodPictures.View
 
 		private void scrollSplitOriginal_PreviewMouseWheel(object sender, MouseWheelEventArgs e)
 		{
-			ViewModel.MainViewModel view;
-			if ((view = (ViewModel.MainViewModel)DataContext) == null || !view.ImageIsLoaded)
+			ViewModel.MainViewModel viewModel;
+			if ((viewModel = (ViewModel.MainViewModel)DataContext) == null || !viewModel.ImageIsLoaded)
 				return;
 			_wheelMousePoint = Mouse.GetPosition(scrollGridOriginal);
 			// One wheel notch or arrow key changes the zoom by the fit scale, so 18 steps cover
@@ -225,12 +224,11 @@ namespace SimplyGoodPictures.View
 				// to the viewport-centre anchor.
 				_wheelMousePoint = null;
 			}
-			else if (_scrollMousePoint.HasValue)
+			else if (_viewportCenterPoint.HasValue)
 			{
-				Point point = new Point(scrollSplitOriginal.ViewportWidth / 2.0, scrollSplitOriginal.ViewportHeight / 2.0);
-				Point centerNow = scrollSplitOriginal.TranslatePoint(point, scrollGridOriginal);
-				pointBefore = _scrollMousePoint;
-				pointNow = centerNow;
+				Point viewportCenter = new Point(scrollSplitOriginal.ViewportWidth / 2.0, scrollSplitOriginal.ViewportHeight / 2.0);
+				pointBefore = _viewportCenterPoint;
+				pointNow = scrollSplitOriginal.TranslatePoint(viewportCenter, scrollGridOriginal);
 			}
 			if (!pointBefore.HasValue)
 				return;
@@ -238,21 +236,21 @@ namespace SimplyGoodPictures.View
 			// Moves both panes by the distance the anchor drifted in grid units, scaled to extent
 			// units, so the point under the anchor stays put after the scale changes. With a
 			// 400-wide grid at a 1200 extent and a 10-unit drift, the offset moves by 30.
-			double num = pointNow.Value.X - pointBefore.Value.X;
-			double num2 = pointNow.Value.Y - pointBefore.Value.Y;
-			double num3 = e.ExtentWidth / scrollGridOriginal.ActualWidth;
-			double num4 = e.ExtentHeight / scrollGridOriginal.ActualHeight;
-			double num5 = scrollSplitOriginal.HorizontalOffset - num * num3;
-			double num6 = scrollSplitOriginal.VerticalOffset - num2 * num4;
+			double deltaX = pointNow.Value.X - pointBefore.Value.X;
+			double deltaY = pointNow.Value.Y - pointBefore.Value.Y;
+			double extentScaleX = e.ExtentWidth / scrollGridOriginal.ActualWidth;
+			double extentScaleY = e.ExtentHeight / scrollGridOriginal.ActualHeight;
+			double horizontalOffset = scrollSplitOriginal.HorizontalOffset - deltaX * extentScaleX;
+			double verticalOffset = scrollSplitOriginal.VerticalOffset - deltaY * extentScaleY;
 			// A grid with zero actual size gives NaN from the division, and scrolling to NaN is
 			// skipped.
-			if (double.IsNaN(num5) || double.IsNaN(num6))
+			if (double.IsNaN(horizontalOffset) || double.IsNaN(verticalOffset))
 				return;
 
-			scrollSplitOriginal.ScrollToHorizontalOffset(num5);
-			scrollSplitOriginal.ScrollToVerticalOffset(num6);
-			scrollSplitPreview.ScrollToHorizontalOffset(num5);
-			scrollSplitPreview.ScrollToVerticalOffset(num6);
+			scrollSplitOriginal.ScrollToHorizontalOffset(horizontalOffset);
+			scrollSplitOriginal.ScrollToVerticalOffset(verticalOffset);
+			scrollSplitPreview.ScrollToHorizontalOffset(horizontalOffset);
+			scrollSplitPreview.ScrollToVerticalOffset(verticalOffset);
 		}
 
 		private void scrollSplitOriginal_MouseLeftButtonUp(object sender, MouseButtonEventArgs e)
@@ -271,20 +269,20 @@ namespace SimplyGoodPictures.View
 		{
 			// Both positions are taken relative to each viewer. The first viewer whose viewport
 			// contains the point gets capture, and the scrollbar areas are excluded.
-			Point point = e.GetPosition(scrollSplitOriginal);
-			Point point2 = e.GetPosition(scrollSplitPreview);
-			if (point.X <= scrollSplitOriginal.ViewportWidth && point.Y < scrollSplitOriginal.ViewportHeight)
+			Point originalPosition = e.GetPosition(scrollSplitOriginal);
+			Point previewPosition = e.GetPosition(scrollSplitPreview);
+			if (originalPosition.X <= scrollSplitOriginal.ViewportWidth && originalPosition.Y < scrollSplitOriginal.ViewportHeight)
 			{
 				scrollSplitOriginal.Cursor = Cursors.SizeAll;
-				_dragMousePoint = point;
+				_dragMousePoint = originalPosition;
 				Mouse.Capture(scrollSplitOriginal);
 			}
-			else if (point2.X <= scrollSplitPreview.ViewportWidth && point2.Y < scrollSplitPreview.ViewportHeight)
+			else if (previewPosition.X <= scrollSplitPreview.ViewportWidth && previewPosition.Y < scrollSplitPreview.ViewportHeight)
 			{
 				scrollSplitPreview.Cursor = Cursors.SizeAll;
 				// The drag origin is always taken relative to the original pane, matching how
 				// MouseMove measures the movement.
-				_dragMousePoint = point;
+				_dragMousePoint = originalPosition;
 				Mouse.Capture(scrollSplitPreview);
 			}
 		}
@@ -293,15 +291,15 @@ namespace SimplyGoodPictures.View
 		{
 			if (_dragMousePoint.HasValue)
 			{
-				Point point = e.GetPosition(scrollSplitOriginal);
-				double num = point.X - _dragMousePoint.Value.X;
-				double num2 = point.Y - _dragMousePoint.Value.Y;
-				_dragMousePoint = point;
+				Point position = e.GetPosition(scrollSplitOriginal);
+				double deltaX = position.X - _dragMousePoint.Value.X;
+				double deltaY = position.Y - _dragMousePoint.Value.Y;
+				_dragMousePoint = position;
 				// The preview follows the original pane's offsets so both panes pan together.
-				scrollSplitOriginal.ScrollToHorizontalOffset(scrollSplitOriginal.HorizontalOffset - num);
-				scrollSplitOriginal.ScrollToVerticalOffset(scrollSplitOriginal.VerticalOffset - num2);
-				scrollSplitPreview.ScrollToHorizontalOffset(scrollSplitOriginal.HorizontalOffset - num);
-				scrollSplitPreview.ScrollToVerticalOffset(scrollSplitOriginal.VerticalOffset - num2);
+				scrollSplitOriginal.ScrollToHorizontalOffset(scrollSplitOriginal.HorizontalOffset - deltaX);
+				scrollSplitOriginal.ScrollToVerticalOffset(scrollSplitOriginal.VerticalOffset - deltaY);
+				scrollSplitPreview.ScrollToHorizontalOffset(scrollSplitOriginal.HorizontalOffset - deltaX);
+				scrollSplitPreview.ScrollToVerticalOffset(scrollSplitOriginal.VerticalOffset - deltaY);
 			}
 		}
 
@@ -310,7 +308,7 @@ namespace SimplyGoodPictures.View
 			scrollSplitOriginal_PreviewMouseWheel(sender, e);
 		}
 
-		private void ScrollSplit_ScrollChanged_1(object sender, ScrollChangedEventArgs e)
+		private void scrollSplitPreview_ScrollChanged(object sender, ScrollChangedEventArgs e)
 		{
 			ScrollSplit_ScrollChanged(sender, e);
 		}
@@ -334,13 +332,11 @@ namespace SimplyGoodPictures.View
 		{
 			if (e.Key == Key.Up)
 			{
-				Slider slider = sliderScroll;
-				slider.Value += sliderScroll.Minimum;
+				sliderScroll.Value += sliderScroll.Minimum;
 			}
 			else if (e.Key == Key.Down)
 			{
-				Slider slider2 = sliderScroll;
-				slider2.Value -= sliderScroll.Minimum;
+				sliderScroll.Value -= sliderScroll.Minimum;
 			}
 		}
 
@@ -350,8 +346,7 @@ namespace SimplyGoodPictures.View
 			// has been set up.
 			if (sliderScroll.Minimum > 0.0)
 			{
-				double num = sliderScroll.Value;
-				percentScrollValue.Text = (num * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
+				percentScrollValue.Text = (sliderScroll.Value * 100.0).ToString("N2", TranslationManager.Instance.CurrentLanguage.NumberFormat) + "%";
 			}
 		}
 	}
