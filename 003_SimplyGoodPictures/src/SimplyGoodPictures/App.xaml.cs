@@ -112,11 +112,10 @@ namespace SimplyGoodPictures
         /// </summary>
         /// <param name="sender">Source of the event.</param>
         /// <param name="e">Unhandled exceptions event arguments.</param>
-        static void Domain_UnhandledException(object sender, object e)
+        static void Domain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            // The cast assumes the event always passes UnhandledExceptionEventArgs; a
-            // non-Exception object reaches the reporter as null.
-            new Ralbevel.Exceptions.EMExceptionReporter(((UnhandledExceptionEventArgs)e).ExceptionObject as Exception);
+            // A non-Exception object reaches the reporter as null.
+            new Ralbevel.Exceptions.EMExceptionReporter(e.ExceptionObject as Exception);
         }
         #endregion
         
@@ -159,7 +158,7 @@ namespace SimplyGoodPictures
             {
                 base.OnStartup(e);
             }
-            else if (true == e.Args[0].ToString().Equals("somekeyword"))
+            else if (true == e.Args[0].Equals("somekeyword"))
             {
                 // no startup of the main window, since some arguments were passed to this program instance, that only require this program instance to act on these arguments
                 Ralbevel.ApplicationUtils.AppHelper.Instance.CallHelp(null /* -> determined automatically */, "PDFDocHelp.pdf", false);

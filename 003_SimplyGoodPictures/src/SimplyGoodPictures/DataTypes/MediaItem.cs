@@ -19,16 +19,16 @@ namespace SimplyGoodPictures.DataTypes
     internal class MediaItem : ObservableObject
     {
         private bool _IsChecked;
-        private object _File;
-        private object _FileName;
+        private Uri _File;
+        private string _FileName;
         public bool IsProcessed;
-        private object _RelativeFolderPath;
-        private object _FileNameWithoutExtension;
+        private string _RelativeFolderPath;
+        private string _FileNameWithoutExtension;
         private ImageFileFormat _FileFormat;
         private PixelFormat _PixelFormat;
-        private object _PreviewMetaData;
-        private object _GlobalMetaData;
-        private object _MetaData;
+        private IImageMetadata _PreviewMetaData;
+        private IImageMetadata _GlobalMetaData;
+        private IImageMetadata _MetaData;
         private object _MetaWidth;
         private object _MetaHeight;
         private object _MetaBitDepth;
@@ -37,18 +37,18 @@ namespace SimplyGoodPictures.DataTypes
         private object _MetaCamera;
         private object _MetaGeoLatitude;
         private object _MetaGeoLongitude;
-        private object _Frame;
-        private object _TmpPreviewFrame;
-        private object _PreviewFrame;
+        private IImageFrame _Frame;
+        private IImageFrame _TmpPreviewFrame;
+        private IImageFrame _PreviewFrame;
         private object _Bitmap;
-        private object _TmpBitmap;
+        private object _PreviewBitmap;
         private object _Thumbnail;
 
         public bool IsChecked { get { return _IsChecked; } set { _IsChecked = value; OnPropertyChanged(nameof(IsChecked)); } }
-        public Uri File { get { return (Uri)_File; } set { _File = value; OnPropertyChanged(nameof(File)); } }
-        public string FileName { get { return (string)_FileName; } set { _FileName = value; OnPropertyChanged(nameof(FileName)); } }
-        public string RelativeFolderPath { get { return (string)_RelativeFolderPath; } set { _RelativeFolderPath = value; OnPropertyChanged(nameof(RelativeFolderPath)); } }
-        public string FileNameWithoutExtension { get { return (string)_FileNameWithoutExtension; } set { _FileNameWithoutExtension = value; OnPropertyChanged(nameof(FileNameWithoutExtension)); } }
+        public Uri File { get { return _File; } set { _File = value; OnPropertyChanged(nameof(File)); } }
+        public string FileName { get { return _FileName; } set { _FileName = value; OnPropertyChanged(nameof(FileName)); } }
+        public string RelativeFolderPath { get { return _RelativeFolderPath; } set { _RelativeFolderPath = value; OnPropertyChanged(nameof(RelativeFolderPath)); } }
+        public string FileNameWithoutExtension { get { return _FileNameWithoutExtension; } set { _FileNameWithoutExtension = value; OnPropertyChanged(nameof(FileNameWithoutExtension)); } }
         /// <summary>
         /// The two string views are computed from FileFormat, so they are announced here along with
         /// it; a binding to them gets no other notification.
@@ -61,11 +61,11 @@ namespace SimplyGoodPictures.DataTypes
         /// </summary>
         public string FileFormatLowerCaseString { get { return FileFormat.ToString().ToLower().Replace("gif", "Gif"); } }
         public PixelFormat PixelFormat { get { return _PixelFormat; } set { _PixelFormat = value; OnPropertyChanged(nameof(PixelFormat)); } }
-        public IImageMetadata PreviewMetaData { get { return (IImageMetadata)_PreviewMetaData; } set { _PreviewMetaData = value; OnPropertyChanged(nameof(PreviewMetaData)); } }
-        public IImageMetadata GlobalMetaData { get { return (IImageMetadata)_GlobalMetaData; } set { _GlobalMetaData = value; OnPropertyChanged(nameof(GlobalMetaData)); } }
+        public IImageMetadata PreviewMetaData { get { return _PreviewMetaData; } set { _PreviewMetaData = value; OnPropertyChanged(nameof(PreviewMetaData)); } }
+        public IImageMetadata GlobalMetaData { get { return _GlobalMetaData; } set { _GlobalMetaData = value; OnPropertyChanged(nameof(GlobalMetaData)); } }
         public IImageMetadata MetaData
         {
-            get { return (IImageMetadata)_MetaData; }
+            get { return _MetaData; }
             set
             {
                 // The new value is stored before the null check, so MetaData below reads it back;
@@ -211,15 +211,12 @@ namespace SimplyGoodPictures.DataTypes
         public object MetaGeoLongitude { get { return _MetaGeoLongitude; } set { _MetaGeoLongitude = value; OnPropertyChanged(nameof(MetaGeoLongitude)); } }
 
 
-        public IImageFrame Frame { get { return (IImageFrame)_Frame; } set { _Frame = value; OnPropertyChanged(nameof(Frame)); } }
-        public IImageFrame TmpPreviewFrame { get { return (IImageFrame)_TmpPreviewFrame; } set { _TmpPreviewFrame = value; OnPropertyChanged(nameof(TmpPreviewFrame)); } }
-        public IImageFrame PreviewFrame { get { return (IImageFrame)_PreviewFrame; } set { _PreviewFrame = value; OnPropertyChanged(nameof(PreviewFrame)); } }
+        public IImageFrame Frame { get { return _Frame; } set { _Frame = value; OnPropertyChanged(nameof(Frame)); } }
+        public IImageFrame TmpPreviewFrame { get { return _TmpPreviewFrame; } set { _TmpPreviewFrame = value; OnPropertyChanged(nameof(TmpPreviewFrame)); } }
+        public IImageFrame PreviewFrame { get { return _PreviewFrame; } set { _PreviewFrame = value; OnPropertyChanged(nameof(PreviewFrame)); } }
 
         public WriteableBitmap Bitmap { get { return (WriteableBitmap)_Bitmap; } set { _Bitmap = value; OnPropertyChanged(nameof(Bitmap)); } }
-        /// <summary>
-        /// This property is stored in the _TmpBitmap field; the names differ.
-        /// </summary>
-        public WriteableBitmap PreviewBitmap { get { return (WriteableBitmap)_TmpBitmap; } set { _TmpBitmap = value; OnPropertyChanged(nameof(PreviewBitmap)); } }
+        public WriteableBitmap PreviewBitmap { get { return (WriteableBitmap)_PreviewBitmap; } set { _PreviewBitmap = value; OnPropertyChanged(nameof(PreviewBitmap)); } }
         public WriteableBitmap Thumbnail { get { return (WriteableBitmap)_Thumbnail; } set { _Thumbnail = value; OnPropertyChanged(nameof(Thumbnail)); } }
     }
 }

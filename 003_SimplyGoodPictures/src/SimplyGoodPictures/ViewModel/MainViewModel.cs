@@ -207,7 +207,7 @@ namespace SimplyGoodPictures.ViewModel
             }
         }
 
-        void ImagesViewModel_OnSaveProgressed(object sender, MediaItem imageViewModel, float progress)
+        void ImagesViewModel_OnSaveProgressed(object sender, MediaItem image, float progress)
         {
             CurrentValue = progress;
         }
@@ -215,7 +215,7 @@ namespace SimplyGoodPictures.ViewModel
         /// <summary>
         /// The folder chosen in a canceled save dialog is still remembered for the next save.
         /// </summary>
-        void ImagesViewModel_OnSaveCanceled(object sender, MediaItem imageViewModel, string path)
+        void ImagesViewModel_OnSaveCanceled(object sender, MediaItem image, string path)
         {
             ImagesViewModel.SaveDir = Path.GetDirectoryName(path);
             Settings.Default.LastOutputDirectory = ImagesViewModel.SaveDir;
@@ -318,9 +318,9 @@ namespace SimplyGoodPictures.ViewModel
                 {
                     try
                     {
-                        BitmapImage tmp = new BitmapImage(new Uri("pack://application:,,,/Images/Main/ausschnitt2.png"));
+                        BitmapImage placeholder = new BitmapImage(new Uri("pack://application:,,,/Images/Main/ausschnitt2.png"));
                         ImageIsLoaded = false;
-                        return new WriteableBitmap(tmp);
+                        return new WriteableBitmap(placeholder);
                     }
                     catch
                     {
@@ -348,9 +348,9 @@ namespace SimplyGoodPictures.ViewModel
                 {
                     try
                     {
-                        BitmapImage tmp = new BitmapImage(new Uri("pack://application:,,,/Images/Main/ausschnitt2_grau.png"));
+                        BitmapImage placeholder = new BitmapImage(new Uri("pack://application:,,,/Images/Main/ausschnitt2_grau.png"));
                         ImageIsLoaded = false;
-                        return new WriteableBitmap(tmp);
+                        return new WriteableBitmap(placeholder);
                     }
                     catch
                     {
@@ -587,7 +587,7 @@ namespace SimplyGoodPictures.ViewModel
             Properties.Settings.Default.Reset();
             foreach (System.Configuration.SettingsProperty prop in Properties.Settings.Default.Properties)
             {
-                OnPropertyChanged("Settings" + prop.Name.ToString());
+                OnPropertyChanged("Settings" + prop.Name);
             }
             OnPropertyChanged("IsSettingsQualityEnabled");
         }
@@ -690,8 +690,7 @@ namespace SimplyGoodPictures.ViewModel
         {
             // Explorer's /select opens the containing folder with the file highlighted. A current
             // image is expected here.
-            string param = "/select, " + ImagesViewModel.CurrentImage.File.LocalPath;
-            System.Diagnostics.Process.Start("explorer", param);
+            System.Diagnostics.Process.Start("explorer", "/select, " + ImagesViewModel.CurrentImage.File.LocalPath);
         }
 
         public Visibility AboutCommandVisibility
@@ -718,7 +717,7 @@ namespace SimplyGoodPictures.ViewModel
         /// Each time CanExecute is queried, the visibility binding is refreshed as well. It always
         /// allows execution.
         /// </summary>
-        bool CanExecuteAboutCommand(object obj)
+        bool CanExecuteAboutCommand(object parameter)
         {
             OnPropertyChanged("AboutCommandVisibility");
             return true;
@@ -762,7 +761,7 @@ namespace SimplyGoodPictures.ViewModel
         /// Each time CanExecute is queried, the visibility is re-read from the registration state,
         /// so the button disappears once registration succeeds.
         /// </summary>
-        bool CanExecuteRegistrationCommand(object obj)
+        bool CanExecuteRegistrationCommand(object parameter)
         {
             OnPropertyChanged("RegistrationCommandVisibility");
             return true;
@@ -793,7 +792,7 @@ namespace SimplyGoodPictures.ViewModel
             }
         }
 
-        bool CanExecuteUpdateCommand(object obj)
+        bool CanExecuteUpdateCommand(object parameter)
         {
             OnPropertyChanged("UpdadateCommandVisibility");
             return true;
@@ -884,7 +883,7 @@ namespace SimplyGoodPictures.ViewModel
         /*
         * Event Handler
         */
-        void ImagesViewModel_CurrentImageChanged(object sender, MediaItem imageViewModel, string path)
+        void ImagesViewModel_CurrentImageChanged(object sender, MediaItem image, string path)
         {
             // A new image starts without rotation, so it does not inherit the angle of the
             // previous one.
@@ -893,7 +892,7 @@ namespace SimplyGoodPictures.ViewModel
             {
                 for (int i = ImagesViewModel.Images.Count - 1; i >= 0; i--)
                 {
-                    if (ImagesViewModel.Images[i] != imageViewModel)
+                    if (ImagesViewModel.Images[i] != image)
                     {
                         ImagesViewModel.Images.RemoveAt(i);
                     }
@@ -905,28 +904,27 @@ namespace SimplyGoodPictures.ViewModel
             OnPropertyChanged("OriginalImage");
             // The title is rebuilt from the translated application name on every image change. A
             // language switch alone does not update it.
-            window.Title = imageViewModel.FileName + " - " + TranslationManager.Instance.Translate("IDS_DLG_T0_APPLICATION_NAME");
+            window.Title = image.FileName + " - " + TranslationManager.Instance.Translate("IDS_DLG_T0_APPLICATION_NAME");
         }
 
-        void ImagesViewModel_OnLoadingSucceeded(object sender, MediaItem imageViewModel, string path)
+        void ImagesViewModel_OnLoadingSucceeded(object sender, MediaItem image, string path)
         {
             IsInOriginalProgress = false;
             CurrentValue = 0;
             // CurrentImage is assigned before OriginalImage is raised, so the getter returns the
             // new bitmap. The job is refreshed only after that, against the new current image.
-            ImagesViewModel.CurrentImage = imageViewModel;
+            ImagesViewModel.CurrentImage = image;
             OnPropertyChanged("OriginalImage");
             JobViewModel.ProcessCurrentImage();
             OnPropertyChanged("LastChangedDate");
 
             // The folder of the loaded file becomes the next open location and is saved
             // immediately.
-            string dir = Path.GetDirectoryName(imageViewModel.File.LocalPath);
-            Properties.Settings.Default.LastInputDirectory = dir;
+            Properties.Settings.Default.LastInputDirectory = Path.GetDirectoryName(image.File.LocalPath);
             Settings.Default.Save();
         }
 
-        void ImagesViewModel_OnLoadingProgressed(object sender, MediaItem imageViewModel, float progress)
+        void ImagesViewModel_OnLoadingProgressed(object sender, MediaItem image, float progress)
         {
             // A new load restarts both indicators and clears transformation progress left from the
             // previous image.
@@ -936,13 +934,13 @@ namespace SimplyGoodPictures.ViewModel
             CurrentValueTransformation = 0;
         }
 
-        void ImagesViewModel_OnLoadingCanceled(object sender, MediaItem imageViewModel, string path)
+        void ImagesViewModel_OnLoadingCanceled(object sender, MediaItem image, string path)
         {
             IsInOriginalProgress = false;
             CurrentValue = 0;
         }
 
-        void ImagesViewModel_OnTransformationSucceeded(object sender, MediaItem imageViewModel, string path)
+        void ImagesViewModel_OnTransformationSucceeded(object sender, MediaItem image, string path)
         {
             // Both indicators are cleared, because a rotation may have marked the original as
             // busy.
@@ -958,7 +956,7 @@ namespace SimplyGoodPictures.ViewModel
             if (rotateWasActivated && JobViewModel.RotateIsEnabled && JobViewModel.BuildTransformString().Contains("rotate"))
             {
                 rotateWasActivated = false;
-                ImagesViewModel.StartTransformationOriginal(imageViewModel, JobViewModel.BuildTransformString());
+                ImagesViewModel.StartTransformationOriginal(image, JobViewModel.BuildTransformString());
             }
 
             // The zoom is reset after every finished transformation, since a rotation can change
@@ -967,7 +965,7 @@ namespace SimplyGoodPictures.ViewModel
             window.ConvertPhotoView.ResetZoomScale(true);
         }
 
-        void ImagesViewModel_OnTransformationProgressed(object sender, MediaItem imageViewModel, float progress)
+        void ImagesViewModel_OnTransformationProgressed(object sender, MediaItem image, float progress)
         {
             IsInPreviewProgress = true;
 
@@ -985,7 +983,7 @@ namespace SimplyGoodPictures.ViewModel
             CurrentValueTransformation = progress;
         }
 
-        void ImagesViewModel_OnTransformationCanceled(object sender, MediaItem imageViewModel, string path)
+        void ImagesViewModel_OnTransformationCanceled(object sender, MediaItem image, string path)
         {
             CurrentValueTransformation = 0;
             IsInPreviewProgress = false;
