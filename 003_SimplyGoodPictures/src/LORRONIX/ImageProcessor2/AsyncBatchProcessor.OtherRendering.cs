@@ -19,7 +19,7 @@ namespace LORRONIX.ImageProcessor2
         protected IStorageManager storage_manager;
 
         private IFrameJob job;
-        private Task tsk;
+        private Task batchTask;
 
         private uint max_thread_count;
         /// <summary>
@@ -39,7 +39,7 @@ namespace LORRONIX.ImageProcessor2
 
         volatile private int approved_item_count;
 
-        private ProcessStage PreciseStage; // In which step are we processing? loading, transition, or saving?
+        private ProcessStage currentStage; // In which step are we processing? loading, transition, or saving?
         private StageProgressHandler _OnFileItemProgressed;
         private WPFInterop.ProgressHandler _OnBatchOverallProgressed;
         private FileCompletionHandler _OnFileItemCompleted;
@@ -77,13 +77,13 @@ namespace LORRONIX.ImageProcessor2
                     throw new TaskCanceledException();
                 }
 
-                IConstStorage StorageIn = storage_manager.OpenFileForReading(monitor.SourcePath.LocalPath, 0xffffffff, 0xffffffff, null);
+                IConstStorage StorageIn = storage_manager.OpenFileForReading(monitor.SourcePath.LocalPath, uint.MaxValue, uint.MaxValue, null);
 
                 bool UsingOutputStream = false;
 
                 try
                 {
-                    PreciseStage = AsyncBatchProcessor.ProcessStage.Loading;
+                    currentStage = AsyncBatchProcessor.ProcessStage.Loading;
                     ulong file_size = WPFInterop.GetStorageSize(StorageIn);
                     bool prioritize_rawloader = true;
                     bool load_metadata = true;
@@ -182,7 +182,7 @@ namespace LORRONIX.ImageProcessor2
                     }
 
                     // True - this error can be ignored, False - no retries. end this operation from here.
-                    if (!(bool)dispatcher.Invoke(new WPFInterop.ApproveDelegate(() => { return HandleItemError(monitor.SourcePath, monitor.DestinationPath, PreciseStage, e); }), new object[] { }))
+                    if (!(bool)dispatcher.Invoke(new WPFInterop.ApproveDelegate(() => { return HandleItemError(monitor.SourcePath, monitor.DestinationPath, currentStage, e); }), new object[] { }))
                     {
                         // No retries, on this item, neither on the following iteams. too. end this operation from here.
                         break;
@@ -337,10 +337,10 @@ namespace LORRONIX.ImageProcessor2
 
                     dispatcher.AsyncInvoke(new Action(() =>
                     {
-                        WPFInterop.CompletionHandler handler8 = _OnBatchSucceeded;
-                        if (handler8 != null)
+                        WPFInterop.CompletionHandler handler = _OnBatchSucceeded;
+                        if (handler != null)
                         {
-                            handler8();
+                            handler();
                         }
                     }), null);
                 }
@@ -372,10 +372,10 @@ namespace LORRONIX.ImageProcessor2
                     // We assume that it is cancelled by a host window itself.
                     dispatcher.AsyncInvoke(new Action(() =>
                     {
-                        WPFInterop.CompletionHandler handler9 = _OnBatchCanceled;
-                        if (handler9 != null)
+                        WPFInterop.CompletionHandler handler = _OnBatchCanceled;
+                        if (handler != null)
                         {
-                            handler9();
+                            handler();
                         }
                     }), null);
                 }
@@ -405,12 +405,12 @@ namespace LORRONIX.ImageProcessor2
             if (PreviousOperation != null && PreviousOperation.CurrentTask != null)
             {
                 PreviousOperation.SignalCancelation();
-                tsk = PreviousOperation.CurrentTask.ContinueWith((task) => { process(); });
+                batchTask = PreviousOperation.CurrentTask.ContinueWith((task) => { process(); });
             }
             else
             {
-                tsk = new Task(process);
-                tsk.Start();
+                batchTask = new Task(process);
+                batchTask.Start();
             }
         }
 
@@ -469,7 +469,7 @@ namespace LORRONIX.ImageProcessor2
                 ref IFrameJob SuggestedJob, ref Uri DestinationPath, ref ImageFileFormat DestinationFormat, object Context);
 
 
-        public Task CurrentTask { [MethodImpl(MethodImplOptions.NoInlining)] get { return tsk; } }
+        public Task CurrentTask { [MethodImpl(MethodImplOptions.NoInlining)] get { return batchTask; } }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public void SignalCancelation()

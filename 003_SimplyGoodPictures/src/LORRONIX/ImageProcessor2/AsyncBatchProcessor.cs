@@ -157,7 +157,7 @@ namespace LORRONIX.ImageProcessor2
                 }
                 // Sent after every item, including skipped or failed ones. With 4 approved files
                 // this reports 25, 50, 75 and 100.
-                var overall_progress = (float)(i + 1) * 100f / (float)total_count;
+                var overall_progress = (i + 1) * 100f / total_count;
                 dispatcher.AsyncInvoke(() => BatchOverallProgressed?.Invoke(overall_progress), null);
             }
         }
@@ -230,8 +230,8 @@ namespace LORRONIX.ImageProcessor2
             {
                 var thread_manager = (IBackgroundThreadManager)image_processor;
                 thread_manager.SetThreadPriorityAsBackgroundWorker();
-                uint AsyncId = 0;
-                if (PreventFromEnteringSleep) AsyncId = thread_manager.PreventFromEnteringSleep();
+                uint sleepPreventionId = 0;
+                if (PreventFromEnteringSleep) sleepPreventionId = thread_manager.PreventFromEnteringSleep();
                 try
                 {
                     AsyncBeforeApprovalLoop(ref FilePathCandidateList);
@@ -287,7 +287,7 @@ namespace LORRONIX.ImageProcessor2
                 {
                     // The sleep-prevention token taken at the start is returned on every exit
                     // path, and the priority is restored as well.
-                    if (PreventFromEnteringSleep) thread_manager.ResetSleepEnteringPrevention(AsyncId);
+                    if (PreventFromEnteringSleep) thread_manager.ResetSleepEnteringPrevention(sleepPreventionId);
                     thread_manager.ResetThreadPriorityToForeground();
                 }
             };
@@ -414,9 +414,9 @@ namespace LORRONIX.ImageProcessor2
                         Nullable<System.Windows.Media.Color> alpha_background = null;
                         if ((bool)batch_processor.dispatcher.Invoke(new WPFInterop.ApproveDelegate(() => batch_processor.ApproveSavingFrame(source_path, destination_path, Index, ref last_metadata, ref ImageFrame, ref alpha_background)), new object[0]))
                         {
-                            uint width, height, stride;
+                            uint width, height, bitsPerPixel;
                             PixelFormat pixel_format;
-                            ImageFrame.GetMetrics(out width, out height, out stride, out pixel_format);
+                            ImageFrame.GetMetrics(out width, out height, out bitsPerPixel, out pixel_format);
                             // Alpha is flattened only when ApproveSavingFrame supplied a
                             // background colour, the output is plain JPEG, and the pixel format
                             // has alpha. If the warning is refused, a cancel exception is thrown

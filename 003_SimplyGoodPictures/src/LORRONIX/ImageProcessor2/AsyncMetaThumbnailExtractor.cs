@@ -249,11 +249,11 @@ namespace LORRONIX.ImageProcessor2
       private void UpdateTask(object Tag, Uri[] FilePathList, uint MaxWidthHeight,
          bool HasBackgroundPriority, bool HasMetadataHandler, bool HasThumbnailHandler)
       {
-         IBackgroundThreadManager th_mng = null;
+         IBackgroundThreadManager threadManager = null;
          if (HasBackgroundPriority)
          {
-            th_mng = (IBackgroundThreadManager)TheImageProcessor;
-            th_mng.SetThreadPriorityAsBackgroundWorker();
+            threadManager = (IBackgroundThreadManager)TheImageProcessor;
+            threadManager.SetThreadPriorityAsBackgroundWorker();
          }
 
          try
@@ -262,21 +262,21 @@ namespace LORRONIX.ImageProcessor2
             // is set.
             ProgressHandler prog_handler = new ProgressHandler(this, 2u);
 
-            WBitmapExtractionResult[] helper_arr = new WBitmapExtractionResult[FilePathList.Length];
+            WBitmapExtractionResult[] results = new WBitmapExtractionResult[FilePathList.Length];
 
-            for (int index = 0; index < helper_arr.Length; index++)
+            for (int index = 0; index < results.Length; index++)
             {
-               helper_arr[index].FilePath = FilePathList[index];
+               results[index].FilePath = FilePathList[index];
                // A part with no subscribed handler is marked as already done, so it is never
                // extracted. With only thumbnail handlers, no metadata object is ever created.
-               helper_arr[index].HasMetadata = !HasMetadataHandler;
-               helper_arr[index].HasThumbnail = !HasThumbnailHandler;
+               results[index].HasMetadata = !HasMetadataHandler;
+               results[index].HasThumbnail = !HasThumbnailHandler;
             }
 
             // First pass is called with FirstPass true. If it stops early, HandleExtractionEnd has
             // already been posted from inside, or deliberately skipped, so nothing more is posted
             // here.
-            if (!ExtractThumbnails(Tag, helper_arr, prog_handler, MaxWidthHeight, true))
+            if (!ExtractThumbnails(Tag, results, prog_handler, MaxWidthHeight, true))
             {
                return;
             }
@@ -284,7 +284,7 @@ namespace LORRONIX.ImageProcessor2
             // Second pass, with FirstPass false, handles only the items the first pass left
             // unfinished. The end event is posted only when both passes ran through. With an empty
             // FilePathList both loops are empty and completion is still reported.
-            if (ExtractThumbnails(Tag, helper_arr, prog_handler, MaxWidthHeight, false))
+            if (ExtractThumbnails(Tag, results, prog_handler, MaxWidthHeight, false))
             {
                // Call at last
                dispatcher.AsyncInvoke(new Action(delegate ()
@@ -297,9 +297,9 @@ namespace LORRONIX.ImageProcessor2
          {
             // Priority is restored even when a pass throws, because the task thread goes back to
             // the pool.
-            if (th_mng != null)
+            if (threadManager != null)
             {
-               th_mng.ResetThreadPriorityToForeground();
+               threadManager.ResetThreadPriorityToForeground();
             }
          }
       }
@@ -395,25 +395,25 @@ namespace LORRONIX.ImageProcessor2
       [MethodImpl(MethodImplOptions.NoInlining)]
       private void HandleExtractionEnd(object e)
       {
-         ExtractionEndHandler temp;
+         ExtractionEndHandler handlers;
 
          // UserCanceled decides which event fires. It is read on the GUI thread when the posted
          // delegate runs, not when it was posted, so a cancel signalled in between turns a
          // completion into a cancellation.
          if (UserCanceled)
          {
-            temp = this.ExtractionCanceledHandlers;
+            handlers = this.ExtractionCanceledHandlers;
          }
          else
          {
-            temp = this.ExtractionCompletedHandlers;
+            handlers = this.ExtractionCompletedHandlers;
          }
 
          // The local copy keeps a concurrent remove from nulling the field between the check and
          // the call.
-         if (temp != null)
+         if (handlers != null)
          {
-            temp(e);
+            handlers(e);
          }
       }
 
