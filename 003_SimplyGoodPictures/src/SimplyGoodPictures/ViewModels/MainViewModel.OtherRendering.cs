@@ -121,7 +121,7 @@ namespace SimplyGoodPictures.ViewModels
             this.application.GetFeatureRunsTotal(Str(14224));
             // The translated text goes through CallBralaNiaReflection before it is shown, so any
             // placeholders are filled there rather than here.
-            string message = (string)TranslationManager.Instance.GetString(Str(14246));
+            string message = TranslationManager.Instance.GetString(Str(14246));
             message = this.application.CallBralaNiaReflection(message).ToString();
             this.application.ShowEmailRegistrationDialog(message);
         }
@@ -464,7 +464,7 @@ namespace SimplyGoodPictures.ViewModels
             if (this.application.GetRegistrationAppState() == ApplicationState.Trial
                 && this.application.GetFeatureRunsAvailable(Str(14224)) <= 0)
             {
-                string message = (string)TranslationManager.Instance.GetString(Str(14246));
+                string message = TranslationManager.Instance.GetString(Str(14246));
                 message = this.application.CallBralaNiaReflection(message).ToString();
                 this.application.ShowEmailRegistrationDialog(message);
                 return;

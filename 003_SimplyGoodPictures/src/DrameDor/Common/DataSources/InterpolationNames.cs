@@ -5,10 +5,10 @@ namespace DrameDor.Common.DataSources
     internal static class InterpolationNames
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        public static string GetInterpolationName(IP2INTERPOLATIONS e)
+        public static string GetInterpolationName(IP2INTERPOLATIONS interpolation)
         {
             // Shown cases cover nearest, linear, three cubic and three Lanczos variants.
-            switch (e)
+            switch (interpolation)
             {
                 // Each case passes a fixed integer key into the encoded string store; the text
                 // lives there, so changing a number points the case at a different entry.
@@ -27,10 +27,10 @@ namespace DrameDor.Common.DataSources
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-        internal static object GetString(int e)
+        internal static object GetString(int id)
         {
             // Returns object, so each caller casts the result to string.
-            return GNLMOCJGBDCGBMDKABJLMLFNKDHCIPNFPHFN.KDCBGDCBCAPMLPPKAJEJHDAMKOBGHJMHFHOJ.IPKPDNAAIIMNGNAIJCBMICEIOHNCJBCNFEJN(e);
+            return GNLMOCJGBDCGBMDKABJLMLFNKDHCIPNFPHFN.KDCBGDCBCAPMLPPKAJEJHDAMKOBGHJMHFHOJ.IPKPDNAAIIMNGNAIJCBMICEIOHNCJBCNFEJN(id);
         }
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
